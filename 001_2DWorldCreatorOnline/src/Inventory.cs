@@ -820,7 +820,7 @@ namespace _2D_World_Creator_Online
                 drawClosedInventory(spritebatch);
             }
 
-            if (Game1.localPlayers[playerIndex].state == LocalPlayer.State.pause)
+            if (Game1.localPlayers[playerIndex].state == 3)
             {
                 if ((int)Game1.titleScreen.gameType == 0 || Game1.titleScreen.gameLobbyNetwork.hostMachine)
                 {
@@ -831,7 +831,7 @@ namespace _2D_World_Creator_Online
                     pauseMenu.drawGuest(spritebatch);
                 }
             }
-            else if(Game1.localPlayers[playerIndex].state == LocalPlayer.State.clothingCreator)
+            else if(Game1.localPlayers[playerIndex].state == 7)
             {
                 drawCustomisation();
             }

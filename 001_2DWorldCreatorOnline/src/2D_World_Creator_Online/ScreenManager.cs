@@ -2132,7 +2132,7 @@ namespace _2D_World_Creator_Online {
                                     player.itemCollisionBlock.reallocate(player.activeBlockRef[0], player.activeBlockRef[1],
                                         player.activeBlockRef[2] - 1, player.activeBlockRef[3]);
                                     if (player.itemCollisionBlock.reference > 0) {
-                                        if (player.itemCollisionBlock.connectionType == ItemBlock.ConnectionType.standard ||
+                                        if (player.itemCollisionBlock.connectionType == ItemBlock.ConnectionType.floor ||
                                                 player.itemCollisionBlock.connectionType == ItemBlock.ConnectionType.all) {
                                             player.itemCollisionBlock.damage(1);
                                             Game1.gameWorld.changeBlockRef(player.activeBlockRef[0], player.activeBlockRef[1],

@@ -279,7 +279,7 @@ namespace _2D_World_Creator_Online
         public void draw(SpriteBatch spritebatch)
         {
            
-            if (Game1.localPlayers[playerIndex].state == PlayerState.Default)
+            if (Game1.localPlayers[playerIndex].state == 1)
             {
 
                 drawItem(spritebatch);
@@ -296,7 +296,7 @@ namespace _2D_World_Creator_Online
 
         public void drawAutoAim(SpriteBatch spritebatch, Rectangle activeRect)
         {
-            if (Game1.localPlayers[playerIndex].state == PlayerState.Default)
+            if (Game1.localPlayers[playerIndex].state == 1)
             {
 
                actionGuideRect.X = activeRect.Center.X;

@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using MyFirstLibrary;
-using _2D_World_Creator_Online__Lib;
 using TimeRulerLibrary;
 
 namespace _2D_World_Creator_Online

@@ -297,7 +297,7 @@ namespace _2D_World_Creator_Online
                             }
                             else if (k == 8) //Grass is placed on k == 8 ALWAYS
                             {
-                                worldScreens[i, j].blockRefs[k, l, m] = (byte)(l == treeXLocation ? Game1.trunkTreeMiddleRef :
+                                worldScreens[i, j].blockRefs[k, l, m] = (byte)(l == treeXLocation ? ID.forestTree :
                                     (l == treeXLocation - 1 || l == treeXLocation + 1) ? (ushort)0 : (random.Next(0, 10) == 0 ? (ushort)504 : (ushort)0));
                             }
                             else
@@ -315,8 +315,8 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (l == treeXLocation)
                                 {
-                                    worldScreens[i, j].blockRefs[k, l, m] = (byte)(k == treeHeightOff ? Game1.trunkTreeTopRef :
-                                        (k > treeHeightOff) ? Game1.trunkTreeMiddleRef : 0);
+                                    worldScreens[i, j].blockRefs[k, l, m] = (byte)(k == treeHeightOff ? ID.forestTreeCap :
+                                        (k > treeHeightOff) ? ID.forestTree : 0);
                                 }
                                 else if (l == treeXLocation + 1)
                                 {
@@ -657,7 +657,7 @@ namespace _2D_World_Creator_Online
                 {
                     if (getBlockReference(i, j, k, l, 0) == 11 && (getBlockReference(i, j, k - 1, l, 0) <= 10)) //Check if valid grass growth
                     {
-                        changeBlockRef(i, j, k, l, 0, Game1.grassRef); //If so, grow grass
+                        changeBlockRef(i, j, k, l, 0, ID.grass); //If so, grow grass
                         Game1.screenRects.updateBlockTexture(i, j, k, l, 0); //and update textuers, YEAH...
                         Game1.screenRects.updateSurroundingBlockTextures(i, j, k, l, 0);
                     }
@@ -669,7 +669,7 @@ namespace _2D_World_Creator_Online
             for (int k = 0; k < 10; k++)
             {
                 int l = random.Next(2, 17); //Potential X location of a newborn tree.
-                if (getBlockReference(i, j, k, l, 0) == Game1.grassRef && ((i) <= Game1.iUndergroundStart) && getBlockReference(i, j, k-1, l, 1) == 0) //if a plant is required to live on top of the ground: 
+                if (getBlockReference(i, j, k, l, 0) == ID.grass && ((i) <= Game1.iUndergroundStart) && getBlockReference(i, j, k-1, l, 1) == 0) //if a plant is required to live on top of the ground: 
                 {
                     if (getBlockReference(i, j, k - 1, l - 1, 1) == 0 && getBlockReference(i, j, k - 1, l - 1, 0) == 0 && getBlockReference(i, j, k - 1, l - 2, 1) == 0 && getBlockReference(i, j, k - 1, l - 2, 0) == 0 && getBlockReference(i, j, k - 1, l - 3, 1) == 0 && getBlockReference(i, j, k - 1, l - 3, 0) == 0 && getBlockReference(i, j, k - 1, l + 1, 1) == 0 && getBlockReference(i, j, k - 1, l + 1, 0) == 0 && getBlockReference(i, j, k - 1, l + 2, 1) == 0 && getBlockReference(i, j, k - 1, l + 2, 0) == 0 && getBlockReference(i, j, k - 1, l + 3, 1) == 0 && getBlockReference(i, j, k - 1, l + 3, 0) == 0)
                             {
@@ -679,11 +679,11 @@ namespace _2D_World_Creator_Online
                 }
                 else if (getBlockReference(i, j, k, l, 1) == 0 && ((getBlockReference(i, j, k, l, 0) == 0) || (getFrontBlockCollisionType(i, j, k, l) == 1))) //If backgournd empty, and free space at beginning of block)
                 {
-                    if (getBlockReference(i, j, k-1, l, 0) == Game1.grassRef)
+                    if (getBlockReference(i, j, k-1, l, 0) == ID.grass)
                     {
                         return;
                     }
-                    else if (getBlockReference(i, j, k+1, l, 0) == Game1.grassRef)
+                    else if (getBlockReference(i, j, k+1, l, 0) == ID.grass)
                     {
                         return;
                     }

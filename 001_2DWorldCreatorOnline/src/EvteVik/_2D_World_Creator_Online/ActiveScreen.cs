@@ -18,18 +18,18 @@ namespace _2D_World_Creator_Online
         private const int nullIndex = 37;
         public bool active; //this screen is active in the ScreenManager's memory
         public Rectangle screenRect;
-        public Rectangle[,] screenBlockRects = new Rectangle[World.rows, World.columns];
-        public FrontBlock[,] foregroundBlocks = new FrontBlock[World.rows, World.columns];
-        public ItemBlock[,] itemLayerBlocks = new ItemBlock[World.rows, World.columns];
-        public BackgroundBlock[,] backgroundBlocks = new BackgroundBlock[World.rows, World.columns];
-        public MechanicBlock[,] mechanicBlocks = new MechanicBlock[World.rows, World.columns];
+        public Rectangle[,] screenBlockRects = new Rectangle[Game1.blocksHigh, Game1.blocksWide];
+        public FrontBlock[,] foregroundBlocks = new FrontBlock[Game1.blocksHigh, Game1.blocksWide];
+        public ItemBlock[,] itemLayerBlocks = new ItemBlock[Game1.blocksHigh, Game1.blocksWide];
+        public BackgroundBlock[,] backgroundBlocks = new BackgroundBlock[Game1.blocksHigh, Game1.blocksWide];
+        public MechanicBlock[,] mechanicBlocks = new MechanicBlock[Game1.blocksHigh, Game1.blocksWide];
         public int i, j; //world rect indexes at top left corner of screen
 
         #region Lighting
-        private Color[,] ambientLight = new Color[World.rows, World.columns];
-        private Color[,] staticLight = new Color[World.rows, World.columns];
-        private Color[,] movingLight = new Color[World.rows, World.columns];
-        private Color[,] combinedLight = new Color[World.rows, World.columns];
+        private Color[,] ambientLight = new Color[Game1.blocksHigh, Game1.blocksWide];
+        private Color[,] staticLight = new Color[Game1.blocksHigh, Game1.blocksWide];
+        private Color[,] movingLight = new Color[Game1.blocksHigh, Game1.blocksWide];
+        private Color[,] combinedLight = new Color[Game1.blocksHigh, Game1.blocksWide];
         private static int solidLightDecay = 51;
         private static int limitSolidLightDecay = 255 - solidLightDecay;
         private int dayColor = 0;
@@ -49,9 +49,9 @@ namespace _2D_World_Creator_Online
 
         public ActiveScreen()
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     foregroundBlocks[k, l] = new FrontBlock();
                     itemLayerBlocks[k, l] = new ItemBlock();
@@ -77,9 +77,9 @@ namespace _2D_World_Creator_Online
 
             updateRectPositions(); //update screenRect, screenBlockRects
 
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     ambientLight[k, l].A = 255;
                     staticLight[k, l] = Color.Black;
@@ -99,9 +99,9 @@ namespace _2D_World_Creator_Online
             {
                 if (loadState == 0)
                 {
-                    for (int k = 0; k < World.rows; k++)
+                    for (int k = 0; k < Game1.blocksHigh; k++)
                     {
-                        for (int l = 0; l < World.columns; l++)
+                        for (int l = 0; l < Game1.blocksWide; l++)
                         {
                             addNewBlock(k, l, 0);
                         }
@@ -109,9 +109,9 @@ namespace _2D_World_Creator_Online
                 }
                 else if (loadState == 1)
                 {
-                    for (int k = 0; k < World.rows; k++)
+                    for (int k = 0; k < Game1.blocksHigh; k++)
                     {
-                        for (int l = 0; l < World.columns; l++)
+                        for (int l = 0; l < Game1.blocksWide; l++)
                         {
                             addNewBlock(k, l, 1);
                         }
@@ -119,9 +119,9 @@ namespace _2D_World_Creator_Online
                 }
                 else if (loadState == 2)
                 {
-                    for (int k = 0; k < World.rows; k++)
+                    for (int k = 0; k < Game1.blocksHigh; k++)
                     {
-                        for (int l = 0; l < World.columns; l++)
+                        for (int l = 0; l < Game1.blocksWide; l++)
                         {
                             addNewBlock(k, l, 2);
                         }
@@ -129,9 +129,9 @@ namespace _2D_World_Creator_Online
                 }
                 else if (loadState == 3)
                 {
-                    for (int k = 0; k < World.rows; k++)
+                    for (int k = 0; k < Game1.blocksHigh; k++)
                     {
-                        for (int l = 0; l < World.columns; l++)
+                        for (int l = 0; l < Game1.blocksWide; l++)
                         {
                             addNewBlock(k, l, 3);
                         }
@@ -147,23 +147,23 @@ namespace _2D_World_Creator_Online
 
         private void updateRectPositions() //updates screenRect, screenBlockRects
         {
-            screenRect = new Rectangle(Nortario.ScreenWidth * j, Nortario.ScreenHeight * i, Nortario.ScreenWidth, Nortario.ScreenHeight);
-            for (int k = 0; k < World.rows; k++)
+            screenRect = new Rectangle(Game1.screenWidth * j, Game1.screenHeight * i, Game1.screenWidth, Game1.screenHeight);
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
-                    screenBlockRects[k, l] = new Rectangle(screenRect.X + Block.blockWidthHeight * l, screenRect.Y + Block.blockWidthHeight * k, Block.blockWidthHeight, Block.blockWidthHeight);
+                    screenBlockRects[k, l] = new Rectangle(screenRect.X + Game1.blockWidthHeight * l, screenRect.Y + Game1.blockWidthHeight * k, Game1.blockWidthHeight, Game1.blockWidthHeight);
                 }
             }
         }
 
         public void drawBackgroundLayer(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex) //draw background blocks lighter if there are no foreground blocks in front
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
-                    if (combinedLight[k, l].A < Block.maximumLightAlpha) //if the light will allow light to appear
+                    if (combinedLight[k, l].A < 255) //if the light will allow light to appear
                     {
                         if ((foregroundBlocks[k, l].reference <= 10 || foregroundBlocks[k, l].reference >= 17) && backgroundBlocks[k, l].reference != 0)
                         {
@@ -180,7 +180,7 @@ namespace _2D_World_Creator_Online
                             {
                                 if (world.getFrontBlockCollisionType(i, j, k - 1, l) == 2) //if solid
                                 {
-                                    Game1.screenRects.activeScreenArray[topMiddleScreenIndex].foregroundBlocks[World.rows - 1, l].drawShadow(spriteBatch, Game1.cameraArray[cameraIndex].getCameraArea);
+                                    Game1.screenRects.activeScreenArray[topMiddleScreenIndex].foregroundBlocks[Game1.blocksHigh - 1, l].drawShadow(spriteBatch, Game1.cameraArray[cameraIndex].getCameraArea);
                                 }
                             }
                         }
@@ -191,13 +191,13 @@ namespace _2D_World_Creator_Online
 
         public void drawItemLayer(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex)
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (itemLayerBlocks[k, l].reference != 0)
                     {
-                        if (combinedLight[k, l].A < Block.maximumLightAlpha) //if the light will allow light to appear                          
+                        if (combinedLight[k, l].A < 255) //if the light will allow light to appear                          
                         {
                             itemLayerBlocks[k, l].draw(spriteBatch, Game1.cameraArray[cameraIndex].getCameraArea, cameraIndex);
                         }
@@ -208,13 +208,13 @@ namespace _2D_World_Creator_Online
 
         public void drawItemLayerWithSockets(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex) //called separately to allow the background layer to be drawn under this layer
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (itemLayerBlocks[k, l].reference != 0)
                     {
-                        if (combinedLight[k, l].A < Block.maximumLightAlpha) //if the light will allow light to appear
+                        if (combinedLight[k, l].A < 255) //if the light will allow light to appear
                         {
                             itemLayerBlocks[k, l].drawSocket(spriteBatch, Game1.cameraArray[cameraIndex].getCameraArea, screenBlockRects[k, l], cameraIndex);
                         }
@@ -225,15 +225,15 @@ namespace _2D_World_Creator_Online
 
         public void drawRearForegroundLayer(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex)
         {
-            for (int k = World.rows - 1; k >= 0; k--)
+            for (int k = Game1.blocksHigh - 1; k >= 0; k--)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (foregroundBlocks[k, l].reference != 0)
                     {
                         if (screenBlockRects[k, l].Intersects(Game1.cameraArray[cameraIndex].getCameraArea))
                         {
-                            if ((foregroundBlocks[k, l].type == FrontBlock.BlockType.platform || foregroundBlocks[k, l].type == FrontBlock.BlockType.none) && combinedLight[k, l].A < Block.maximumLightAlpha) //draw reject doors and climbables under liquids, collectables
+                            if ((foregroundBlocks[k, l].type == FrontBlock.BlockType.platform || foregroundBlocks[k, l].type == FrontBlock.BlockType.none) && combinedLight[k, l].A < 255) //draw reject doors and climbables under liquids, collectables
                             {
                                 foregroundBlocks[k, l].draw(spriteBatch);
                             }
@@ -245,13 +245,13 @@ namespace _2D_World_Creator_Online
 
         public void drawForegroundLayer(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex) //draws blocks and liquids
         {
-            for (int k = World.rows - 1; k >= 0; k--)
+            for (int k = Game1.blocksHigh - 1; k >= 0; k--)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (screenBlockRects[k, l].Intersects(Game1.cameraArray[cameraIndex].getCameraArea))
                     {
-                        if ((foregroundBlocks[k, l].type == FrontBlock.BlockType.liquid || foregroundBlocks[k, l].type == FrontBlock.BlockType.solid) && combinedLight[k, l].A < Block.maximumLightAlpha) //draw blocks and liquids
+                        if ((foregroundBlocks[k, l].type == FrontBlock.BlockType.liquid || foregroundBlocks[k, l].type == FrontBlock.BlockType.solid) && combinedLight[k, l].A < 255) //draw blocks and liquids
                         {
                             foregroundBlocks[k, l].draw(spriteBatch);
                         }
@@ -262,13 +262,13 @@ namespace _2D_World_Creator_Online
 
         public void drawMechanicLayer(SpriteBatch spriteBatch, ScreenManager screenRects, World world, int cameraIndex)
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (mechanicBlocks[k, l].reference != 0)
                     {
-                        if (combinedLight[k, l].A < Block.maximumLightAlpha) //if the light will allow light to appear
+                        if (combinedLight[k, l].A < 255) //if the light will allow light to appear
                         {
                             mechanicBlocks[k, l].draw(spriteBatch, Game1.cameraArray[cameraIndex].getCameraArea);
                         }
@@ -331,15 +331,15 @@ namespace _2D_World_Creator_Online
                 }
             }
 
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     int blockType;
                     int left, top, right, bottom;
                     if (i < Game1.iUndergroundStart)
                     {
-                        blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, (int)Block.LightingType.ambient); //lighting is exclusively ambient light
+                        blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, 0); //lighting is exclusively ambient light
                         if (blockType == 0 || blockType == 1 || blockType == 5) //if not solid (no collision)
                         {
                             if (Game1.yearCycle.timeOfDay == YearCycle.TimeOfDay.dawn)
@@ -352,7 +352,7 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
@@ -364,13 +364,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
                                     top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -382,7 +382,7 @@ namespace _2D_World_Creator_Online
                                 {
                                     right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -420,7 +420,7 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
@@ -432,13 +432,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
                                     top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -450,7 +450,7 @@ namespace _2D_World_Creator_Online
                                 {
                                     right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -490,7 +490,7 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
@@ -502,13 +502,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
                                     top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -520,7 +520,7 @@ namespace _2D_World_Creator_Online
                                 {
                                     right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -558,11 +558,11 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
-                                    left = Block.maximumLightAlpha;
+                                    left = 255;
                                 }
                                 if (k > 0) //within this screen
                                 {
@@ -570,13 +570,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
-                                    top = Block.maximumLightAlpha;
+                                    top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -586,9 +586,9 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    right = Block.maximumLightAlpha;
+                                    right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -598,7 +598,7 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    bottom = Block.maximumLightAlpha;
+                                    bottom = 255;
                                 }
 
                                 if (left <= top && left <= right && left <= bottom)
@@ -627,11 +627,11 @@ namespace _2D_World_Creator_Online
                             }
                             else if (leftIndex < nullIndex) //in left screen
                             {
-                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                             }
                             else //out of bounds
                             {
-                                left = Block.maximumLightAlpha;
+                                left = 255;
                             }
                             if (k > 0) //within this screen
                             {
@@ -639,13 +639,13 @@ namespace _2D_World_Creator_Online
                             }
                             else if (topMiddleScreenIndex < nullIndex) //in top screen
                             {
-                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                             }
                             else //out of bounds
                             {
-                                top = Block.maximumLightAlpha;
+                                top = 255;
                             }
-                            if (l < World.columns - 1) //within this screen
+                            if (l < Game1.blocksWide - 1) //within this screen
                             {
                                 right = ambientLight[k, l + 1].A;
                             }
@@ -655,9 +655,9 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                right = Block.maximumLightAlpha;
+                                right = 255;
                             }
-                            if (k < World.rows - 1) //within this screen
+                            if (k < Game1.blocksHigh - 1) //within this screen
                             {
                                 bottom = ambientLight[k + 1, l].A;
                             }
@@ -667,30 +667,30 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                bottom = Block.maximumLightAlpha;
+                                bottom = 255;
                             }
 
                             if (left <= top && left <= right && left <= bottom)
                             {
-                                ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(left + solidLightDecay);
+                                ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(255) : (byte)(left + solidLightDecay);
                             }
                             else if (top <= left && top <= right && top <= bottom)
                             {
-                                ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(top + solidLightDecay);
+                                ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(255) : (byte)(top + solidLightDecay);
                             }
                             else if (right <= left && right <= top && right <= bottom)
                             {
-                                ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(right + solidLightDecay);
+                                ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(255) : (byte)(right + solidLightDecay);
                             }
                             else if (bottom <= left && bottom <= top && bottom <= right)
                             {
-                                ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + solidLightDecay);
+                                ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(255) : (byte)(bottom + solidLightDecay);
                             }
                         }
                     }
                     else
                     {
-                        blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, (int)Block.LightingType.ambient); //lighting is exclusively ambient light
+                        blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, 0); //lighting is exclusively ambient light
                         if (blockType == 0 || blockType == 1 || blockType == 5) //if not solid (no collision)
                         {
                             if (l > 0) //within this screen
@@ -699,11 +699,11 @@ namespace _2D_World_Creator_Online
                             }
                             else if (leftIndex < nullIndex) //in left screen
                             {
-                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                             }
                             else //out of bounds
                             {
-                                left = Block.maximumLightAlpha;
+                                left = 255;
                             }
                             if (k > 0) //within this screen
                             {
@@ -711,13 +711,13 @@ namespace _2D_World_Creator_Online
                             }
                             else if (topMiddleScreenIndex < nullIndex) //in top screen
                             {
-                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                             }
                             else //out of bounds
                             {
-                                top = Block.maximumLightAlpha;
+                                top = 255;
                             }
-                            if (l < World.columns - 1) //within this screen
+                            if (l < Game1.blocksWide - 1) //within this screen
                             {
                                 right = ambientLight[k, l + 1].A;
                             }
@@ -727,9 +727,9 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                right = Block.maximumLightAlpha;
+                                right = 255;
                             }
-                            if (k < World.rows - 1) //within this screen
+                            if (k < Game1.blocksHigh - 1) //within this screen
                             {
                                 bottom = ambientLight[k + 1, l].A;
                             }
@@ -739,24 +739,24 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                bottom = Block.maximumLightAlpha;
+                                bottom = 255;
                             }
 
                             if (left <= top && left <= right && left <= bottom)
                             {
-                                ambientLight[k, l].A = (left >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(left + lightDecay);
+                                ambientLight[k, l].A = (left >= 238) ? (byte)(255) : (byte)(left + lightDecay);
                             }
                             else if (top <= left && top <= right && top <= bottom)
                             {
-                                ambientLight[k, l].A = (top >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(top + lightDecay);
+                                ambientLight[k, l].A = (top >= 238) ? (byte)(255) : (byte)(top + lightDecay);
                             }
                             else if (right <= left && right <= top && right <= bottom)
                             {
-                                ambientLight[k, l].A = (right >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(right + lightDecay);
+                                ambientLight[k, l].A = (right >= 238) ? (byte)(255) : (byte)(right + lightDecay);
                             }
                             else if (bottom <= left && bottom <= top && bottom <= right)
                             {
-                                ambientLight[k, l].A = (bottom >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + lightDecay);
+                                ambientLight[k, l].A = (bottom >= 238) ? (byte)(255) : (byte)(bottom + lightDecay);
                             }
                         }
                         else  //if solid
@@ -767,11 +767,11 @@ namespace _2D_World_Creator_Online
                             }
                             else if (leftIndex < nullIndex) //in left screen
                             {
-                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, World.columns - 1].A;
+                                left = Game1.screenRects.activeScreenArray[leftIndex].ambientLight[k, Game1.blocksWide - 1].A;
                             }
                             else //out of bounds
                             {
-                                left = Block.maximumLightAlpha;
+                                left = 255;
                             }
                             if (k > 0) //within this screen
                             {
@@ -779,13 +779,13 @@ namespace _2D_World_Creator_Online
                             }
                             else if (topMiddleScreenIndex < nullIndex) //in top screen
                             {
-                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                             }
                             else //out of bounds
                             {
-                                top = Block.maximumLightAlpha;
+                                top = 255;
                             }
-                            if (l < World.columns - 1) //within this screen
+                            if (l < Game1.blocksWide - 1) //within this screen
                             {
                                 right = ambientLight[k, l + 1].A;
                             }
@@ -795,9 +795,9 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                right = Block.maximumLightAlpha;
+                                right = 255;
                             }
-                            if (k < World.rows - 1) //within this screen
+                            if (k < Game1.blocksHigh - 1) //within this screen
                             {
                                 bottom = ambientLight[k + 1, l].A;
                             }
@@ -807,24 +807,24 @@ namespace _2D_World_Creator_Online
                             }
                             else //out of bounds
                             {
-                                bottom = Block.maximumLightAlpha;
+                                bottom = 255;
                             }
 
                             if (left <= top && left <= right && left <= bottom)
                             {
-                                ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(left + solidLightDecay);
+                                ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(255) : (byte)(left + solidLightDecay);
                             }
                             else if (top <= left && top <= right && top <= bottom)
                             {
-                                ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(top + solidLightDecay);
+                                ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(255) : (byte)(top + solidLightDecay);
                             }
                             else if (right <= left && right <= top && right <= bottom)
                             {
-                                ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(right + solidLightDecay);
+                                ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(255) : (byte)(right + solidLightDecay);
                             }
                             else if (bottom <= left && bottom <= top && bottom <= right)
                             {
-                                ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + solidLightDecay);
+                                ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(255) : (byte)(bottom + solidLightDecay);
                             }
                         }
                     }
@@ -834,9 +834,9 @@ namespace _2D_World_Creator_Online
 
         public void drawLighting(int cameraIndex)
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (screenBlockRects[k, l].Intersects(Game1.cameraArray[cameraIndex].getCameraArea))
                     {
@@ -874,9 +874,9 @@ namespace _2D_World_Creator_Online
 
         public void drawMovingLighting(int cameraIndex)
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     if (screenBlockRects[k, l].Intersects(Game1.cameraArray[cameraIndex].getCameraArea))
                     {
@@ -923,9 +923,9 @@ namespace _2D_World_Creator_Online
 
         public void drawMovingLightingWithColor(int cameraIndex)
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     bool draw = false;
                     if (screenBlockRects[k, l].Intersects(Game1.cameraArray[cameraIndex].getCameraArea))
@@ -1032,9 +1032,9 @@ namespace _2D_World_Creator_Online
 
             for (int p = 0; p < 2; p++) //p is dir, 0 for forwards, 1 for backwards
             {
-                for (int k = (p == 0) ? 0 : World.rows - 1; (p == 0) ? (k < World.rows) : (k >= 0); k += ((p == 0) ? 1 : -1))
+                for (int k = (p == 0) ? 0 : Game1.blocksHigh - 1; (p == 0) ? (k < Game1.blocksHigh) : (k >= 0); k += ((p == 0) ? 1 : -1))
                 {
-                    for (int l = (p == 0) ? 0 : World.columns - 1; (p == 0) ? (l < World.columns) : (l >= 0); l += ((p == 0) ? 1 : -1))
+                    for (int l = (p == 0) ? 0 : Game1.blocksWide - 1; (p == 0) ? (l < Game1.blocksWide) : (l >= 0); l += ((p == 0) ? 1 : -1))
                     {
                         int blockType;
                         int left, top, right, bottom;
@@ -1053,7 +1053,7 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (leftScreenIndex < nullIndex) //in left screen
                                     {
-                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                     }
                                     else //out of bounds
                                     {
@@ -1065,13 +1065,13 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (topMiddleScreenIndex < nullIndex) //in top screen
                                     {
-                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                     }
                                     else //out of bounds
                                     {
                                         top = dayColor;
                                     }
-                                    if (l < World.columns - 1) //within this screen
+                                    if (l < Game1.blocksWide - 1) //within this screen
                                     {
                                         right = ambientLight[k, l + 1].A;
                                     }
@@ -1083,7 +1083,7 @@ namespace _2D_World_Creator_Online
                                     {
                                         right = dayColor;
                                     }
-                                    if (k < World.rows - 1) //within this screen
+                                    if (k < Game1.blocksHigh - 1) //within this screen
                                     {
                                         bottom = ambientLight[k + 1, l].A;
                                     }
@@ -1121,7 +1121,7 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (leftScreenIndex < nullIndex) //in left screen
                                     {
-                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                     }
                                     else //out of bounds
                                     {
@@ -1133,13 +1133,13 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (topMiddleScreenIndex < nullIndex) //in top screen
                                     {
-                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                     }
                                     else //out of bounds
                                     {
                                         top = 0;
                                     }
-                                    if (l < World.columns - 1) //within this screen
+                                    if (l < Game1.blocksWide - 1) //within this screen
                                     {
                                         right = ambientLight[k, l + 1].A;
                                     }
@@ -1151,7 +1151,7 @@ namespace _2D_World_Creator_Online
                                     {
                                         right = 0;
                                     }
-                                    if (k < World.rows - 1) //within this screen
+                                    if (k < Game1.blocksHigh - 1) //within this screen
                                     {
                                         bottom = ambientLight[k + 1, l].A;
                                     }
@@ -1191,7 +1191,7 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (leftScreenIndex < nullIndex) //in left screen
                                     {
-                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                     }
                                     else //out of bounds
                                     {
@@ -1203,13 +1203,13 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (topMiddleScreenIndex < nullIndex) //in top screen
                                     {
-                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                     }
                                     else //out of bounds
                                     {
                                         top = dayColor;
                                     }
-                                    if (l < World.columns - 1) //within this screen
+                                    if (l < Game1.blocksWide - 1) //within this screen
                                     {
                                         right = ambientLight[k, l + 1].A;
                                     }
@@ -1221,7 +1221,7 @@ namespace _2D_World_Creator_Online
                                     {
                                         right = dayColor;
                                     }
-                                    if (k < World.rows - 1) //within this screen
+                                    if (k < Game1.blocksHigh - 1) //within this screen
                                     {
                                         bottom = ambientLight[k + 1, l].A;
                                     }
@@ -1259,11 +1259,11 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (leftScreenIndex < nullIndex) //in left screen
                                     {
-                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                        left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                     }
                                     else //out of bounds
                                     {
-                                        left = Block.maximumLightAlpha;
+                                        left = 255;
                                     }
                                     if (k > 0) //within this screen
                                     {
@@ -1271,13 +1271,13 @@ namespace _2D_World_Creator_Online
                                     }
                                     else if (topMiddleScreenIndex < nullIndex) //in top screen
                                     {
-                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                        top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                     }
                                     else //out of bounds
                                     {
-                                        top = Block.maximumLightAlpha;
+                                        top = 255;
                                     }
-                                    if (l < World.columns - 1) //within this screen
+                                    if (l < Game1.blocksWide - 1) //within this screen
                                     {
                                         right = ambientLight[k, l + 1].A;
                                     }
@@ -1287,9 +1287,9 @@ namespace _2D_World_Creator_Online
                                     }
                                     else //out of bounds
                                     {
-                                        right = Block.maximumLightAlpha;
+                                        right = 255;
                                     }
-                                    if (k < World.rows - 1) //within this screen
+                                    if (k < Game1.blocksHigh - 1) //within this screen
                                     {
                                         bottom = ambientLight[k + 1, l].A;
                                     }
@@ -1299,7 +1299,7 @@ namespace _2D_World_Creator_Online
                                     }
                                     else //out of bounds
                                     {
-                                        bottom = Block.maximumLightAlpha;
+                                        bottom = 255;
                                     }
 
                                     if (left <= top && left <= right && left <= bottom)
@@ -1328,11 +1328,11 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftScreenIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
-                                    left = Block.maximumLightAlpha;
+                                    left = 255;
                                 }
                                 if (k > 0) //within this screen
                                 {
@@ -1340,13 +1340,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
-                                    top = Block.maximumLightAlpha;
+                                    top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -1356,9 +1356,9 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    right = Block.maximumLightAlpha;
+                                    right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -1368,30 +1368,30 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    bottom = Block.maximumLightAlpha;
+                                    bottom = 255;
                                 }
 
                                 if (left <= top && left <= right && left <= bottom)
                                 {
-                                    ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(left + solidLightDecay);
+                                    ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(255) : (byte)(left + solidLightDecay);
                                 }
                                 else if (top <= left && top <= right && top <= bottom)
                                 {
-                                    ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(top + solidLightDecay);
+                                    ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(255) : (byte)(top + solidLightDecay);
                                 }
                                 else if (right <= left && right <= top && right <= bottom)
                                 {
-                                    ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(right + solidLightDecay);
+                                    ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(255) : (byte)(right + solidLightDecay);
                                 }
                                 else if (bottom <= left && bottom <= top && bottom <= right)
                                 {
-                                    ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + solidLightDecay);
+                                    ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(255) : (byte)(bottom + solidLightDecay);
                                 }
                             }
                         }
                         else
                         {
-                            blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, (int)Block.LightingType.ambient); //lighting is exclusively ambient light
+                            blockType = Game1.gameWorld.getBlockTypeLighting(i, j, k, l, 0); //lighting is exclusively ambient light
                             if (blockType == 0 || blockType == 1 || blockType == 5) //if not solid (no collision)
                             {
                                 if (l > 0) //within this screen
@@ -1400,11 +1400,11 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftScreenIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
-                                    left = Block.maximumLightAlpha;
+                                    left = 255;
                                 }
                                 if (k > 0) //within this screen
                                 {
@@ -1412,13 +1412,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
-                                    top = Block.maximumLightAlpha;
+                                    top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -1428,9 +1428,9 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    right = Block.maximumLightAlpha;
+                                    right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -1440,24 +1440,24 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    bottom = Block.maximumLightAlpha;
+                                    bottom = 255;
                                 }
 
                                 if (left <= top && left <= right && left <= bottom)
                                 {
-                                    ambientLight[k, l].A = (left >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(left + lightDecay);
+                                    ambientLight[k, l].A = (left >= 238) ? (byte)(255) : (byte)(left + lightDecay);
                                 }
                                 else if (top <= left && top <= right && top <= bottom)
                                 {
-                                    ambientLight[k, l].A = (top >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(top + lightDecay);
+                                    ambientLight[k, l].A = (top >= 238) ? (byte)(255) : (byte)(top + lightDecay);
                                 }
                                 else if (right <= left && right <= top && right <= bottom)
                                 {
-                                    ambientLight[k, l].A = (right >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(right + lightDecay);
+                                    ambientLight[k, l].A = (right >= 238) ? (byte)(255) : (byte)(right + lightDecay);
                                 }
                                 else if (bottom <= left && bottom <= top && bottom <= right)
                                 {
-                                    ambientLight[k, l].A = (bottom >= 238) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + lightDecay);
+                                    ambientLight[k, l].A = (bottom >= 238) ? (byte)(255) : (byte)(bottom + lightDecay);
                                 }
                             }
                             else  //if solid
@@ -1468,11 +1468,11 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (leftScreenIndex < nullIndex) //in left screen
                                 {
-                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, World.columns - 1].A;
+                                    left = Game1.screenRects.activeScreenArray[leftScreenIndex].ambientLight[k, Game1.blocksWide - 1].A;
                                 }
                                 else //out of bounds
                                 {
-                                    left = Block.maximumLightAlpha;
+                                    left = 255;
                                 }
                                 if (k > 0) //within this screen
                                 {
@@ -1480,13 +1480,13 @@ namespace _2D_World_Creator_Online
                                 }
                                 else if (topMiddleScreenIndex < nullIndex) //in top screen
                                 {
-                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[World.rows - 1, l].A;
+                                    top = Game1.screenRects.activeScreenArray[topMiddleScreenIndex].ambientLight[Game1.blocksHigh - 1, l].A;
                                 }
                                 else //out of bounds
                                 {
-                                    top = Block.maximumLightAlpha;
+                                    top = 255;
                                 }
-                                if (l < World.columns - 1) //within this screen
+                                if (l < Game1.blocksWide - 1) //within this screen
                                 {
                                     right = ambientLight[k, l + 1].A;
                                 }
@@ -1496,9 +1496,9 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    right = Block.maximumLightAlpha;
+                                    right = 255;
                                 }
-                                if (k < World.rows - 1) //within this screen
+                                if (k < Game1.blocksHigh - 1) //within this screen
                                 {
                                     bottom = ambientLight[k + 1, l].A;
                                 }
@@ -1508,24 +1508,24 @@ namespace _2D_World_Creator_Online
                                 }
                                 else //out of bounds
                                 {
-                                    bottom = Block.maximumLightAlpha;
+                                    bottom = 255;
                                 }
 
                                 if (left <= top && left <= right && left <= bottom)
                                 {
-                                    ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(left + solidLightDecay);
+                                    ambientLight[k, l].A = (left >= limitSolidLightDecay) ? (byte)(255) : (byte)(left + solidLightDecay);
                                 }
                                 else if (top <= left && top <= right && top <= bottom)
                                 {
-                                    ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(top + solidLightDecay);
+                                    ambientLight[k, l].A = (top >= limitSolidLightDecay) ? (byte)(255) : (byte)(top + solidLightDecay);
                                 }
                                 else if (right <= left && right <= top && right <= bottom)
                                 {
-                                    ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(right + solidLightDecay);
+                                    ambientLight[k, l].A = (right >= limitSolidLightDecay) ? (byte)(255) : (byte)(right + solidLightDecay);
                                 }
                                 else if (bottom <= left && bottom <= top && bottom <= right)
                                 {
-                                    ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(Block.maximumLightAlpha) : (byte)(bottom + solidLightDecay);
+                                    ambientLight[k, l].A = (bottom >= limitSolidLightDecay) ? (byte)(255) : (byte)(bottom + solidLightDecay);
                                 }
                             }
                         }
@@ -1536,9 +1536,9 @@ namespace _2D_World_Creator_Online
 
         public void resetStaticLighting()
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     staticLight[k, l] = Color.Black;
                 }
@@ -1547,11 +1547,11 @@ namespace _2D_World_Creator_Online
 
         public void updateStaticLighting()
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
-                    int reference = Game1.gameWorld.getBlockReference(i, j, k, l, (int)Block.LightingType.dynamic);
+                    int reference = Game1.gameWorld.getBlockReference(i, j, k, l, 1);
                     switch (reference)
                     {
                         case 276:
@@ -1575,19 +1575,19 @@ namespace _2D_World_Creator_Online
                 int r = l - radius;
                 while (q > 0)
                 {
-                    Rectangle rect = new Rectangle((j * Nortario.ScreenWidth) + (r * Block.blockWidthHeight), (i * Nortario.ScreenHeight) + (p * Block.blockWidthHeight), Block.blockWidthHeight, Block.blockWidthHeight);
+                    Rectangle rect = new Rectangle((j * Game1.screenWidth) + (r * Game1.blockWidthHeight), (i * Game1.screenHeight) + (p * Game1.blockWidthHeight), Game1.blockWidthHeight, Game1.blockWidthHeight);
                     float distance = RectangleExtensions.GetDistance(screenBlockRects[k, l], rect);
-                    if (distance < radius * Block.blockWidthHeight)
+                    if (distance < radius * Game1.blockWidthHeight)
                     {
                         if (Game1.gameWorld.getFrontBlockCollisionType(i, j, p, r) == 2) //if is solid
                         {
-                            float alpha = 255f * ((distance * 2f) / (radius * Block.blockWidthHeight));
+                            float alpha = 255f * ((distance * 2f) / (radius * Game1.blockWidthHeight));
                             if (alpha > 255f) alpha = 255f;
                             changeStaticLightAlpha(p, r, (byte)alpha); //produce twice as much light alpha on top of solid blocks
                         }
                         else
                         {
-                            changeStaticLightAlpha(p, r, (byte)(255f * (distance / (radius * Block.blockWidthHeight))));
+                            changeStaticLightAlpha(p, r, (byte)(255f * (distance / (radius * Game1.blockWidthHeight))));
                         }
                     }
                     r++;
@@ -1608,19 +1608,19 @@ namespace _2D_World_Creator_Online
                 int r = l - radius;
                 while (q > 0)
                 {
-                    Rectangle rect = new Rectangle((j * Nortario.ScreenWidth) + (r * Block.blockWidthHeight), (i * Nortario.ScreenHeight) + (p * Block.blockWidthHeight), Block.blockWidthHeight, Block.blockWidthHeight);
+                    Rectangle rect = new Rectangle((j * Game1.screenWidth) + (r * Game1.blockWidthHeight), (i * Game1.screenHeight) + (p * Game1.blockWidthHeight), Game1.blockWidthHeight, Game1.blockWidthHeight);
                     float distance = RectangleExtensions.GetDistance(screenBlockRects[k, l], rect);
-                    if (distance < radius * Block.blockWidthHeight)
+                    if (distance < radius * Game1.blockWidthHeight)
                     {
                         if (Game1.gameWorld.getFrontBlockCollisionType(i, j, p, r) == 2) //if is solid
                         {
-                            float alpha = 255f * ((distance * 2f) / (radius * Block.blockWidthHeight));
+                            float alpha = 255f * ((distance * 2f) / (radius * Game1.blockWidthHeight));
                             color.A = (byte)MathHelper.Clamp(alpha, 0f, 255f);
                             changeStaticLightColor(p, r, color); //produce twice as much light alpha on top of solid blocks
                         }
                         else
                         {
-                            float alpha = (byte)(255f * (distance / (radius * Block.blockWidthHeight)));
+                            float alpha = (byte)(255f * (distance / (radius * Game1.blockWidthHeight)));
                             color.A = (byte)MathHelper.Clamp(alpha, 0f, 255f);
                             changeStaticLightColor(p, r, color);
                         }
@@ -1641,85 +1641,85 @@ namespace _2D_World_Creator_Online
                 {
                     if (topLeftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[World.rows + k, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[Game1.blocksHigh + k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[World.rows + k, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[Game1.blocksHigh + k, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is negative and l is positive
+                else if (l >= Game1.blocksWide) //k is negative and l is positive
                 {
                     if (topRightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[World.rows + k, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[Game1.blocksHigh + k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[World.rows + k, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[Game1.blocksHigh + k, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
-                else //k is negative and l is inbetween 0 and World.columns
+                else //k is negative and l is inbetween 0 and Game1.blocksWide
                 {
                     if (topMiddleScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[World.rows + k, l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[Game1.blocksHigh + k, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[World.rows + k, l].A = alpha;
+                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[Game1.blocksHigh + k, l].A = alpha;
                         }
                     }
                 }
             }
-            else if (k >= World.rows)
+            else if (k >= Game1.blocksHigh)
             {
                 if (l < 0) //k is positive and l is negative
                 {
                     if (bottomLeftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - World.rows, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - Game1.blocksHigh, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - World.rows, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - Game1.blocksHigh, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k and l are both positive
+                else if (l >= Game1.blocksWide) //k and l are both positive
                 {
                     if (bottomRightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - World.rows, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - Game1.blocksHigh, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - World.rows, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - Game1.blocksHigh, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
-                else //k is positive and l is inbetween 0 and World.columns
+                else //k is positive and l is inbetween 0 and Game1.blocksWide
                 {
                     if (bottomMiddleScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - World.rows, l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - Game1.blocksHigh, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - World.rows, l].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - Game1.blocksHigh, l].A = alpha;
                         }
                     }
                 }
             }
-            else //k is inbetween 0 and World.rows
+            else //k is inbetween 0 and Game1.blocksHigh
             {
-                if (l < 0) //k is inbetween 0 and World.rows and l is negative
+                if (l < 0) //k is inbetween 0 and Game1.blocksHigh and l is negative
                 {
                     if (leftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is inbetween 0 and World.rows and l is positive
+                else if (l >= Game1.blocksWide) //k is inbetween 0 and Game1.blocksHigh and l is positive
                 {
                     if (rightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
@@ -1741,85 +1741,85 @@ namespace _2D_World_Creator_Online
                 {
                     if (topLeftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[World.rows + k, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[Game1.blocksHigh + k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[World.rows + k, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].staticLight[Game1.blocksHigh + k, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is negative and l is positive
+                else if (l >= Game1.blocksWide) //k is negative and l is positive
                 {
                     if (topRightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[World.rows + k, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[Game1.blocksHigh + k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[World.rows + k, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[topRightScreenIndex].staticLight[Game1.blocksHigh + k, l - Game1.blocksWide] = color;
                         }
                     }
                 }
-                else //k is negative and l is inbetween 0 and World.columns
+                else //k is negative and l is inbetween 0 and Game1.blocksWide
                 {
                     if (topMiddleScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[World.rows + k, l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[Game1.blocksHigh + k, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[World.rows + k, l] = color;
+                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].staticLight[Game1.blocksHigh + k, l] = color;
                         }
                     }
                 }
             }
-            else if (k >= World.rows)
+            else if (k >= Game1.blocksHigh)
             {
                 if (l < 0) //k is positive and l is negative
                 {
                     if (bottomLeftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - World.rows, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - Game1.blocksHigh, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - World.rows, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].staticLight[k - Game1.blocksHigh, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k and l are both positive
+                else if (l >= Game1.blocksWide) //k and l are both positive
                 {
                     if (bottomRightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - World.rows, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - Game1.blocksHigh, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - World.rows, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].staticLight[k - Game1.blocksHigh, l - Game1.blocksWide] = color;
                         }
                     }
                 }
-                else //k is positive and l is inbetween 0 and World.columns
+                else //k is positive and l is inbetween 0 and Game1.blocksWide
                 {
                     if (bottomMiddleScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - World.rows, l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - Game1.blocksHigh, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - World.rows, l] = color;
+                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].staticLight[k - Game1.blocksHigh, l] = color;
                         }
                     }
                 }
             }
-            else //k is inbetween 0 and World.rows
+            else //k is inbetween 0 and Game1.blocksHigh
             {
-                if (l < 0) //k is inbetween 0 and World.rows and l is negative
+                if (l < 0) //k is inbetween 0 and Game1.blocksHigh and l is negative
                 {
                     if (leftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[leftScreenIndex].staticLight[k, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is inbetween 0 and World.rows and l is positive
+                else if (l >= Game1.blocksWide) //k is inbetween 0 and Game1.blocksHigh and l is positive
                 {
                     if (rightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[rightScreenIndex].staticLight[k, l - Game1.blocksWide] = color;
                         }
                     }
                 }
@@ -1835,9 +1835,9 @@ namespace _2D_World_Creator_Online
 
         public void resetMovingLighting()
         {
-            for (int k = 0; k < World.rows; k++)
+            for (int k = 0; k < Game1.blocksHigh; k++)
             {
-                for (int l = 0; l < World.columns; l++)
+                for (int l = 0; l < Game1.blocksWide; l++)
                 {
                     movingLight[k, l] = Color.Black;
                 }
@@ -1854,19 +1854,19 @@ namespace _2D_World_Creator_Online
                 int r = l - radius;
                 while (q > 0)
                 {
-                    Rectangle rect = new Rectangle((j * Nortario.ScreenWidth) + (r * Block.blockWidthHeight), (i * Nortario.ScreenHeight) + (p * Block.blockWidthHeight), Block.blockWidthHeight, Block.blockWidthHeight);
+                    Rectangle rect = new Rectangle((j * Game1.screenWidth) + (r * Game1.blockWidthHeight), (i * Game1.screenHeight) + (p * Game1.blockWidthHeight), Game1.blockWidthHeight, Game1.blockWidthHeight);
                     float distance = RectangleExtensions.GetDistance(screenBlockRects[k, l], rect);
-                    if (distance < radius * Block.blockWidthHeight)
+                    if (distance < radius * Game1.blockWidthHeight)
                     {
                         if (Game1.gameWorld.getFrontBlockCollisionType(i, j, p, r) == 2) //if is solid
                         {
-                            float alpha = 255f * ((distance * 2f) / (radius * Block.blockWidthHeight));
+                            float alpha = 255f * ((distance * 2f) / (radius * Game1.blockWidthHeight));
                             if (alpha > 255f) alpha = 255f;
                             changeMovingLightAlpha(p, r, (byte)alpha); //produce twice as much light alpha on top of solid blocks
                         }
                         else
                         {
-                            changeMovingLightAlpha(p, r, (byte)(255f * (distance / (radius * Block.blockWidthHeight))));
+                            changeMovingLightAlpha(p, r, (byte)(255f * (distance / (radius * Game1.blockWidthHeight))));
                         }
                     }
                     r++;
@@ -1887,19 +1887,19 @@ namespace _2D_World_Creator_Online
                 int r = l - radius;
                 while (q > 0)
                 {
-                    Rectangle rect = new Rectangle((j * Nortario.ScreenWidth) + (r * Block.blockWidthHeight), (i * Nortario.ScreenHeight) + (p * Block.blockWidthHeight), Block.blockWidthHeight, Block.blockWidthHeight);
+                    Rectangle rect = new Rectangle((j * Game1.screenWidth) + (r * Game1.blockWidthHeight), (i * Game1.screenHeight) + (p * Game1.blockWidthHeight), Game1.blockWidthHeight, Game1.blockWidthHeight);
                     float distance = RectangleExtensions.GetDistance(screenBlockRects[k, l], rect);
-                    if (distance < radius * Block.blockWidthHeight)
+                    if (distance < radius * Game1.blockWidthHeight)
                     {
                         if (Game1.gameWorld.getFrontBlockCollisionType(i, j, p, r) == 2) //if is solid
                         {
-                            float alpha = 255f * ((distance * 2f) / (radius * Block.blockWidthHeight));
+                            float alpha = 255f * ((distance * 2f) / (radius * Game1.blockWidthHeight));
                             color.A = (byte)MathHelper.Clamp(alpha, 0f, 255f);
                             changeMovingLightColor(p, r, color); //produce twice as much light alpha on top of solid blocks
                         }
                         else
                         {
-                            float alpha = 255f * (distance / (radius * Block.blockWidthHeight));
+                            float alpha = 255f * (distance / (radius * Game1.blockWidthHeight));
                             color.A = (byte)MathHelper.Clamp(alpha, 0f, 255f);
                             changeMovingLightColor(p, r, color);
                         }
@@ -1920,85 +1920,85 @@ namespace _2D_World_Creator_Online
                 {
                     if (topLeftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[World.rows + k, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[Game1.blocksHigh + k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[World.rows + k, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[Game1.blocksHigh + k, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is negative and l is positive
+                else if (l >= Game1.blocksWide) //k is negative and l is positive
                 {
                     if (topRightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[World.rows + k, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[Game1.blocksHigh + k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[World.rows + k, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[Game1.blocksHigh + k, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
-                else //k is negative and l is inbetween 0 and World.columns
+                else //k is negative and l is inbetween 0 and Game1.blocksWide
                 {
                     if (topMiddleScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[World.rows + k, l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[Game1.blocksHigh + k, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[World.rows + k, l].A = alpha;
+                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[Game1.blocksHigh + k, l].A = alpha;
                         }
                     }
                 }
             }
-            else if (k >= World.rows)
+            else if (k >= Game1.blocksHigh)
             {
                 if (l < 0) //k is positive and l is negative
                 {
                     if (bottomLeftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - World.rows, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - Game1.blocksHigh, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - World.rows, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - Game1.blocksHigh, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k and l are both positive
+                else if (l >= Game1.blocksWide) //k and l are both positive
                 {
                     if (bottomRightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - World.rows, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - Game1.blocksHigh, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - World.rows, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - Game1.blocksHigh, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
-                else //k is positive and l is inbetween 0 and World.columns
+                else //k is positive and l is inbetween 0 and Game1.blocksWide
                 {
                     if (bottomMiddleScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - World.rows, l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - Game1.blocksHigh, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - World.rows, l].A = alpha;
+                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - Game1.blocksHigh, l].A = alpha;
                         }
                     }
                 }
             }
-            else //k is inbetween 0 and World.rows
+            else //k is inbetween 0 and Game1.blocksHigh
             {
-                if (l < 0) //k is inbetween 0 and World.rows and l is negative
+                if (l < 0) //k is inbetween 0 and Game1.blocksHigh and l is negative
                 {
                     if (leftScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, World.columns + l].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, World.columns + l].A = alpha;
+                            Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, Game1.blocksWide + l].A = alpha;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is inbetween 0 and World.rows and l is positive
+                else if (l >= Game1.blocksWide) //k is inbetween 0 and Game1.blocksHigh and l is positive
                 {
                     if (rightScreenIndex < nullIndex)
                     {
-                        if (alpha < Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - World.columns].A)
+                        if (alpha < Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - World.columns].A = alpha;
+                            Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - Game1.blocksWide].A = alpha;
                         }
                     }
                 }
@@ -2020,85 +2020,85 @@ namespace _2D_World_Creator_Online
                 {
                     if (topLeftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[World.rows + k, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[Game1.blocksHigh + k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[World.rows + k, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[topLeftScreenIndex].movingLight[Game1.blocksHigh + k, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is negative and l is positive
+                else if (l >= Game1.blocksWide) //k is negative and l is positive
                 {
                     if (topRightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[World.rows + k, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[Game1.blocksHigh + k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[World.rows + k, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[topRightScreenIndex].movingLight[Game1.blocksHigh + k, l - Game1.blocksWide] = color;
                         }
                     }
                 }
-                else //k is negative and l is inbetween 0 and World.columns
+                else //k is negative and l is inbetween 0 and Game1.blocksWide
                 {
                     if (topMiddleScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[World.rows + k, l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[Game1.blocksHigh + k, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[World.rows + k, l] = color;
+                            Game1.screenRects.activeScreenArray[topMiddleScreenIndex].movingLight[Game1.blocksHigh + k, l] = color;
                         }
                     }
                 }
             }
-            else if (k >= World.rows)
+            else if (k >= Game1.blocksHigh)
             {
                 if (l < 0) //k is positive and l is negative
                 {
                     if (bottomLeftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - World.rows, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - Game1.blocksHigh, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - World.rows, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[bottomLeftScreenIndex].movingLight[k - Game1.blocksHigh, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k and l are both positive
+                else if (l >= Game1.blocksWide) //k and l are both positive
                 {
                     if (bottomRightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - World.rows, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - Game1.blocksHigh, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - World.rows, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[bottomRightScreenIndex].movingLight[k - Game1.blocksHigh, l - Game1.blocksWide] = color;
                         }
                     }
                 }
-                else //k is positive and l is inbetween 0 and World.columns
+                else //k is positive and l is inbetween 0 and Game1.blocksWide
                 {
                     if (bottomMiddleScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - World.rows, l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - Game1.blocksHigh, l].A)
                         {
-                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - World.rows, l] = color;
+                            Game1.screenRects.activeScreenArray[bottomMiddleScreenIndex].movingLight[k - Game1.blocksHigh, l] = color;
                         }
                     }
                 }
             }
-            else //k is inbetween 0 and World.rows
+            else //k is inbetween 0 and Game1.blocksHigh
             {
-                if (l < 0) //k is inbetween 0 and World.rows and l is negative
+                if (l < 0) //k is inbetween 0 and Game1.blocksHigh and l is negative
                 {
                     if (leftScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, World.columns + l].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, Game1.blocksWide + l].A)
                         {
-                            Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, World.columns + l] = color;
+                            Game1.screenRects.activeScreenArray[leftScreenIndex].movingLight[k, Game1.blocksWide + l] = color;
                         }
                     }
                 }
-                else if (l >= World.columns) //k is inbetween 0 and World.rows and l is positive
+                else if (l >= Game1.blocksWide) //k is inbetween 0 and Game1.blocksHigh and l is positive
                 {
                     if (rightScreenIndex < nullIndex)
                     {
-                        if (color.A < Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - World.columns].A)
+                        if (color.A < Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - Game1.blocksWide].A)
                         {
-                            Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - World.columns] = color;
+                            Game1.screenRects.activeScreenArray[rightScreenIndex].movingLight[k, l - Game1.blocksWide] = color;
                         }
                     }
                 }

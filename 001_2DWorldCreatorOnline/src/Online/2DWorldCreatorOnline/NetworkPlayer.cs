@@ -374,21 +374,21 @@ namespace _2D_World_Creator_Online
         {
             return i >= 0 && i < Game1.screensHigh
                 && j >= 0 && j < Game1.screensWide
-                && k >= 0 && k < SpecialEffectsHandler.blocksInScreenHigh
-                && l >= 0 && l < SpecialEffectsHandler.blocksInScreenWide;
+                && k >= 0 && k < Game1.blocksHigh
+                && l >= 0 && l < Game1.blocksWide;
         }
 
         private void checkForWaterMovement(int i, int j, int k, int l)
         { //Check if water becomes active in neighbouring blocks
-            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k - 1, l) == (int)GameWorld.BlockCollision.water)
+            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k - 1, l) == 1)
             {
                 Game1.screenRects.startWaterUpdate(i, j, k - 1, l);
             }
-            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k, l + 1) == (int)GameWorld.BlockCollision.water)
+            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k, l + 1) == 1)
             {
                 Game1.screenRects.startWaterUpdate(i, j, k, l + 1);
             }
-            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k, l - 1) == (int)GameWorld.BlockCollision.water)
+            if (Game1.gameWorld.getFrontBlockCollisionType(i, j, k, l - 1) == 1)
             {
                 Game1.screenRects.startWaterUpdate(i, j, k, l - 1);
             }
@@ -421,10 +421,10 @@ namespace _2D_World_Creator_Online
                         checkIfShouldJump();
 
                         float dist = Vector2.Distance(position, targetPosition);
-                        if (dist > SpecialEffectsHandler.blockSize * 32)
+                        if (dist > Game1.blockWidthHeight * 32)
                         {
                             position = targetPosition;
-                        } else if (dist > SpecialEffectsHandler.blockSize * 5)
+                        } else if (dist > Game1.blockWidthHeight * 5)
                         {
                             rubberBand = true;
                         }
@@ -604,7 +604,7 @@ namespace _2D_World_Creator_Online
                 shouldJump = false;
                 startJump();
             }
-            else if ((int)targetPosition.Y > (int)(position.Y + SpecialEffectsHandler.blockSize))
+            else if ((int)targetPosition.Y > (int)(position.Y + Game1.blockWidthHeight))
             {
                 jumpDown = true;
             }
@@ -703,24 +703,24 @@ namespace _2D_World_Creator_Online
             wallContactRight = false;
             slopeRight = false;
 
-            iScreenCoordinate = (int)(position.Y - boundingRect.Height) / SpecialEffectsHandler.blockSize / 10;
+            iScreenCoordinate = (int)(position.Y - boundingRect.Height) / Game1.blockWidthHeight / 10;
             if (iScreenCoordinate < 0 || iScreenCoordinate > Game1.screensHigh - 1)
             {
                 //Cannot be possible to collide as player is not on a screen
             }
             else
             {
-                jScreenCoordinate = (int)position.X / SpecialEffectsHandler.blockSize / 20;
+                jScreenCoordinate = (int)position.X / Game1.blockWidthHeight / 20;
                 if (jScreenCoordinate < 0 || jScreenCoordinate > Game1.screensWide - 1)
                 {
                     return;
                 }
                 else
                 {
-                    kBlockCoordinate = ((int)(position.Y - boundingRect.Height) - 400 * iScreenCoordinate) / SpecialEffectsHandler.blockSize;
-                    lBlockCoordinate = ((int)position.X - 800 * jScreenCoordinate) / SpecialEffectsHandler.blockSize;
-                    blocksRight = (int)((boundingRect.Width / (SpecialEffectsHandler.blockSize * 1f)) + 2.99f);
-                    blocksDown = (int)((floorRect.Bottom - boundingRect.Top) / (SpecialEffectsHandler.blockSize * 1f) + 2.99f);
+                    kBlockCoordinate = ((int)(position.Y - boundingRect.Height) - 400 * iScreenCoordinate) / Game1.blockWidthHeight;
+                    lBlockCoordinate = ((int)position.X - 800 * jScreenCoordinate) / Game1.blockWidthHeight;
+                    blocksRight = (int)((boundingRect.Width / (Game1.blockWidthHeight * 1f)) + 2.99f);
+                    blocksDown = (int)((floorRect.Bottom - boundingRect.Top) / (Game1.blockWidthHeight * 1f) + 2.99f);
 
                     int blocksDownTemp = blocksDown;
                     int kBlockCoordinateTemp = kBlockCoordinate;
@@ -728,10 +728,10 @@ namespace _2D_World_Creator_Online
                     Rectangle blockRect = new Rectangle();
                     if (lightRadius > 0)
                     {
-                        int iScreenLightCentre = boundingRect.Center.Y / SpecialEffectsHandler.blockSize / 10;
-                        int jScreenLightCentre = boundingRect.Center.X / SpecialEffectsHandler.blockSize / 20;
-                        int kBlockLightCentre = (int)(boundingRect.Center.Y - SpecialEffectsHandler.blockSize * 10 * iScreenLightCentre) / SpecialEffectsHandler.blockSize;
-                        int lBlockLightCentre = (int)(boundingRect.Center.X - SpecialEffectsHandler.blockSize * 20 * jScreenLightCentre) / SpecialEffectsHandler.blockSize;
+                        int iScreenLightCentre = boundingRect.Center.Y / Game1.blockWidthHeight / 10;
+                        int jScreenLightCentre = boundingRect.Center.X / Game1.blockWidthHeight / 20;
+                        int kBlockLightCentre = (int)(boundingRect.Center.Y - Game1.blockWidthHeight * 10 * iScreenLightCentre) / Game1.blockWidthHeight;
+                        int lBlockLightCentre = (int)(boundingRect.Center.X - Game1.blockWidthHeight * 20 * jScreenLightCentre) / Game1.blockWidthHeight;
 
                         Game1.screenRects.applyMovingLight(iScreenLightCentre, jScreenLightCentre, kBlockLightCentre, lBlockLightCentre, lightRadius);
 
@@ -746,7 +746,7 @@ namespace _2D_World_Creator_Online
                         int blocksRightTemp = blocksRight;
                         int lBlockCoordinateTemp = lBlockCoordinate;
                         int jScreenCoordinateTemp = jScreenCoordinate;
-                        if (kBlockCoordinateTemp > SpecialEffectsHandler.blocksInScreenHigh - 1)
+                        if (kBlockCoordinateTemp > Game1.blocksHigh - 1)
                         {
                             iScreenCoordinateTemp++; //Detected collision point lies on new screen
                             kBlockCoordinateTemp = 0;
@@ -755,7 +755,7 @@ namespace _2D_World_Creator_Online
                         while (blocksRightTemp > 0)
                         {
 
-                            if (lBlockCoordinateTemp > SpecialEffectsHandler.blocksInScreenWide - 1)
+                            if (lBlockCoordinateTemp > Game1.blocksWide - 1)
                             {
                                 jScreenCoordinateTemp++; //Detected collision point lies on new screen
                                 lBlockCoordinateTemp = 0;
@@ -764,15 +764,15 @@ namespace _2D_World_Creator_Online
                             int foregroundBlockCollisionType = Game1.gameWorld.getFrontBlockCollisionType(iScreenCoordinateTemp, jScreenCoordinateTemp, kBlockCoordinateTemp, lBlockCoordinateTemp);
                             if (foregroundBlockCollisionType > 0)
                             {
-                                blockRect = new Rectangle(jScreenCoordinateTemp * SpecialEffectsHandler.blockSize * SpecialEffectsHandler.blocksInScreenWide + lBlockCoordinateTemp * SpecialEffectsHandler.blockSize, iScreenCoordinateTemp * SpecialEffectsHandler.blockSize * SpecialEffectsHandler.blocksInScreenHigh + kBlockCoordinateTemp * SpecialEffectsHandler.blockSize, SpecialEffectsHandler.blockSize, SpecialEffectsHandler.blockSize);
-                                if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.solid || foregroundBlockCollisionType == (int)GameWorld.BlockCollision.platform)
+                                blockRect = new Rectangle(jScreenCoordinateTemp * Game1.blockWidthHeight * Game1.blocksWide + lBlockCoordinateTemp * Game1.blockWidthHeight, iScreenCoordinateTemp * Game1.blockWidthHeight * Game1.blocksHigh + kBlockCoordinateTemp * Game1.blockWidthHeight, Game1.blockWidthHeight, Game1.blockWidthHeight);
+                                if (foregroundBlockCollisionType == 2 || foregroundBlockCollisionType == 5)
                                 {
                                     Vector2 depthResult = boundingRect.GetIntersectionDepth(blockRect);
                                     if (depthResult.Length() > actualCollisionDistance.Length())
                                     {
                                         float absDepthX = Math.Abs(depthResult.X);
                                         float absDepthY = Math.Abs(depthResult.Y);
-                                        if (absDepthY < absDepthX || foregroundBlockCollisionType == (int)GameWorld.BlockCollision.platform)
+                                        if (absDepthY < absDepthX || foregroundBlockCollisionType == 5)
                                         {
                                             //On top or below
                                             if (previousBottom <= blockRect.Y)
@@ -780,7 +780,7 @@ namespace _2D_World_Creator_Online
                                                 isOnFloor = true;
                                                 //Only go up/down if the player was above prior movement
                                             }
-                                            if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.platform && isOnFloor == false)
+                                            if (foregroundBlockCollisionType == 5 && isOnFloor == false)
                                             {
                                             }
                                             else
@@ -789,7 +789,7 @@ namespace _2D_World_Creator_Online
                                                 actualCollisionDistance.Y = depthResult.Y;
                                             }
                                         }
-                                        else if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.solid)
+                                        else if (foregroundBlockCollisionType == 2)
                                         {
                                             //Side
                                             actualCollisionDistance.X = depthResult.X;
@@ -797,7 +797,7 @@ namespace _2D_World_Creator_Online
                                     }                                    
                                 }
                                 //3 Types of collision possible per block (corner: wall: floor)
-                                if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.solid)
+                                if (foregroundBlockCollisionType == 2)
                                 {
                                     //Test for floor collision
                                     if (blockRect.Intersects(floorRect))
@@ -819,7 +819,7 @@ namespace _2D_World_Creator_Online
                                         }
                                     }
                                 }
-                                else if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.platform)
+                                else if (foregroundBlockCollisionType == 5)
                                 {
                                     //Test for floor collision
                                     if (blockRect.Intersects(floorRect) && !blockRect.Intersects(boundingRect))
@@ -829,7 +829,7 @@ namespace _2D_World_Creator_Online
                                         floorRectIntersectPlatform = true;
                                     }
                                 }
-                                else if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.water && blockRect.Intersects(boundingRect))
+                                else if (foregroundBlockCollisionType == 1 && blockRect.Intersects(boundingRect))
                                 {
                                     if (!isInWater)
                                     {
@@ -841,7 +841,7 @@ namespace _2D_World_Creator_Online
                                             {
                                                 for (int pTemp = 0; pTemp < 10; pTemp++)
                                                 {
-                                                    Game1.particleList.addParticle((int)ParticleObject.ParticleDesign.pBF_Water, new Vector2(Game1.random.Next(-5, 6), Game1.random.Next(-3, 0)), 0.5f, position);
+                                                    Game1.particleList.addParticle(3, new Vector2(Game1.random.Next(-5, 6), Game1.random.Next(-3, 0)), 0.5f, position);
                                                 }
                                                 if (GameSoundEffects.liquid.State != SoundState.Playing)
                                                 {
@@ -851,7 +851,7 @@ namespace _2D_World_Creator_Online
                                         }
                                     }
                                 }
-                                else if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.slopeLeft)
+                                else if (foregroundBlockCollisionType == 6)
                                 {
                                     //Left slopes
                                     if (blockRect.Intersects(boundingRect))
@@ -866,7 +866,7 @@ namespace _2D_World_Creator_Online
                                         }
                                     }
                                 }
-                                else if (foregroundBlockCollisionType == (int)GameWorld.BlockCollision.slopeRight)
+                                else if (foregroundBlockCollisionType == 7)
                                 {
                                     //Right slopes
                                     if (blockRect.Intersects(boundingRect))
@@ -903,7 +903,7 @@ namespace _2D_World_Creator_Online
                         int blocksRightTemp = blocksRight;
                         int lBlockCoordinateTemp = lBlockCoordinate - 1;
                         int jScreenCoordinateTemp = jScreenCoordinate;
-                        if (kBlockCoordinateTemp > SpecialEffectsHandler.blocksInScreenHigh - 1)
+                        if (kBlockCoordinateTemp > Game1.blocksHigh - 1)
                         {
                             iScreenCoordinateTemp++; //Detected collision point lies on new screen
                             kBlockCoordinateTemp = 0;
@@ -912,7 +912,7 @@ namespace _2D_World_Creator_Online
                         while (blocksRightTemp > 0)
                         {
 
-                            if (lBlockCoordinateTemp > SpecialEffectsHandler.blocksInScreenWide - 1)
+                            if (lBlockCoordinateTemp > Game1.blocksWide - 1)
                             {
                                 jScreenCoordinateTemp++; //Detected collision point lies on new screen
                                 lBlockCoordinateTemp = 0;
@@ -1062,7 +1062,7 @@ namespace _2D_World_Creator_Online
         //General
         private float getAnimationSpeed()
         {
-            return (SpecialEffectsHandler.blockSize * 1.2f);
+            return (Game1.blockWidthHeight * 1.2f);
         }
 
         //:::SRECTS:::
@@ -1370,16 +1370,16 @@ namespace _2D_World_Creator_Online
                     angleExtra = armRotation + 90 * MathHelper.Pi / 180f;
                     hypotenuse = -torsoArmour.appendageSourceRect.Height + 6;
                     vect = new Vector2((float)(Math.Cos(armRotation) * hypotenuse), (float)(Math.Sin(armRotation) * hypotenuse));
-                    placingItemLeftVect.X = armVect.X + vect.Y - SpecialEffectsHandler.blockSize + baseTorso.appendageSourceRect.Width / 2;
-                    placingItemLeftVect.Y = armVect.Y - vect.X - SpecialEffectsHandler.blockSize;
+                    placingItemLeftVect.X = armVect.X + vect.Y - Game1.blockWidthHeight + baseTorso.appendageSourceRect.Width / 2;
+                    placingItemLeftVect.Y = armVect.Y - vect.X - Game1.blockWidthHeight;
                 }
                 else
                 {
                     angleExtra = rearArmRotation - 90 * MathHelper.Pi / 180f;
                     hypotenuse = -torsoArmour.appendageSourceRect.Height + 6;
                     vect = new Vector2((float)(Math.Cos(rearArmRotation) * hypotenuse), (float)(Math.Sin(rearArmRotation) * hypotenuse));
-                    placingItemLeftVect.X = rearArmVect.X + vect.Y - SpecialEffectsHandler.blockSize + baseTorso.appendageSourceRect.Width / 2;
-                    placingItemLeftVect.Y = rearArmVect.Y - vect.X - SpecialEffectsHandler.blockSize;
+                    placingItemLeftVect.X = rearArmVect.X + vect.Y - Game1.blockWidthHeight + baseTorso.appendageSourceRect.Width / 2;
+                    placingItemLeftVect.Y = rearArmVect.Y - vect.X - Game1.blockWidthHeight;
                 }
             }
             if (placingItemRight.getReference != 0)
@@ -1392,16 +1392,16 @@ namespace _2D_World_Creator_Online
                     angleExtra = rearArmRotation + 90 * MathHelper.Pi / 180f;
                     hypotenuse = -torsoArmour.appendageSourceRect.Height + 6;
                     vect = new Vector2((float)(Math.Cos(rearArmRotation) * hypotenuse), (float)(Math.Sin(rearArmRotation) * hypotenuse));
-                    placingItemRightVect.X = rearArmVect.X + vect.Y - SpecialEffectsHandler.blockSize + baseTorso.appendageSourceRect.Width / 2;
-                    placingItemRightVect.Y = rearArmVect.Y - vect.X - SpecialEffectsHandler.blockSize;
+                    placingItemRightVect.X = rearArmVect.X + vect.Y - Game1.blockWidthHeight + baseTorso.appendageSourceRect.Width / 2;
+                    placingItemRightVect.Y = rearArmVect.Y - vect.X - Game1.blockWidthHeight;
                 }
                 else
                 {
                     angleExtra = armRotation - 90 * MathHelper.Pi / 180f;
                     hypotenuse = -torsoArmour.appendageSourceRect.Height + 6;
                     vect = new Vector2((float)(Math.Cos(armRotation) * hypotenuse), (float)(Math.Sin(armRotation) * hypotenuse));
-                    placingItemRightVect.X = armVect.X + vect.Y - SpecialEffectsHandler.blockSize + baseTorso.appendageSourceRect.Width / 2;
-                    placingItemRightVect.Y = armVect.Y - vect.X - SpecialEffectsHandler.blockSize;
+                    placingItemRightVect.X = armVect.X + vect.Y - Game1.blockWidthHeight + baseTorso.appendageSourceRect.Width / 2;
+                    placingItemRightVect.Y = armVect.Y - vect.X - Game1.blockWidthHeight;
                 }
             }
         }

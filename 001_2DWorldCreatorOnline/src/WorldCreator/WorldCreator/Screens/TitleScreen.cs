@@ -345,7 +345,7 @@ namespace _2D_World_Creator_Online
             switch (state)
             {
                 case State.title:
-                    if (title.getState == StandardTitle.State.title)
+                    if (title.getState == StandardTitle.State.main)
                     {
                         spriteBatch.Begin();
                         spriteBatch.Draw(menuBorder1, menuBorder1Position,Color.White);
@@ -363,7 +363,7 @@ namespace _2D_World_Creator_Online
                     title.draw(spriteBatch,selected,notSelected);
                     break;
                 case State.extra:
-                    if (extras.getState != StandardExtraMenu.State.tellFriend)
+                    if (extras.getState != StandardExtraMenu.State.browse)
                     {
                         drawFade(spriteBatch);
                     }

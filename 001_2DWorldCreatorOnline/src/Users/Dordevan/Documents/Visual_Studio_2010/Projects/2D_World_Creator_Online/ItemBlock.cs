@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using TimeRulerLibrary;
-using myFirstLibrary;
 #endregion
 
 namespace _2D_World_Creator_Online
@@ -244,8 +243,8 @@ namespace _2D_World_Creator_Online
             reference = Game1.gameWorld.getBlockReference(i, j, k, l, 1);
             resourceRef = 0;
             connectionType = ConnectionType.floor;
-            blockCentre.X = 800 * j + Map.blockDimension * (l + 0.5f);
-            blockCentre.Y = 400 * i + Map.blockDimension * (k + 0.5f);
+            blockCentre.X = 800 * j + Game1.blockWidthHeight * (l + 0.5f);
+            blockCentre.Y = 400 * i + Game1.blockWidthHeight * (k + 0.5f);
             destructable = true;
             flip = SpriteEffects.None;
             if (reference == 501) { reallocateForestTree(i, j, k, l); }
@@ -297,8 +296,8 @@ namespace _2D_World_Creator_Online
         {
             reference = Reference;
             resourceRef = 0;
-            blockCentre.X = 800 * j + Map.blockDimension * (l + 0.5f);
-            blockCentre.Y = 400 * i + Map.blockDimension * (k + 0.5f);
+            blockCentre.X = 800 * j + Game1.blockWidthHeight * (l + 0.5f);
+            blockCentre.Y = 400 * i + Game1.blockWidthHeight * (k + 0.5f);
             connectionType = ConnectionType.all;
             destructable = true;
             flip = SpriteEffects.None;
@@ -394,8 +393,8 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             connectionType = ConnectionType.floor;
             texture = furniture;
-            frameWidth = Map.blockDimension * 2 - 2;
-            frameHeight = Map.blockDimension * 2 - 2;
+            frameWidth = Game1.blockWidthHeight * 2 - 2;
+            frameHeight = Game1.blockWidthHeight * 2 - 2;
             health = 10;
             particleRef = 15;
             noise = GameSoundEffects.tree;
@@ -419,12 +418,12 @@ namespace _2D_World_Creator_Online
                     {
                         flip = SpriteEffects.None;
                         int x = Game1.random.Next(1, 3);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                     }
                     else
                     {
                         int x = Game1.random.Next(3, 8);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 3);
                         flip = y == 0 ? SpriteEffects.None : y == 1 ? SpriteEffects.FlipHorizontally : SpriteEffects.FlipVertically;
                     }
@@ -434,14 +433,14 @@ namespace _2D_World_Creator_Online
                     if (N == 502)
                     {
                         int x = Game1.random.Next(0, 2) == 0 ? 3 : Game1.random.Next(4, 8);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 3);
                         flip = y == 0 ? SpriteEffects.None : y == 1 ? SpriteEffects.FlipHorizontally : SpriteEffects.FlipVertically;
                     }
                     else
                     {
                         int x = Game1.random.Next(8, 10);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 2);
                         flip = y == 0 ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
                     }
@@ -462,8 +461,8 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             connectionType = ConnectionType.floor;
             texture = furniture;
-            frameWidth = Map.blockDimension * 5;
-            frameHeight = Map.blockDimension * 5 - 1;
+            frameWidth = Game1.blockWidthHeight * 5;
+            frameHeight = Game1.blockWidthHeight * 5 - 1;
             health = 10;
             flip = SpriteEffects.None;
             particleRef = 15;
@@ -472,7 +471,7 @@ namespace _2D_World_Creator_Online
             sourceRect = new Rectangle(frameWidth * Game1.random.Next(0, 4), 961, frameWidth, frameHeight);
 
             rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -496,15 +495,15 @@ namespace _2D_World_Creator_Online
             sourceRect = new Rectangle(800 + frameWidth * Game1.random.Next(0, 7), 281, frameWidth, frameHeight);
             if (N == 501)
             {
-                rect.X = (int)(blockCentre.X + (Map.blockDimension / 2) - sourceRect.Width) + 2;
+                rect.X = (int)(blockCentre.X + (Game1.blockWidthHeight / 2) - sourceRect.Width) + 2;
                 flip = SpriteEffects.None;
             }
             else
             {
-                rect.X = (int)(blockCentre.X - (Map.blockDimension / 2) - 2);
+                rect.X = (int)(blockCentre.X - (Game1.blockWidthHeight / 2) - 2);
                 flip = SpriteEffects.FlipHorizontally;
             }
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -524,7 +523,7 @@ namespace _2D_World_Creator_Online
 
             flip = SpriteEffects.None;
 
-            sourceRect = new Rectangle(Map.blockDimension * 48, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+            sourceRect = new Rectangle(Game1.blockWidthHeight * 48, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
 
             rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
             rect.Y = (int)(blockCentre.Y - sourceRect.Height / 2);
@@ -548,15 +547,15 @@ namespace _2D_World_Creator_Online
             flip = Game1.random.Next(0, 2) == 0 ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
             switch (reference)
             {
-                case 505: sourceRect = new Rectangle(1880, 680, Map.blockDimension, Map.blockDimension * 2); break;
-                case 506: sourceRect = new Rectangle(1840, 680, Map.blockDimension, Map.blockDimension * 2); break;
-                case 507: sourceRect = new Rectangle(1920, 560, Map.blockDimension, Map.blockDimension * 2); break;
-                case 508: sourceRect = new Rectangle(1960, 560, Map.blockDimension, Map.blockDimension * 2); break;
+                case 505: sourceRect = new Rectangle(1880, 680, Game1.blockWidthHeight, Game1.blockWidthHeight * 2); break;
+                case 506: sourceRect = new Rectangle(1840, 680, Game1.blockWidthHeight, Game1.blockWidthHeight * 2); break;
+                case 507: sourceRect = new Rectangle(1920, 560, Game1.blockWidthHeight, Game1.blockWidthHeight * 2); break;
+                case 508: sourceRect = new Rectangle(1960, 560, Game1.blockWidthHeight, Game1.blockWidthHeight * 2); break;
             }
             
 
             rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -611,26 +610,26 @@ namespace _2D_World_Creator_Online
                 case 257:
                     type = BlockType.solid;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(0, 720, 30, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(0, 840, 30, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(0, 720, 30, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(0, 840, 30, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
                     break;
                 case 258:
                     type = BlockType.passable;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(30, 720, Map.blockDimension * 2, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(30, 840, Map.blockDimension * 2, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(30, 720, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(30, 840, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width );
                     break;
                 case 259:
                     type = BlockType.passable;
                     flip = SpriteEffects.FlipHorizontally;
-                    sourceRect = new Rectangle(30, 720, Map.blockDimension * 2, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(30, 840, Map.blockDimension * 2, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(30, 720, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(30, 840, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X);
                     break;
             }
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -675,26 +674,26 @@ namespace _2D_World_Creator_Online
                 case 260:
                     type = BlockType.solid;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(110, 720, 30, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(110, 840, 30, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(110, 720, 30, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(110, 840, 30, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
                     break;
                 case 261:
                     type = BlockType.passable;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(140, 720, 88, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(140, 840, 88, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(140, 720, 88, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(140, 840, 88, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width + 8);
                     break;
                 case 262:
                     type = BlockType.passable;
                     flip = SpriteEffects.FlipHorizontally;
-                    sourceRect = new Rectangle(140, 720, 88, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(140, 840, 88, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(140, 720, 88, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(140, 840, 88, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - 8);
                     break;
             }
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -739,26 +738,26 @@ namespace _2D_World_Creator_Online
                 case 263:
                     type = BlockType.solid;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(228, 720, 34, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(228, 840, 34, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(228, 720, 34, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(228, 840, 34, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
                     break;
                 case 264:
                     type = BlockType.passable;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(261, 720, Map.blockDimension * 2 - 1, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(261, 840, Map.blockDimension * 2 - 1, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(261, 720, Game1.blockWidthHeight * 2 - 1, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(261, 840, Game1.blockWidthHeight * 2 - 1, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width);
                     break;
                 case 265:
                     type = BlockType.passable;
                     flip = SpriteEffects.FlipHorizontally;
-                    sourceRect = new Rectangle(261, 720, Map.blockDimension * 2 - 1, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(261, 840, Map.blockDimension * 2 - 1, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(261, 720, Game1.blockWidthHeight * 2 - 1, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(261, 840, Game1.blockWidthHeight * 2 - 1, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X);
                     break;
             }
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -803,19 +802,19 @@ namespace _2D_World_Creator_Online
                 case 266:
                     type = BlockType.solid;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(Map.blockDimension * 8 + 20, 720, Map.blockDimension, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(Map.blockDimension * 8 + 20, 840, Map.blockDimension, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 8 + 20, 720, Game1.blockWidthHeight, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(Game1.blockWidthHeight * 8 + 20, 840, Game1.blockWidthHeight, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
                     break;
                 case 267:
                     type = BlockType.passable;
                     flip = SpriteEffects.None;
-                    sourceRect = new Rectangle(Map.blockDimension * 9 + 20, 720, Map.blockDimension, Map.blockDimension * 3);
-                    selectedSourceRect = new Rectangle(Map.blockDimension * 9 + 20, 840, Map.blockDimension, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 9 + 20, 720, Game1.blockWidthHeight, Game1.blockWidthHeight * 3);
+                    selectedSourceRect = new Rectangle(Game1.blockWidthHeight * 9 + 20, 840, Game1.blockWidthHeight, Game1.blockWidthHeight * 3);
                     rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
                     break;
             }
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -855,23 +854,23 @@ namespace _2D_World_Creator_Online
                 if (reference == 276) { sourceRect.X = frameWidth; }
                 connectionType = ConnectionType.ceiling;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
             } 
             else if (W == 2)
             {
                 flip = SpriteEffects.None;
                 sourceRect.X = frameWidth * (reference == 277 ? 2 : 3);
                 connectionType = ConnectionType.leftWall;
-                rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (E == 2)
             {
                 flip = SpriteEffects.FlipHorizontally;
                 sourceRect.X = frameWidth * (reference == 277 ? 2 : 3);
                 connectionType = ConnectionType.rightWall;
-                rect.X = (int)(blockCentre.X + Map.blockDimension / 2 - sourceRect.Width);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X + Game1.blockWidthHeight / 2 - sourceRect.Width);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (S == 2 || S == 5)
             {
@@ -879,7 +878,7 @@ namespace _2D_World_Creator_Online
                 sourceRect.X = frameWidth * (reference == 277 ? 4 : 5);
                 connectionType = ConnectionType.floor;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else
             {
@@ -922,23 +921,23 @@ namespace _2D_World_Creator_Online
                 if (reference == 278) { sourceRect.X = frameWidth; }
                 connectionType = ConnectionType.ceiling;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
             } 
             else if (W == 2)
             {
                 flip = SpriteEffects.None;
                 sourceRect.X = frameWidth * (reference == 279 ? 2 : 3);
                 connectionType = ConnectionType.leftWall;
-                rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (E == 2)
             {
                 flip = SpriteEffects.FlipHorizontally;
                 sourceRect.X = frameWidth * (reference == 279 ? 2 : 3);
                 connectionType = ConnectionType.rightWall;
-                rect.X = (int)(blockCentre.X + Map.blockDimension / 2 - sourceRect.Width);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X + Game1.blockWidthHeight / 2 - sourceRect.Width);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (S == 2 || S == 5)
             {
@@ -946,7 +945,7 @@ namespace _2D_World_Creator_Online
                 sourceRect.X = frameWidth * (reference == 279 ? 4 : 5);
                 connectionType = ConnectionType.floor;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else
             {
@@ -989,23 +988,23 @@ namespace _2D_World_Creator_Online
                 if (reference == 280) { sourceRect.X = frameWidth; }
                 connectionType = ConnectionType.ceiling;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
             }
             else if (W == 2)
             {
                 flip = SpriteEffects.None;
                 sourceRect.X = frameWidth * (reference == 281 ? 2 : 3);
                 connectionType = ConnectionType.leftWall;
-                rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (E == 2)
             {
                 flip = SpriteEffects.FlipHorizontally;
                 sourceRect.X = frameWidth * (reference == 281 ? 2 : 3);
                 connectionType = ConnectionType.rightWall;
-                rect.X = (int)(blockCentre.X + Map.blockDimension / 2 - sourceRect.Width);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.X = (int)(blockCentre.X + Game1.blockWidthHeight / 2 - sourceRect.Width);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else if (S == 2 || S == 5)
             {
@@ -1013,7 +1012,7 @@ namespace _2D_World_Creator_Online
                 sourceRect.X = frameWidth * (reference == 281 ? 4 : 5);
                 connectionType = ConnectionType.floor;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else
             {
@@ -1056,14 +1055,14 @@ namespace _2D_World_Creator_Online
                 if (reference == 282) { sourceRect.X = frameWidth; }
                 connectionType = ConnectionType.ceiling;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
             }
             else if (W == 2)
             {
                 flip = SpriteEffects.None;
                 sourceRect.X = frameWidth * (reference == 283 ? 2 : 3);
                 connectionType = ConnectionType.leftWall;
-                rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
+                rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
                 rect.Y = (int)(blockCentre.Y - sourceRect.Height / 2);
             }
             else if (E == 2)
@@ -1071,7 +1070,7 @@ namespace _2D_World_Creator_Online
                 flip = SpriteEffects.FlipHorizontally;
                 sourceRect.X = frameWidth * (reference == 283 ? 2 : 3);
                 connectionType = ConnectionType.rightWall;
-                rect.X = (int)(blockCentre.X + Map.blockDimension / 2 - sourceRect.Width);
+                rect.X = (int)(blockCentre.X + Game1.blockWidthHeight / 2 - sourceRect.Width);
                 rect.Y = (int)(blockCentre.Y - sourceRect.Height / 2);
             }
             else if (S == 2 || S == 5)
@@ -1080,7 +1079,7 @@ namespace _2D_World_Creator_Online
                 sourceRect.X = frameWidth * (reference == 283 ? 4 : 5);
                 connectionType = ConnectionType.floor;
                 rect.X = (int)(blockCentre.X - sourceRect.Width / 2);
-                rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+                rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             }
             else
             {
@@ -1133,14 +1132,14 @@ namespace _2D_World_Creator_Online
                     type = BlockType.solid;
                     sourceRect = new Rectangle(0, 0, trapDoorFrameWidth, trapDoorFrameHeight / 2);
                     selectedSourceRect = new Rectangle(0, trapDoorFrameHeight / 2, trapDoorFrameWidth, trapDoorFrameHeight / 2);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                    rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                    rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
                     break;
                 case 269:
                     type = BlockType.passable;
                     sourceRect = new Rectangle(trapDoorFrameWidth, 0, trapDoorFrameWidth, trapDoorFrameHeight);
                     selectedSourceRect = new Rectangle(trapDoorFrameWidth * 2, 0, trapDoorFrameWidth, trapDoorFrameHeight);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
                     rect.Y = (int)(blockCentre.Y - sourceRect.Height);
                     break;
             }
@@ -1185,14 +1184,14 @@ namespace _2D_World_Creator_Online
                     type = BlockType.solid;
                     sourceRect = new Rectangle(0, trapDoorFrameHeight, trapDoorFrameWidth, trapDoorFrameHeight / 2);
                     selectedSourceRect = new Rectangle(0, (int)(trapDoorFrameHeight * 1.5f), trapDoorFrameWidth, trapDoorFrameHeight / 2);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                    rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                    rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
                     break;
                 case 271:
                     type = BlockType.passable;
                     sourceRect = new Rectangle(trapDoorFrameWidth, trapDoorFrameHeight, trapDoorFrameWidth, trapDoorFrameHeight);
                     selectedSourceRect = new Rectangle(trapDoorFrameWidth * 2, trapDoorFrameHeight, trapDoorFrameWidth, trapDoorFrameHeight);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
                     rect.Y = (int)(blockCentre.Y - sourceRect.Height);
                     break;
             }
@@ -1237,14 +1236,14 @@ namespace _2D_World_Creator_Online
                     type = BlockType.solid;
                     sourceRect = new Rectangle(0, trapDoorFrameHeight * 2, trapDoorFrameWidth, trapDoorFrameHeight / 2);
                     selectedSourceRect = new Rectangle(0, (int)(trapDoorFrameHeight * 2.5f), trapDoorFrameWidth, trapDoorFrameHeight / 2);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                    rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                    rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
                     break;
                 case 273:
                     type = BlockType.passable;
                     sourceRect = new Rectangle(trapDoorFrameWidth, trapDoorFrameHeight * 2, trapDoorFrameWidth, trapDoorFrameHeight);
                     selectedSourceRect = new Rectangle(trapDoorFrameWidth * 2, trapDoorFrameHeight * 2, trapDoorFrameWidth, trapDoorFrameHeight);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
                     rect.Y = (int)(blockCentre.Y - sourceRect.Height);
                     break;
             }
@@ -1289,15 +1288,15 @@ namespace _2D_World_Creator_Online
                     type = BlockType.solid;
                     sourceRect = new Rectangle(0, trapDoorFrameHeight * 3, trapDoorFrameWidth, trapDoorFrameHeight / 2);
                     selectedSourceRect = new Rectangle(0, (int)(trapDoorFrameHeight * 3.5f), trapDoorFrameWidth, trapDoorFrameHeight / 2);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                    rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                    rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
                     break;
                 case 275:
                     type = BlockType.passable;
                     sourceRect = new Rectangle(trapDoorFrameWidth, trapDoorFrameHeight * 3, trapDoorFrameWidth, trapDoorFrameHeight);
                     selectedSourceRect = new Rectangle(trapDoorFrameWidth * 2, trapDoorFrameHeight * 3, trapDoorFrameWidth, trapDoorFrameHeight);
-                    rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-                    rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+                    rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+                    rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
                     break;
             }
             rect.Width = sourceRect.Width;
@@ -1612,19 +1611,19 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 292: sourceRect = new Rectangle(1840, 220, Map.blockDimension * 4, 60); 
+                case 292: sourceRect = new Rectangle(1840, 220, Game1.blockWidthHeight * 4, 60); 
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 293: sourceRect = new Rectangle(Map.blockDimension * 14, 580, Map.blockDimension * 4, 60);
+                case 293: sourceRect = new Rectangle(Game1.blockWidthHeight * 14, 580, Game1.blockWidthHeight * 4, 60);
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 294: sourceRect = new Rectangle(Map.blockDimension * 18, 580, Map.blockDimension * 4, 60);
+                case 294: sourceRect = new Rectangle(Game1.blockWidthHeight * 18, 580, Game1.blockWidthHeight * 4, 60);
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 295: sourceRect = new Rectangle(Map.blockDimension * 22, 580, Map.blockDimension * 4, 60);
+                case 295: sourceRect = new Rectangle(Game1.blockWidthHeight * 22, 580, Game1.blockWidthHeight * 4, 60);
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
@@ -1632,8 +1631,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.Y = frameHeight;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -1651,42 +1650,42 @@ namespace _2D_World_Creator_Online
 
             switch (reference)
             {
-                case 296: sourceRect = new Rectangle(Map.blockDimension * 42, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 296: sourceRect = new Rectangle(Game1.blockWidthHeight * 42, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 297: sourceRect = new Rectangle(Map.blockDimension * 42, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 297: sourceRect = new Rectangle(Game1.blockWidthHeight * 42, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 298: sourceRect = new Rectangle(Map.blockDimension * 12, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 298: sourceRect = new Rectangle(Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 299: sourceRect = new Rectangle(Map.blockDimension * 12, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 299: sourceRect = new Rectangle(Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 300: sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 10, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 300: sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 301: sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 10, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 301: sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 302: sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 12, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 302: sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 303: sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 12, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 303: sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -1695,8 +1694,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -1731,42 +1730,42 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 304: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 10, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 304: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 305: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 12, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 305: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 306: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 10, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 306: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 307: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 12, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 307: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 308: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 10, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 308: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 309: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 12, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 309: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 310: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 10, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 310: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 311: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 12, Map.blockDimension * 5, Map.blockDimension * 2);
+                case 311: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 12, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -1775,8 +1774,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -1840,8 +1839,8 @@ namespace _2D_World_Creator_Online
 
 
             connectionType = ConnectionType.none;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -1865,8 +1864,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = frameWidth;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -1890,7 +1889,7 @@ namespace _2D_World_Creator_Online
             {
                 case 427:
                     resourceRef = 0;
-                    sourceRect = new Rectangle(Map.blockDimension * 30, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 30, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.glass;
@@ -1898,7 +1897,7 @@ namespace _2D_World_Creator_Online
                     break;
                 case 428:
                     resourceRef = 0;
-                    sourceRect = new Rectangle(Map.blockDimension * 30, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 30, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.glass;
@@ -1906,7 +1905,7 @@ namespace _2D_World_Creator_Online
                     break;
                 case 429:
                     resourceRef = 0;
-                    sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -1914,7 +1913,7 @@ namespace _2D_World_Creator_Online
                     break;
                 case 430:
                     resourceRef = 0;
-                    sourceRect = new Rectangle(Map.blockDimension * 46, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension);
+                    sourceRect = new Rectangle(Game1.blockWidthHeight * 46, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -1924,8 +1923,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2170,7 +2169,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.rear;
                     interactableItem = false;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(1760, 720, Map.blockDimension * 2, Map.blockDimension);
+                    sourceRect = new Rectangle(1760, 720, Game1.blockWidthHeight * 2, Game1.blockWidthHeight);
                     flip = SpriteEffects.None;
                     particleRef = 9;
                     noise = GameSoundEffects.glass;
@@ -2180,7 +2179,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.rear;
                     interactableItem = false;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(440, 720, Map.blockDimension * 3, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(440, 720, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 9;
                     noise = GameSoundEffects.glass;
@@ -2190,7 +2189,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.rear;
                     interactableItem = false;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(640, 720, Map.blockDimension * 3, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(640, 720, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 9;
                     noise = GameSoundEffects.glass;
@@ -2200,7 +2199,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.rear;
                     interactableItem = false;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(560, 720, Map.blockDimension * 2, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(560, 720, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 9;
                     noise = GameSoundEffects.glass;
@@ -2210,7 +2209,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.rear;
                     interactableItem = false;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(760, 720, Map.blockDimension * 2, Map.blockDimension * 2);
+                    sourceRect = new Rectangle(760, 720, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 9;
                     noise = GameSoundEffects.glass;
@@ -2220,7 +2219,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.floor;
                     interactableItem = true;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(1520, 280, Map.blockDimension * 2, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(1520, 280, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
@@ -2230,7 +2229,7 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.floor;
                     interactableItem = true;
                     resourceRef = 0;
-                    sourceRect = new Rectangle(1520, 280, Map.blockDimension * 2, Map.blockDimension * 3);
+                    sourceRect = new Rectangle(1520, 280, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
@@ -2239,8 +2238,8 @@ namespace _2D_World_Creator_Online
             }
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 -sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 -sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2312,8 +2311,8 @@ namespace _2D_World_Creator_Online
 
 
             connectionType = ConnectionType.none;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2366,8 +2365,8 @@ namespace _2D_World_Creator_Online
             }
 
             connectionType = ConnectionType.rear;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y - Map.blockDimension / 2);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y - Game1.blockWidthHeight / 2);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2399,49 +2398,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 319: sourceRect = new Rectangle(0, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 319: sourceRect = new Rectangle(0, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 323: sourceRect = new Rectangle(0, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 323: sourceRect = new Rectangle(0, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 320: sourceRect = new Rectangle(0, Map.blockDimension * 5, Map.blockDimension * 4, 67);
+                case 320: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 4, 67);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 5;
                     noise = GameSoundEffects.stone;
                     break;
-                case 324: sourceRect = new Rectangle(0, Map.blockDimension * 5, Map.blockDimension * 4, 67);
+                case 324: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 4, 67);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 5;
                     noise = GameSoundEffects.stone;
                     break;
-                case 321: sourceRect = new Rectangle(0, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 321: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 325: sourceRect = new Rectangle(0, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 325: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 322: sourceRect = new Rectangle(Map.blockDimension * 4, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 322: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 326: sourceRect = new Rectangle(Map.blockDimension * 4, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 326: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -2451,8 +2450,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2486,49 +2485,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 327: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 327: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break; 
-                case 331: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 331: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 328: sourceRect = new Rectangle(Map.blockDimension * 8, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 328: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 332: sourceRect = new Rectangle(Map.blockDimension * 8, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 332: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 329: sourceRect = new Rectangle(0, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 329: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 333: sourceRect = new Rectangle(0, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 333: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 330: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 330: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 334: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 334: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -2538,8 +2537,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2573,49 +2572,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 335: sourceRect = new Rectangle(Map.blockDimension * 18, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 335: sourceRect = new Rectangle(Game1.blockWidthHeight * 18, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 339: sourceRect = new Rectangle(Map.blockDimension * 18, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 339: sourceRect = new Rectangle(Game1.blockWidthHeight * 18, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 336: sourceRect = new Rectangle(Map.blockDimension * 18, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 336: sourceRect = new Rectangle(Game1.blockWidthHeight * 18, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 340: sourceRect = new Rectangle(Map.blockDimension * 18, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 340: sourceRect = new Rectangle(Game1.blockWidthHeight * 18, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 337: sourceRect = new Rectangle(Map.blockDimension * 12, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 337: sourceRect = new Rectangle(Game1.blockWidthHeight * 12, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 341: sourceRect = new Rectangle(Map.blockDimension * 12, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 341: sourceRect = new Rectangle(Game1.blockWidthHeight * 12, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 338: sourceRect = new Rectangle(Map.blockDimension * 24, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 338: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 342: sourceRect = new Rectangle(Map.blockDimension * 24, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 342: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -2625,8 +2624,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2660,49 +2659,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 343: sourceRect = new Rectangle(Map.blockDimension * 14, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 343: sourceRect = new Rectangle(Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 347: sourceRect = new Rectangle(Map.blockDimension * 14, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 347: sourceRect = new Rectangle(Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 344: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 344: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 348: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 348: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 345: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 345: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 349: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 349: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 346: sourceRect = new Rectangle(Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 346: sourceRect = new Rectangle(Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 350: sourceRect = new Rectangle(Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 350: sourceRect = new Rectangle(Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -2712,8 +2711,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2747,49 +2746,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 351: sourceRect = new Rectangle(Map.blockDimension * 24, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 351: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 355: sourceRect = new Rectangle(Map.blockDimension * 24, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 355: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 352: sourceRect = new Rectangle(Map.blockDimension * 28, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 352: sourceRect = new Rectangle(Game1.blockWidthHeight * 28, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 356: sourceRect = new Rectangle(Map.blockDimension * 28, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 356: sourceRect = new Rectangle(Game1.blockWidthHeight * 28, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 353: sourceRect = new Rectangle(Map.blockDimension * 20, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 353: sourceRect = new Rectangle(Game1.blockWidthHeight * 20, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 357: sourceRect = new Rectangle(Map.blockDimension * 20, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 357: sourceRect = new Rectangle(Game1.blockWidthHeight * 20, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 354: sourceRect = new Rectangle(Map.blockDimension * 32, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 354: sourceRect = new Rectangle(Game1.blockWidthHeight * 32, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 358: sourceRect = new Rectangle(Map.blockDimension * 32, Map.blockDimension * 5, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 358: sourceRect = new Rectangle(Game1.blockWidthHeight * 32, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -2799,8 +2798,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2835,42 +2834,42 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             switch (reference)
             {
-                case 359: sourceRect = new Rectangle(Map.blockDimension * 28, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 359: sourceRect = new Rectangle(Game1.blockWidthHeight * 28, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 363: sourceRect = new Rectangle(Map.blockDimension * 28, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 363: sourceRect = new Rectangle(Game1.blockWidthHeight * 28, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 360: sourceRect = new Rectangle(0, Map.blockDimension * 10, Map.blockDimension * 4, Map.blockDimension * 4);
+                case 360: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 364: sourceRect = new Rectangle(0, Map.blockDimension * 10, Map.blockDimension * 4, Map.blockDimension * 4);
+                case 364: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.None;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 361: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 10, Map.blockDimension * 4, Map.blockDimension * 4);
+                case 361: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 365: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 10, Map.blockDimension * 4, Map.blockDimension * 4);
+                case 365: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 362: sourceRect = new Rectangle(Map.blockDimension * 34, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 362: sourceRect = new Rectangle(Game1.blockWidthHeight * 34, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 366: sourceRect = new Rectangle(Map.blockDimension * 34, 0, Map.blockDimension * 3, Map.blockDimension * 3);
+                case 366: sourceRect = new Rectangle(Game1.blockWidthHeight * 34, 0, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -2879,8 +2878,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2915,19 +2914,19 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 367: sourceRect = new Rectangle(Map.blockDimension * 24, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension);
+                case 367: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight);
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 368: sourceRect = new Rectangle(Map.blockDimension * 24, Map.blockDimension * 4, Map.blockDimension * 3, Map.blockDimension);
+                case 368: sourceRect = new Rectangle(Game1.blockWidthHeight * 24, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 3, Game1.blockWidthHeight);
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 369: sourceRect = new Rectangle(Map.blockDimension * 27, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension);
+                case 369: sourceRect = new Rectangle(Game1.blockWidthHeight * 27, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight);
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 370: sourceRect = new Rectangle(Map.blockDimension * 27, Map.blockDimension * 4, Map.blockDimension * 3, Map.blockDimension);
+                case 370: sourceRect = new Rectangle(Game1.blockWidthHeight * 27, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 3, Game1.blockWidthHeight);
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
@@ -2935,8 +2934,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -2952,49 +2951,49 @@ namespace _2D_World_Creator_Online
             health = 1;
             switch (reference)
             {
-                case 379: sourceRect = new Rectangle(Map.blockDimension * 40, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 379: sourceRect = new Rectangle(Game1.blockWidthHeight * 40, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 383: sourceRect = new Rectangle(Map.blockDimension * 40, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 383: sourceRect = new Rectangle(Game1.blockWidthHeight * 40, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 380: sourceRect = new Rectangle(Map.blockDimension * 16, Map.blockDimension * 10, Map.blockDimension * 2, Map.blockDimension * 4);
+                case 380: sourceRect = new Rectangle(Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.passable;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 384: sourceRect = new Rectangle(Map.blockDimension * 16, Map.blockDimension * 10, Map.blockDimension * 2, Map.blockDimension * 4);
+                case 384: sourceRect = new Rectangle(Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.None;
                     type = BlockType.passable;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 381: sourceRect = new Rectangle(Map.blockDimension * 44, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 381: sourceRect = new Rectangle(Game1.blockWidthHeight * 44, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 385: sourceRect = new Rectangle(Map.blockDimension * 44, 0, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 385: sourceRect = new Rectangle(Game1.blockWidthHeight * 44, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 382: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 382: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     type = BlockType.platform;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 386: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 386: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     type = BlockType.platform;
                     particleRef = 7;
@@ -3004,8 +3003,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -3040,42 +3039,42 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             switch (reference)
             {
-                case 371: sourceRect = new Rectangle(Map.blockDimension * 30, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 371: sourceRect = new Rectangle(Game1.blockWidthHeight * 30, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 375: sourceRect = new Rectangle(Map.blockDimension * 30, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 375: sourceRect = new Rectangle(Game1.blockWidthHeight * 30, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 372: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 372: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 376: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 376: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 373: sourceRect = new Rectangle(Map.blockDimension * 42, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 373: sourceRect = new Rectangle(Game1.blockWidthHeight * 42, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 377: sourceRect = new Rectangle(Map.blockDimension * 42, Map.blockDimension * 3, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 377: sourceRect = new Rectangle(Game1.blockWidthHeight * 42, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 374: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 374: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 378: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 5, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 378: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
@@ -3084,8 +3083,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -3120,42 +3119,42 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             switch (reference)
             {
-                case 387: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 387: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 391: sourceRect = new Rectangle(Map.blockDimension * 26, Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 391: sourceRect = new Rectangle(Game1.blockWidthHeight * 26, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 388: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 388: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 5;
                     noise = GameSoundEffects.metal;
                     break;
-                case 392: sourceRect = new Rectangle(Map.blockDimension * 8, Map.blockDimension * 14, Map.blockDimension * 3, Map.blockDimension * 2);
+                case 392: sourceRect = new Rectangle(Game1.blockWidthHeight * 8, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 5;
                     noise = GameSoundEffects.metal;
                     break;
-                case 389: sourceRect = new Rectangle(0, Map.blockDimension * 14, Map.blockDimension * 4, Map.blockDimension * 2);
+                case 389: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 393: sourceRect = new Rectangle(0, Map.blockDimension * 14, Map.blockDimension * 4, Map.blockDimension * 2);
+                case 393: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 390: sourceRect = new Rectangle(Map.blockDimension * 20, Map.blockDimension * 10, Map.blockDimension * 3, Map.blockDimension * 4);
+                case 390: sourceRect = new Rectangle(Game1.blockWidthHeight * 20, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 394: sourceRect = new Rectangle(Map.blockDimension * 20, Map.blockDimension * 10, Map.blockDimension * 3, Map.blockDimension * 4);
+                case 394: sourceRect = new Rectangle(Game1.blockWidthHeight * 20, Game1.blockWidthHeight * 10, Game1.blockWidthHeight * 3, Game1.blockWidthHeight * 4);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3164,8 +3163,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -3200,7 +3199,7 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             switch (reference)
             {
-                case 395: sourceRect = new Rectangle(Map.blockDimension * 40, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 395: sourceRect = new Rectangle(Game1.blockWidthHeight * 40, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
@@ -3208,7 +3207,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 399: sourceRect = new Rectangle(Map.blockDimension * 40, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 399: sourceRect = new Rectangle(Game1.blockWidthHeight * 40, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
@@ -3216,7 +3215,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 396: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 396: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
@@ -3224,7 +3223,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 400: sourceRect = new Rectangle(Map.blockDimension * 36, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 400: sourceRect = new Rectangle(Game1.blockWidthHeight * 36, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
@@ -3232,7 +3231,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 397: sourceRect = new Rectangle(Map.blockDimension * 32, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 397: sourceRect = new Rectangle(Game1.blockWidthHeight * 32, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3240,7 +3239,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 401: sourceRect = new Rectangle(Map.blockDimension * 32, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 401: sourceRect = new Rectangle(Game1.blockWidthHeight * 32, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3248,7 +3247,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.X = sourceRect.Right;
                     connectionType = ConnectionType.floor;
                     break;
-                case 398: sourceRect = new Rectangle(Map.blockDimension * 48, 0, Map.blockDimension * 2, Map.blockDimension);
+                case 398: sourceRect = new Rectangle(Game1.blockWidthHeight * 48, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3256,7 +3255,7 @@ namespace _2D_World_Creator_Online
                     selectedSourceRect.Y = sourceRect.Height;
                     connectionType = ConnectionType.none;
                     break;
-                case 402: sourceRect = new Rectangle(Map.blockDimension * 48, 0, Map.blockDimension * 2, Map.blockDimension);
+                case 402: sourceRect = new Rectangle(Game1.blockWidthHeight * 48, 0, Game1.blockWidthHeight * 2, Game1.blockWidthHeight);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3265,8 +3264,8 @@ namespace _2D_World_Creator_Online
                     connectionType = ConnectionType.none;
                     break;
             }
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -3301,42 +3300,42 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             switch (reference)
             {
-                case 403: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 403: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 407: sourceRect = new Rectangle(Map.blockDimension * 4, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 407: sourceRect = new Rectangle(Game1.blockWidthHeight * 4, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 4;
                     noise = GameSoundEffects.tree;
                     break;
-                case 404: sourceRect = new Rectangle(Map.blockDimension * 16, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 404: sourceRect = new Rectangle(Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 408: sourceRect = new Rectangle(Map.blockDimension * 16, Map.blockDimension * 7, Map.blockDimension * 2, Map.blockDimension * 3);
+                case 408: sourceRect = new Rectangle(Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 7, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 3);
                     flip = SpriteEffects.None;
                     particleRef = 15;
                     noise = GameSoundEffects.tree;
                     break;
-                case 405: sourceRect = new Rectangle(Map.blockDimension * 44, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 405: sourceRect = new Rectangle(Game1.blockWidthHeight * 44, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 409: sourceRect = new Rectangle(Map.blockDimension * 44, Map.blockDimension * 14, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 409: sourceRect = new Rectangle(Game1.blockWidthHeight * 44, Game1.blockWidthHeight * 14, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 406: sourceRect = new Rectangle(0, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 406: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.FlipHorizontally;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
                     break;
-                case 410: sourceRect = new Rectangle(0, Map.blockDimension * 16, Map.blockDimension * 2, Map.blockDimension * 2);
+                case 410: sourceRect = new Rectangle(0, Game1.blockWidthHeight * 16, Game1.blockWidthHeight * 2, Game1.blockWidthHeight * 2);
                     flip = SpriteEffects.None;
                     particleRef = 7;
                     noise = GameSoundEffects.metal;
@@ -3345,8 +3344,8 @@ namespace _2D_World_Creator_Online
             connectionType = ConnectionType.floor;
             selectedSourceRect = sourceRect;
             selectedSourceRect.X = sourceRect.Right;
-            rect.X = (int)(blockCentre.X - Map.blockDimension / 2);
-            rect.Y = (int)(blockCentre.Y + Map.blockDimension / 2 - sourceRect.Height);
+            rect.X = (int)(blockCentre.X - Game1.blockWidthHeight / 2);
+            rect.Y = (int)(blockCentre.Y + Game1.blockWidthHeight / 2 - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
@@ -3601,8 +3600,8 @@ namespace _2D_World_Creator_Online
             reference = Reference;
             resourceRef = 0;
             connectionType = ConnectionType.floor;
-            blockCentre.X = 800 * j + Map.blockDimension * (l + 0.5f);
-            blockCentre.Y = 400 * i + Map.blockDimension * (k + 0.5f);
+            blockCentre.X = 800 * j + Game1.blockWidthHeight * (l + 0.5f);
+            blockCentre.Y = 400 * i + Game1.blockWidthHeight * (k + 0.5f);
 
             if (reference == 501) { reallocateFallingForestTree(i, j, k, l, blockCentre); }
             else if (reference == 502) { reallocateFallingForestTreeCap(i, j, k, l, blockCentre); }
@@ -3612,7 +3611,7 @@ namespace _2D_World_Creator_Online
 
         public void drawFallingTree(SpriteBatch spriteBatch, Rectangle screen, float rotation, Vector2 Origin, Color color)
         {
-            screen.Inflate(Map.blockDimension * 5, Map.blockDimension * 5);
+            screen.Inflate(Game1.blockWidthHeight * 5, Game1.blockWidthHeight * 5);
             if (rect.Intersects(screen))
             {
                 rect.X += (int)(origin.X + Origin.X);
@@ -3631,8 +3630,8 @@ namespace _2D_World_Creator_Online
             type = BlockType.passable;
             connectionType = ConnectionType.floor;
             texture = furniture;
-            frameWidth = Map.blockDimension * 2 - 2;
-            frameHeight = Map.blockDimension * 2 - 2;
+            frameWidth = Game1.blockWidthHeight * 2 - 2;
+            frameHeight = Game1.blockWidthHeight * 2 - 2;
             health = 10;
             particleRef = 15;
             noise = GameSoundEffects.tree;
@@ -3657,12 +3656,12 @@ namespace _2D_World_Creator_Online
                     {
                         flip = SpriteEffects.None;
                         int x = Game1.random.Next(1, 3);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                     }
                     else
                     {
                         int x = Game1.random.Next(3, 8);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 3);
                         flip = y == 0 ? SpriteEffects.None : y == 1 ? SpriteEffects.FlipHorizontally : SpriteEffects.FlipVertically;
                     }
@@ -3672,14 +3671,14 @@ namespace _2D_World_Creator_Online
                     if (N == 502)
                     {
                         int x = Game1.random.Next(0, 2) == 0 ? 3 : Game1.random.Next(4, 8);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 3);
                         flip = y == 0 ? SpriteEffects.None : y == 1 ? SpriteEffects.FlipHorizontally : SpriteEffects.FlipVertically;
                     }
                     else
                     {
                         int x = Game1.random.Next(8, 10);
-                        sourceRect = new Rectangle(321 + (Map.blockDimension * 2) * x, 641, frameWidth, frameHeight);
+                        sourceRect = new Rectangle(321 + (Game1.blockWidthHeight * 2) * x, 641, frameWidth, frameHeight);
                         int y = Game1.random.Next(0, 2);
                         flip = y == 0 ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
                     }
@@ -3707,8 +3706,8 @@ namespace _2D_World_Creator_Online
                 type = BlockType.passable;
                 connectionType = ConnectionType.floor;
                 texture = furniture;
-                frameWidth = Map.blockDimension * 5;
-                frameHeight = Map.blockDimension * 5 - 1;
+                frameWidth = Game1.blockWidthHeight * 5;
+                frameHeight = Game1.blockWidthHeight * 5 - 1;
                 health = 10;
                 flip = SpriteEffects.None;
                 noise = GameSoundEffects.plants;
@@ -3716,11 +3715,11 @@ namespace _2D_World_Creator_Online
                 sourceRect = new Rectangle(frameWidth * Game1.random.Next(0, 4), 961, frameWidth, frameHeight);
 
                 rect.X = (int)(centre.X - sourceRect.Width / 2);
-                rect.Y = (int)(centre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+                rect.Y = (int)(centre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
                 rect.Width = sourceRect.Width;
                 rect.Height = sourceRect.Height;
                 origin.X = (sourceRect.Width / 2);
-                origin.Y = (sourceRect.Height + (Map.blockDimension / 2));
+                origin.Y = (sourceRect.Height + (Game1.blockWidthHeight / 2));
             }
         }
 
@@ -3742,19 +3741,19 @@ namespace _2D_World_Creator_Online
             sourceRect = new Rectangle(800 + frameWidth * Game1.random.Next(0, 8), 281, frameWidth, frameHeight);
             if (N == 501)
             {
-                rect.X = (int)(centre.X + (Map.blockDimension / 2) - sourceRect.Width) + 2;
+                rect.X = (int)(centre.X + (Game1.blockWidthHeight / 2) - sourceRect.Width) + 2;
                 flip = SpriteEffects.None;
                 origin.X = 78;
                
             }
             else
             {
-                rect.X = (int)(centre.X - (Map.blockDimension / 2) - 2);
+                rect.X = (int)(centre.X - (Game1.blockWidthHeight / 2) - 2);
                 flip = SpriteEffects.FlipHorizontally;
-                origin.X = (Map.blockDimension / 2) + 2;               
+                origin.X = (Game1.blockWidthHeight / 2) + 2;               
             }
-            origin.Y = (sourceRect.Height + (Map.blockDimension / 2));
-            rect.Y = (int)(centre.Y + (Map.blockDimension / 2) - sourceRect.Height);
+            origin.Y = (sourceRect.Height + (Game1.blockWidthHeight / 2));
+            rect.Y = (int)(centre.Y + (Game1.blockWidthHeight / 2) - sourceRect.Height);
             rect.Width = sourceRect.Width;
             rect.Height = sourceRect.Height;
         }
