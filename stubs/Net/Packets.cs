@@ -1,6 +1,7 @@
-// Replacement for XNA's network packet buffers: a PacketWriter collects what is written until
-// LocalNetworkGamer.SendData sends and empties it; a PacketReader is refilled with one received
-// packet by LocalNetworkGamer.ReceiveData.
+// Replacement of XNA's Microsoft.Xna.Framework.Net over TCP on this machine (settings
+// WORLDCREATOR_NET_HOST / WORLDCREATOR_NET_PORT): the packet buffers. A PacketWriter collects what
+// is written until LocalNetworkGamer.SendData sends and empties it; a PacketReader is refilled with
+// one received packet by LocalNetworkGamer.ReceiveData.
 using System.IO;
 
 namespace Microsoft.Xna.Framework.Net

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Net;
+using Xunit;
+
+namespace WorldCreator.Tests.Net
+{
+    [CollectionDefinition("Net", DisableParallelization = true)]
+    public class NetCollection { }
+
+    // A host and a client session of this one process, over loopback on a free port.
+    [Collection("Net")]
+    public class NetworkSessionTests : IDisposable
+    {
+        readonly List<NetworkSession> sessions = new List<NetworkSession>();
+
+        public NetworkSessionTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", ((IPEndPoint)probe.LocalEndpoint).Port.ToString());
+            probe.Stop();
+        }
+
+        public void Dispose()
+        {
+            foreach (NetworkSession session in sessions)
+                session.Dispose();
+            Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", null);
+        }
+
+        static List<SignedInGamer> Gamers(string name)
+        {
+            string before = Environment.GetEnvironmentVariable("WORLDCREATOR_GAMERTAG");
+            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", name);
+            SignedInGamer gamer = new SignedInGamer(PlayerIndex.One);
+            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", before);
+            return new List<SignedInGamer> { gamer };
+        }
+
+        static AvailableNetworkSessionCollection Find()
+        {
+            return NetworkSession.EndFind(NetworkSession.BeginFind(NetworkSessionType.SystemLink, Gamers("Guest"), null, null, null));
+        }
+
+        NetworkSession Host()
+        {
+            NetworkSession host = NetworkSession.EndCreate(NetworkSession.BeginCreate(NetworkSessionType.SystemLink, Gamers("Host"), 8, 0, null, null, null));
+            sessions.Add(host);
+            return host;
+        }
+
+        // As the game does: on a worker thread, while the host's game keeps calling Update.
+        NetworkSession Join(NetworkSession host, AvailableNetworkSession found)
+        {
+            Task<NetworkSession> joining = Task.Run(() => NetworkSession.Join(found));
+            Pump(() => joining.IsCompleted, host);
+            sessions.Add(joining.Result);
+            return joining.Result;
+        }
+
+        static void Pump(Func<bool> done, params NetworkSession[] sessions)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (!done() && waited.Elapsed < TimeSpan.FromSeconds(5))
+            {
+                foreach (NetworkSession session in sessions)
+                    session.Update();
+                Thread.Sleep(5);
+            }
+        }
+
+        static string Describe(NetworkGamer gamer)
+        {
+            return gamer.Gamertag + (gamer.IsLocal ? " local" : "") + (gamer.IsHost ? " host" : "");
+        }
+
+        [Fact]
+        public void FindListsTheHostsSessionOnlyWhileAHostListens()
+        {
+            Assert.Empty(Find());
+
+            Host();
+            AvailableNetworkSession found = Assert.Single(Find());
+
+            Assert.Equal("Host1", found.HostGamertag);
+            Assert.Equal(7, found.OpenPublicGamerSlots);
+        }
+
+        [Fact]
+        public void JoiningRaisesGamerJoinedForEveryGamerOnBothSides()
+        {
+            NetworkSession host = Host();
+            List<string> onHost = new List<string>(), onClient = new List<string>();
+            host.GamerJoined += (s, e) => onHost.Add(Describe(e.Gamer));
+            NetworkSession client = Join(host, Find()[0]);
+            client.GamerJoined += (s, e) => onClient.Add(Describe(e.Gamer));
+
+            Pump(() => onHost.Count == 2 && onClient.Count == 2, host, client);
+
+            Assert.Equal(new[] { "Host1 local host", "Guest1" }, onHost);
+            Assert.Equal(new[] { "Host1 host", "Guest1 local" }, onClient);
+        }
+
+        [Fact]
+        public void JoiningASessionWhoseHostHasGoneFailsWithAJoinError()
+        {
+            NetworkSession host = Host();
+            AvailableNetworkSession found = Find()[0];
+            host.Dispose();
+
+            NetworkSessionJoinException error = Assert.Throws<NetworkSessionJoinException>(() => NetworkSession.Join(found));
+
+            Assert.Equal(NetworkSessionJoinError.SessionNotFound, error.JoinError);
+        }
+
+        [Fact]
+        public void ReadyFlagsAndTheStartOfTheGameReachTheOtherProcess()
+        {
+            NetworkSession host = Host();
+            NetworkSession client = Join(host, Find()[0]);
+            bool started = false;
+            client.GameStarted += (s, e) => started = true;
+
+            client.LocalGamers[0].IsReady = !client.LocalGamers[0].IsReady;
+            host.LocalGamers[0].IsReady = true;
+            host.StartGame();
+            Pump(() => started && host.AllGamers[1].IsReady, host, client);
+
+            Assert.True(started);
+            Assert.True(host.AllGamers[1].IsReady);
+            Assert.True(client.AllGamers[0].IsReady);
+            Assert.Equal(NetworkSessionState.Playing, client.SessionState);
+        }
+
+        // The world transfer: the client asks the host, the host answers with World.packetBaseWorld's
+        // header, to the asker alone or to everyone, and the client reads it as World.loadBaseWorld does.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AWorldHeaderIsReadBackAsItWasWritten(bool toRequester)
+        {
+            NetworkSession host = Host();
+            NetworkSession client = Join(host, Find()[0]);
+            PacketWriter writer = new PacketWriter();
+            PacketReader reader = new PacketReader();
+            NetworkGamer requester, sender;
+
+            writer.Write((byte)3);
+            writer.Write((byte)255);
+            client.LocalGamers[0].SendData(writer, SendDataOptions.Reliable, client.Host);
+            Pump(() => host.LocalGamers[0].IsDataAvailable, host, client);
+            host.LocalGamers[0].ReceiveData(reader, out requester);
+            Assert.Equal("Guest1", requester.Gamertag);
+            Assert.Equal(3, reader.ReadByte());
+
+            writer.Write((byte)0);
+            foreach (int value in new[] { 1234, 8, 2, 10, 20, 3, 4 })
+                writer.Write(value);
+            writer.Write((byte)255);
+            if (toRequester)
+                host.LocalGamers[0].SendData(writer, SendDataOptions.ReliableInOrder, requester);
+            else
+                host.LocalGamers[0].SendData(writer, SendDataOptions.ReliableInOrder);
+            Assert.Equal(0, writer.BaseStream.Length);
+            Assert.Equal(!toRequester, host.LocalGamers[0].IsDataAvailable);
+
+            Pump(() => client.LocalGamers[0].IsDataAvailable, host, client);
+            Assert.Equal(30, client.LocalGamers[0].ReceiveData(reader, out sender));
+            Assert.True(sender.IsHost && !sender.IsLocal);
+            Assert.Equal(0, reader.ReadByte());
+            foreach (int value in new[] { 1234, 8, 2, 10, 20, 3, 4 })
+                Assert.Equal(value, reader.ReadInt32());
+            Assert.Equal(255, reader.ReadByte());
+        }
+
+        [Fact]
+        public void TheHostLeavingEndsTheSessionForTheClient()
+        {
+            NetworkSession host = Host();
+            NetworkSession client = Join(host, Find()[0]);
+            NetworkSessionEndedEventArgs ended = null;
+            client.SessionEnded += (s, e) => ended = e;
+
+            host.Dispose();
+            Pump(() => ended != null, client);
+
+            Assert.Equal(NetworkSessionEndReason.HostEndedSession, ended.EndReason);
+        }
+
+        [Fact]
+        public void AClientLeavingRaisesGamerLeftOnTheHost()
+        {
+            NetworkSession host = Host();
+            NetworkSession client = Join(host, Find()[0]);
+            NetworkGamer left = null;
+            host.GamerLeft += (s, e) => left = e.Gamer;
+
+            client.Dispose();
+            Pump(() => left != null, host);
+
+            Assert.Equal("Guest1", left.Gamertag);
+            Assert.Single(host.AllGamers);
+        }
+    }
+}
