@@ -1,40 +1,72 @@
 using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
 using Xunit;
 
 namespace WorldCreator.Tests
 {
     /// <summary>
-    /// The one MonoGame Game of the test process (a second Game in one process crashes), made once and
-    /// shared by every test class of the "Game" collection. RunOneFrame creates the graphics device and
-    /// initialises the game without entering the blocking Run() loop.
+    /// The one MonoGame Game of the test process (a second Game in one process crashes): the game
+    /// itself, running its own loop on a thread of its own, shared by every test class of the "Game"
+    /// collection. It is ready once the game has shown its logo, loaded its content and reached the
+    /// title. Tests hand their steps to the game's thread with Run, between two of the game's frames.
     /// </summary>
     public class GameFixture : IDisposable
     {
-        public class TestGame : Game
-        {
-            public GraphicsDeviceManager Graphics;
+        public Game1 Game { get; private set; }
 
-            public TestGame()
-            {
-                Graphics = new GraphicsDeviceManager(this);
-                Graphics.PreferredBackBufferWidth = 1280;
-                Graphics.PreferredBackBufferHeight = 720;
-                Content.RootDirectory = "Content";
-            }
-        }
-
-        public TestGame Game { get; private set; }
+        private readonly BlockingCollection<Action> steps = new BlockingCollection<Action>();
+        private readonly ManualResetEventSlim ready = new ManualResetEventSlim(false);
+        private readonly Thread thread;
 
         public GameFixture()
         {
-            Game = new TestGame();
-            Game.RunOneFrame();
+            thread = new Thread(() =>
+            {
+                Game = new Game1();
+                Game.Components.Add(new Stepper(this));
+                Game.Run();
+            });
+            thread.Start();
+            ready.Wait();
+        }
+
+        public void Run(Action step)
+        {
+            ExceptionDispatchInfo failure = null;
+            ManualResetEventSlim done = new ManualResetEventSlim(false);
+            steps.Add(() =>
+            {
+                try { step(); }
+                catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
+                done.Set();
+            });
+            done.Wait();
+            failure?.Throw();
         }
 
         public void Dispose()
         {
-            Game.Dispose();
+            Run(() => Game.Exit());
+            thread.Join(10000);
+        }
+
+        private class Stepper : GameComponent
+        {
+            private readonly GameFixture fixture;
+
+            public Stepper(GameFixture fixture) : base(fixture.Game) { this.fixture = fixture; }
+
+            public override void Update(GameTime gameTime)
+            {
+                if (Game1.gameState == Game1.GameState.title)
+                    fixture.ready.Set();
+                while (fixture.steps.TryTake(out Action step))
+                    step();
+            }
         }
     }
 

@@ -36,22 +36,26 @@ namespace WorldCreator.Tests.Content
         public void ListedAssetLoads(string kind, string name)
         {
             var content = fixture.Game.Content;
-            object asset = kind == "font" ? content.Load<SpriteFont>(name)
+            object asset = null;
+            fixture.Run(() => asset = kind == "font" ? content.Load<SpriteFont>(name)
                 : kind == "texture" ? content.Load<Texture2D>(name)
                 : kind == "sound" ? content.Load<SoundEffect>(name)
                 : kind == "song" ? content.Load<Song>(name)
-                : (object)content.Load<Effect>(name);
+                : (object)content.Load<Effect>(name));
             Assert.NotNull(asset);
         }
 
         [Fact]
         public void GaussianBlurTakesTheFifteenSamplesGame1Sets()
         {
-            Effect blur = fixture.Game.Content.Load<Effect>("GaussianBlur");
+            fixture.Run(() =>
+            {
+                Effect blur = fixture.Game.Content.Load<Effect>("GaussianBlur");
 
-            Assert.Equal(15, blur.Parameters["SampleWeights"].Elements.Count);
-            blur.Parameters["SampleWeights"].SetValue(new float[15]);
-            blur.Parameters["SampleOffsets"].SetValue(new Vector2[15]);
+                Assert.Equal(15, blur.Parameters["SampleWeights"].Elements.Count);
+                blur.Parameters["SampleWeights"].SetValue(new float[15]);
+                blur.Parameters["SampleOffsets"].SetValue(new Vector2[15]);
+            });
         }
     }
 }

@@ -4,6 +4,7 @@ namespace WorldCreator.Tests.Worlds
 {
     using _2D_World_Creator_Online;
 
+    [Collection("Game")]
     public class FrontBlockTests
     {
         // one id of each foreground range: empty, water, earth, grass, brick, window, platform, left slope,
@@ -13,8 +14,6 @@ namespace WorldCreator.Tests.Worlds
         [InlineData(155), InlineData(205), InlineData(211), InlineData(213)]
         public void BlockTypeFollowsTheWorldsCollisionType(int id)
         {
-            if (Game1.gameWorld == null)
-                Game1.gameWorld = new World();
             Game1.gameWorld.changeBlockReference(2, 2, 5, 5, 0, id);
 
             FrontBlock block = new FrontBlock();

@@ -1,35 +1,14 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace WorldCreator.Tests.Worlds
 {
     using _2D_World_Creator_Online;
 
+    [Collection("Game")]
     public class WorldSaveLoadTests
     {
-        // World generation clamps the cameras and loading resets the clock: both are Game1 statics that
-        // Game1.Initialize/loadTextures fill. Without a window they are given what those two calls need.
-        private static void prepareGameStatics()
-        {
-            for (int c = 0; c < Game1.cameraArray.Length; c++)
-            {
-                if (Game1.cameraArray[c] == null)
-                    Game1.cameraArray[c] = new Camera(new Viewport(0, 0, 1280, 720));
-            }
-            if (Game1.yearCycle == null)
-            {
-                // YearCycle's constructor loads textures; reset() needs only its (empty) star field
-                YearCycle yearCycle = (YearCycle)RuntimeHelpers.GetUninitializedObject(typeof(YearCycle));
-                FieldInfo stars = typeof(YearCycle).GetField("stars", BindingFlags.NonPublic | BindingFlags.Instance);
-                stars.SetValue(yearCycle, Array.CreateInstance(stars.FieldType.GetElementType(), 0));
-                Game1.yearCycle = yearCycle;
-            }
-        }
-
         private static byte[] save(World world)
         {
             MemoryStream stream = new MemoryStream();
@@ -40,7 +19,6 @@ namespace WorldCreator.Tests.Worlds
         [Fact]
         public void SavedWorldLoadsWithItsEditsSeedAndSpawn()
         {
-            prepareGameStatics();
             World saved = new World();
             saved.createNewWorldPerlin(12345, 100);
             int[] placed = { 11, 300, 513, 769 }; // one block on each layer of a sky screen
