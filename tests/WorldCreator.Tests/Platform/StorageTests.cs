@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WorldCreator.Tests.Platform
 {
-    [Collection("Storage")]
+    [Collection("Game")]
     public class StorageTests
     {
         const string containerName = "2D WORLD CREATOR ONLINE SAVE";
