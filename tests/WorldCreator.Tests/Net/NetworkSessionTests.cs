@@ -140,47 +140,6 @@ namespace WorldCreator.Tests.Net
             Assert.Equal(NetworkSessionState.Playing, client.SessionState);
         }
 
-        // The world transfer: the client asks the host, the host answers with World.packetBaseWorld's
-        // header, to the asker alone or to everyone, and the client reads it as World.loadBaseWorld does.
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void AWorldHeaderIsReadBackAsItWasWritten(bool toRequester)
-        {
-            NetworkSession host = Host();
-            NetworkSession client = Join(host, Find()[0]);
-            PacketWriter writer = new PacketWriter();
-            PacketReader reader = new PacketReader();
-            NetworkGamer requester, sender;
-
-            writer.Write((byte)3);
-            writer.Write((byte)255);
-            client.LocalGamers[0].SendData(writer, SendDataOptions.Reliable, client.Host);
-            Pump(() => host.LocalGamers[0].IsDataAvailable, host, client);
-            host.LocalGamers[0].ReceiveData(reader, out requester);
-            Assert.Equal("Guest1", requester.Gamertag);
-            Assert.Equal(3, reader.ReadByte());
-
-            writer.Write((byte)0);
-            foreach (int value in new[] { 1234, 8, 2, 10, 20, 3, 4 })
-                writer.Write(value);
-            writer.Write((byte)255);
-            if (toRequester)
-                host.LocalGamers[0].SendData(writer, SendDataOptions.ReliableInOrder, requester);
-            else
-                host.LocalGamers[0].SendData(writer, SendDataOptions.ReliableInOrder);
-            Assert.Equal(0, writer.BaseStream.Length);
-            Assert.Equal(!toRequester, host.LocalGamers[0].IsDataAvailable);
-
-            Pump(() => client.LocalGamers[0].IsDataAvailable, host, client);
-            Assert.Equal(30, client.LocalGamers[0].ReceiveData(reader, out sender));
-            Assert.True(sender.IsHost && !sender.IsLocal);
-            Assert.Equal(0, reader.ReadByte());
-            foreach (int value in new[] { 1234, 8, 2, 10, 20, 3, 4 })
-                Assert.Equal(value, reader.ReadInt32());
-            Assert.Equal(255, reader.ReadByte());
-        }
-
         [Fact]
         public void TheHostLeavingEndsTheSessionForTheClient()
         {

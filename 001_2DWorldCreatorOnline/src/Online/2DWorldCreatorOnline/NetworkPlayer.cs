@@ -210,8 +210,10 @@ namespace _2D_World_Creator_Online
                 switch (packetID)
                 {
                     case 0:
+                        for (int c = 0; c < 7; c++) pr.ReadInt32(); //world stats are for a joining client: read past them
                         break;
                     case 1:
+                        pr.ReadInt32(); pr.ReadInt32(); new WorldScreen().readWorldScreenPackage(pr); //and past its world screens
                         break;
                     case 2:
                         break;
