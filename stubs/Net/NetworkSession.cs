@@ -229,6 +229,7 @@ namespace Microsoft.Xna.Framework.Net
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // the listener stopped before it was asked
         }
 
         #endregion
