@@ -65,7 +65,7 @@ namespace _2D_World_Creator_Online
             }
             else
             {
-                if (mediaLibrary.Songs.Count > 0)
+                if (mediaLibrary.Songs != null && mediaLibrary.Songs.Count > 0) //MonoGame DesktopGL has no media library: Songs is null
                 {
                     useMediaLibrary = true;
                 }
