@@ -33,13 +33,14 @@ namespace _2D_World_Creator_Online
         }
 
         /// <summary>
-        /// How far the bottom of rectA has gone below the slope of rectB under rectA's centre (Y only).
+        /// How far the bottom of rectA has gone below the slope of rectB at the highest point of the slope
+        /// under rectA (Y only), so a player walking up a slope steps level onto the block beside its top.
         /// A left slope is high on its left side, a right slope high on its right side.
         /// Zero when rectA's bottom is above the slope or below the block.
         /// </summary>
         public static Vector2 GetIntersectionDepthTriangle(this Rectangle rectA, Rectangle rectB, bool leftSlope)
         {
-            float x = MathHelper.Clamp(rectA.Center.X, rectB.Left, rectB.Right);
+            float x = MathHelper.Clamp(leftSlope ? rectA.Left : rectA.Right, rectB.Left, rectB.Right);
             float drop = leftSlope ? x - rectB.Left : rectB.Right - x;
             float slopeY = rectB.Top + drop * rectB.Height / rectB.Width;
 

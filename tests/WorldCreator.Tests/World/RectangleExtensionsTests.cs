@@ -23,10 +23,10 @@ namespace WorldCreator.Tests.Worlds
         }
 
         [Theory]
-        [InlineData(true, -20, 10)]  // left slope, high on the left: surface at y 10 under the centre x 10
-        [InlineData(false, -20, 0)]  // right slope: surface at y 30, the bottom (20) is above it
-        [InlineData(false, -5, 5)]   // right slope, bottom at 35
-        [InlineData(true, -35, 0)]   // above the slope
+        [InlineData(true, -20, 20)]  // left slope, high on the left: surface at y 0 under the left side x 0
+        [InlineData(false, -25, 0)]  // right slope: surface at y 20 under the right side x 20, the bottom (15) is above it
+        [InlineData(false, -5, 15)]  // right slope, bottom at 35
+        [InlineData(true, -45, 0)]   // above the slope
         [InlineData(true, 10, 0)]    // bottom below the block
         public void TriangleDepthIsHowFarTheBottomIsBelowTheSlope(bool leftSlope, int y, float depthY)
         {
