@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -12,21 +8,15 @@ using Xunit;
 
 namespace WorldCreator.Tests.Net
 {
-    [CollectionDefinition("Net", DisableParallelization = true)]
-    public class NetCollection { }
-
     // A host and a client session of this one process, over loopback on a free port.
-    [Collection("Net")]
+    [Collection("Game")]
     public class NetworkSessionTests : IDisposable
     {
         readonly List<NetworkSession> sessions = new List<NetworkSession>();
 
         public NetworkSessionTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", ((IPEndPoint)probe.LocalEndpoint).Port.ToString());
-            probe.Stop();
+            Loopback.UseFreePort();
         }
 
         public void Dispose()
@@ -36,23 +26,14 @@ namespace WorldCreator.Tests.Net
             Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", null);
         }
 
-        static List<SignedInGamer> Gamers(string name)
-        {
-            string before = Environment.GetEnvironmentVariable("WORLDCREATOR_GAMERTAG");
-            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", name);
-            SignedInGamer gamer = new SignedInGamer(PlayerIndex.One);
-            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", before);
-            return new List<SignedInGamer> { gamer };
-        }
-
         static AvailableNetworkSessionCollection Find()
         {
-            return NetworkSession.EndFind(NetworkSession.BeginFind(NetworkSessionType.SystemLink, Gamers("Guest"), null, null, null));
+            return NetworkSession.EndFind(NetworkSession.BeginFind(NetworkSessionType.SystemLink, Loopback.Gamers("Guest"), null, null, null));
         }
 
         NetworkSession Host()
         {
-            NetworkSession host = NetworkSession.EndCreate(NetworkSession.BeginCreate(NetworkSessionType.SystemLink, Gamers("Host"), 8, 0, null, null, null));
+            NetworkSession host = NetworkSession.EndCreate(NetworkSession.BeginCreate(NetworkSessionType.SystemLink, Loopback.Gamers("Host"), 8, 0, null, null, null));
             sessions.Add(host);
             return host;
         }
@@ -61,20 +42,9 @@ namespace WorldCreator.Tests.Net
         NetworkSession Join(NetworkSession host, AvailableNetworkSession found)
         {
             Task<NetworkSession> joining = Task.Run(() => NetworkSession.Join(found));
-            Pump(() => joining.IsCompleted, host);
+            Loopback.Pump(() => joining.IsCompleted, host);
             sessions.Add(joining.Result);
             return joining.Result;
-        }
-
-        static void Pump(Func<bool> done, params NetworkSession[] sessions)
-        {
-            Stopwatch waited = Stopwatch.StartNew();
-            while (!done() && waited.Elapsed < TimeSpan.FromSeconds(5))
-            {
-                foreach (NetworkSession session in sessions)
-                    session.Update();
-                Thread.Sleep(5);
-            }
         }
 
         static string Describe(NetworkGamer gamer)
@@ -103,7 +73,7 @@ namespace WorldCreator.Tests.Net
             NetworkSession client = Join(host, Find()[0]);
             client.GamerJoined += (s, e) => onClient.Add(Describe(e.Gamer));
 
-            Pump(() => onHost.Count == 2 && onClient.Count == 2, host, client);
+            Loopback.Pump(() => onHost.Count == 2 && onClient.Count == 2, host, client);
 
             Assert.Equal(new[] { "Host1 local host", "Guest1" }, onHost);
             Assert.Equal(new[] { "Host1 host", "Guest1 local" }, onClient);
@@ -132,7 +102,7 @@ namespace WorldCreator.Tests.Net
             client.LocalGamers[0].IsReady = !client.LocalGamers[0].IsReady;
             host.LocalGamers[0].IsReady = true;
             host.StartGame();
-            Pump(() => started && host.AllGamers[1].IsReady, host, client);
+            Loopback.Pump(() => started && host.AllGamers[1].IsReady, host, client);
 
             Assert.True(started);
             Assert.True(host.AllGamers[1].IsReady);
@@ -149,7 +119,7 @@ namespace WorldCreator.Tests.Net
             client.SessionEnded += (s, e) => ended = e;
 
             host.Dispose();
-            Pump(() => ended != null, client);
+            Loopback.Pump(() => ended != null, client);
 
             Assert.Equal(NetworkSessionEndReason.HostEndedSession, ended.EndReason);
         }
@@ -163,7 +133,7 @@ namespace WorldCreator.Tests.Net
             host.GamerLeft += (s, e) => left = e.Gamer;
 
             client.Dispose();
-            Pump(() => left != null, host);
+            Loopback.Pump(() => left != null, host);
 
             Assert.Equal("Guest1", left.Gamertag);
             Assert.Single(host.AllGamers);

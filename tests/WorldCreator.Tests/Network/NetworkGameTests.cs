@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
@@ -12,6 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
 using Microsoft.Xna.Framework.Net;
+using WorldCreator.Tests.Net;
 using Xunit;
 
 namespace WorldCreator.Tests.Network
@@ -30,15 +27,12 @@ namespace WorldCreator.Tests.Network
         public NetworkGameTests(GameFixture fixture)
         {
             this.fixture = fixture;
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", ((IPEndPoint)probe.LocalEndpoint).Port.ToString());
-            probe.Stop();
+            Loopback.UseFreePort();
 
-            host = NetworkSession.Create(NetworkSessionType.SystemLink, Gamers("Host"), 8, 0, null);
-            AvailableNetworkSession found = NetworkSession.Find(NetworkSessionType.SystemLink, Gamers("Guest"), null)[0];
+            host = NetworkSession.Create(NetworkSessionType.SystemLink, Loopback.Gamers("Host"), 8, 0, null);
+            AvailableNetworkSession found = NetworkSession.Find(NetworkSessionType.SystemLink, Loopback.Gamers("Guest"), null)[0];
             Task<NetworkSession> joining = Task.Run(() => NetworkSession.Join(found));
-            Pump(() => joining.IsCompleted, host);
+            Loopback.Pump(() => joining.IsCompleted, host);
             client = joining.Result;
         }
 
@@ -53,28 +47,6 @@ namespace WorldCreator.Tests.Network
             host.Dispose();
             client.Dispose();
             Environment.SetEnvironmentVariable("WORLDCREATOR_NET_PORT", null);
-        }
-
-        static List<SignedInGamer> Gamers(string name)
-        {
-            string before = Environment.GetEnvironmentVariable("WORLDCREATOR_GAMERTAG");
-            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", name);
-            SignedInGamer gamer = new SignedInGamer(PlayerIndex.One);
-            Environment.SetEnvironmentVariable("WORLDCREATOR_GAMERTAG", before);
-            return new List<SignedInGamer> { gamer };
-        }
-
-        // Updates the sessions the game does not hold, until done.
-        static void Pump(Func<bool> done, params NetworkSession[] sessions)
-        {
-            Stopwatch waited = Stopwatch.StartNew();
-            while (!done() && waited.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                foreach (NetworkSession session in sessions)
-                    session.Update();
-                Thread.Sleep(5);
-            }
-            Assert.True(done());
         }
 
         // The game plays one side: its lobby holds that side's session (the game then updates it
@@ -119,7 +91,7 @@ namespace WorldCreator.Tests.Network
             request.Write((byte)3);
             request.Write((byte)255);
             client.LocalGamers[0].SendData(request, SendDataOptions.Reliable, client.Host);
-            Pump(() => host.LocalGamers[0].IsDataAvailable, client);
+            Loopback.Pump(() => host.LocalGamers[0].IsDataAvailable, client);
             fixture.Run(() => lobby.updateRemotePlayers(new GameTime()));
 
             // as GameLobbyNetwork.recieveWorldData reads the host's packets, until packet 2
@@ -128,7 +100,7 @@ namespace WorldCreator.Tests.Network
             bool done = false;
             while (!done)
             {
-                Pump(() => client.LocalGamers[0].IsDataAvailable, client);
+                Loopback.Pump(() => client.LocalGamers[0].IsDataAvailable, client);
                 client.LocalGamers[0].ReceiveData(reader, out NetworkGamer sender);
                 Assert.True(sender.IsHost);
                 for (byte id = reader.ReadByte(); id != 255 && !done; id = reader.ReadByte())
@@ -139,7 +111,7 @@ namespace WorldCreator.Tests.Network
                 }
             }
             FieldInfo sending = typeof(GameLobbyNetwork).GetField("requesterThreadActive", BindingFlags.NonPublic | BindingFlags.Instance);
-            Pump(() => !(bool)sending.GetValue(lobby), client);
+            Loopback.Pump(() => !(bool)sending.GetValue(lobby), client);
 
             Assert.Equal(2, downloaded.chunksDownloaded);
             Assert.Equal(2, downloaded.totalChunksToDowload);
@@ -230,7 +202,7 @@ namespace WorldCreator.Tests.Network
             });
 
             host.Dispose();
-            Pump(() => client.IsDisposed);
+            Loopback.Pump(() => client.IsDisposed);
 
             fixture.Run(() =>
             {
