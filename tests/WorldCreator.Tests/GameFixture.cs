@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace WorldCreator.Tests
@@ -46,6 +48,26 @@ namespace WorldCreator.Tests
             });
             done.Wait();
             failure?.Throw();
+        }
+
+        /// <summary>Lets the game run its frames until done holds.</summary>
+        public void WaitFor(Func<bool> done, int seconds = 120)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            bool reached = false;
+            while (!reached && watch.Elapsed.TotalSeconds < seconds)
+            {
+                Thread.Sleep(20);
+                Run(() => reached = done());
+            }
+            Assert.True(reached, "the game did not get there in time");
+        }
+
+        /// <summary>This frame the slot's pad holds the buttons, last frame it held none.</summary>
+        public static void Press(int slot, params Buttons[] buttons)
+        {
+            Game1.controllingPlayers.old[slot] = new GamePadState();
+            Game1.controllingPlayers.current[slot] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, buttons);
         }
 
         public void Dispose()

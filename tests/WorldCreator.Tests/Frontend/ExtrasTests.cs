@@ -18,7 +18,7 @@ namespace WorldCreator.Tests.Frontend
 
         private static bool press(Buttons button)
         {
-            Press(button);
+            GameFixture.Press(0, button);
             return Game1.titleScreen.extras.update(new GameTime(), Game1.controllingPlayers);
         }
 

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -32,13 +30,6 @@ namespace WorldCreator.Tests.Frontend
         public static void CallTitleScreen(string method)
         {
             typeof(TitleScreen).GetMethod(method, hidden).Invoke(Game1.titleScreen, null);
-        }
-
-        // one frame in which the controlling player's button goes down
-        public static void Press(Buttons button)
-        {
-            Game1.controllingPlayers.old[0] = new GamePadState();
-            Game1.controllingPlayers.current[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, button);
         }
 
         public static void Release()
@@ -81,18 +72,6 @@ namespace WorldCreator.Tests.Frontend
             ScreenSize.setScreenScale(100);
             Game1.titleScreen.options.setUpStrings();
             Game1.storage.deviceForAll = null;
-        }
-
-        public static void WaitUntil(GameFixture fixture, Func<bool> condition)
-        {
-            Stopwatch clock = Stopwatch.StartNew();
-            bool met = false;
-            while (!met && clock.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Thread.Sleep(15);
-                fixture.Run(() => met = condition());
-            }
-            Assert.True(met);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace WorldCreator.Tests.Frontend
         {
             for (int i = 0; i < times; i++)
             {
-                Press(button);
+                GameFixture.Press(0, button);
                 Assert.False(Game1.titleScreen.options.update(new GameTime(), Game1.controllingPlayers));
             }
         }
@@ -31,7 +31,7 @@ namespace WorldCreator.Tests.Frontend
         private void selectStorageFromTheTitleScreen()
         {
             fixture.Run(() => Game1.titleScreen.state = TitleScreen.State.storageSelect);
-            WaitUntil(fixture, () => Game1.titleScreen.state == TitleScreen.State.title && !Game1.accessingStorage);
+            fixture.WaitFor(() => Game1.titleScreen.state == TitleScreen.State.title && !Game1.accessingStorage, 10);
         }
 
         [Theory]
@@ -80,7 +80,7 @@ namespace WorldCreator.Tests.Frontend
                     Assert.Equal(new byte[] { 0, 100, 80 }, Options());
                     Assert.False(Game1.accessingStorage);
 
-                    Press(Buttons.B); // leaving the options
+                    GameFixture.Press(0, Buttons.B); // leaving the options
                     Assert.True(Game1.titleScreen.options.update(new GameTime(), Game1.controllingPlayers));
                     Assert.Equal(0, Game1.titleScreen.options.getSelection);
                 });
@@ -113,7 +113,7 @@ namespace WorldCreator.Tests.Frontend
             {
                 fixture.Run(() =>
                 {
-                    Press(Buttons.B);
+                    GameFixture.Press(0, Buttons.B);
                     Game1.titleScreen.options.update(new GameTime(), Game1.controllingPlayers);
                     RestoreOptions();
                 });

@@ -34,11 +34,11 @@ namespace WorldCreator.Tests.Frontend
                 {
                     Release();
                     Assert.Equal(0, Title.update(new GameTime(), Game1.controllingPlayers));
-                    Press(Buttons.Start);
+                    GameFixture.Press(0, Buttons.Start);
                     Assert.Equal(5, Title.update(new GameTime(), Game1.controllingPlayers));
                     Assert.Equal(StandardTitle.State.main, Title.getState);
 
-                    Press(Buttons.Back);
+                    GameFixture.Press(0, Buttons.Back);
                     Assert.Equal(6, Title.update(new GameTime(), Game1.controllingPlayers));
                     Assert.Equal(StandardTitle.State.splashScreen, Title.getState);
                 });
@@ -57,16 +57,16 @@ namespace WorldCreator.Tests.Frontend
             {
                 fixture.Run(() =>
                 {
-                    Press(Buttons.Start);
+                    GameFixture.Press(0, Buttons.Start);
                     Title.update(new GameTime(), Game1.controllingPlayers);
                     for (int i = 0; i < downs; i++)
                     {
-                        Press(Buttons.DPadDown);
+                        GameFixture.Press(0, Buttons.DPadDown);
                         Assert.Equal(0, Title.update(new GameTime(), Game1.controllingPlayers));
                     }
-                    Press(Buttons.A); // the main menu chooses with START only
+                    GameFixture.Press(0, Buttons.A); // the main menu chooses with START only
                     Assert.Equal(0, Title.update(new GameTime(), Game1.controllingPlayers));
-                    Press(Buttons.Start);
+                    GameFixture.Press(0, Buttons.Start);
                     Assert.Equal(choice, Title.update(new GameTime(), Game1.controllingPlayers));
                 });
             }
@@ -85,11 +85,11 @@ namespace WorldCreator.Tests.Frontend
                     SelectStorage(root);
                     names = (string[])Game1.titleScreen.worldNames.Clone();
                     CallTitleScreen("enterSelectGameType");
-                    Press(Buttons.A);
+                    GameFixture.Press(0, Buttons.A);
                     CallTitleScreen("updateSelectGameType");
                     Assert.Equal(TitleScreen.State.startGetWorldGames, Game1.titleScreen.state);
                 });
-                WaitUntil(fixture, () => Game1.titleScreen.state == TitleScreen.State.worldSelection);
+                fixture.WaitFor(() => Game1.titleScreen.state == TitleScreen.State.worldSelection, 10);
                 fixture.Run(() =>
                 {
                     Assert.Equal(new[] { "EMPTY", "EMPTY", "EMPTY", "EMPTY" }, Game1.titleScreen.worldNames);
@@ -119,15 +119,15 @@ namespace WorldCreator.Tests.Frontend
                     CallTitleScreen("enterSelectGameType");
                     for (int i = 0; i < (int)type; i++)
                     {
-                        Press(Buttons.DPadDown);
+                        GameFixture.Press(0, Buttons.DPadDown);
                         CallTitleScreen("updateSelectGameType");
                     }
                     Assert.Equal(type, Game1.titleScreen.gameType);
-                    Press(Buttons.A);
+                    GameFixture.Press(0, Buttons.A);
                     CallTitleScreen("updateSelectGameType");
                     Assert.True((bool)Hidden(typeof(Game1), "waitingResult")); // the upsell is up
                 });
-                WaitUntil(fixture, () => !(bool)Hidden(typeof(Game1), "waitingResult"));
+                fixture.WaitFor(() => !(bool)Hidden(typeof(Game1), "waitingResult"), 10);
                 fixture.Run(() =>
                 {
                     Assert.True(Guide.IsTrialMode);

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -18,17 +16,10 @@ namespace WorldCreator.Tests.LocalGame
     {
         public static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(100));
 
-        /// <summary>This frame the slot's pad holds the buttons, last frame it held none.</summary>
-        public static void Press(int slot, params Buttons[] buttons)
-        {
-            Game1.controllingPlayers.old[slot] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
-            Game1.controllingPlayers.current[slot] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, buttons);
-        }
-
         /// <summary>Presses a button for a local player, who reads it in his own update.</summary>
         public static void PressInGame(int slot, Buttons button)
         {
-            Press(slot, button);
+            GameFixture.Press(slot, button);
             Game1.localPlayers[slot].updateLocalGame(Game1.screenRects, Frame, Game1.gameWorld);
         }
 
@@ -40,18 +31,6 @@ namespace WorldCreator.Tests.LocalGame
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        public static void WaitFor(GameFixture fixture, Func<bool> done, int seconds = 120)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            bool reached = false;
-            while (!reached && watch.Elapsed.TotalSeconds < seconds)
-            {
-                Thread.Sleep(20);
-                fixture.Run(() => reached = done());
-            }
-            Assert.True(reached, "the game did not get there in time");
         }
 
         /// <summary>Selects a new, empty storage folder as the game does; returns its save container folder.</summary>
@@ -77,13 +56,13 @@ namespace WorldCreator.Tests.LocalGame
                 }
                 Game1.gameState = Game1.GameState.createGame;
             });
-            WaitFor(fixture, () => Game1.gameState == Game1.GameState.playingMainGameLocal);
+            fixture.WaitFor(() => Game1.gameState == Game1.GameState.playingMainGameLocal);
         }
 
         /// <summary>Puts the game back at the title as the test found it.</summary>
         public static void Leave(GameFixture fixture)
         {
-            WaitFor(fixture, () => Game1.gameState != Game1.GameState.createGame && Game1.gameState != Game1.GameState.createGameLoadScreen && !Game1.accessingStorage);
+            fixture.WaitFor(() => Game1.gameState != Game1.GameState.createGame && Game1.gameState != Game1.GameState.createGameLoadScreen && !Game1.accessingStorage);
             fixture.Run(() =>
             {
                 if (Game1.gameState != Game1.GameState.title)

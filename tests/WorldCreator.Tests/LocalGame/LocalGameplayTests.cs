@@ -65,7 +65,7 @@ namespace WorldCreator.Tests.LocalGame
                     }
                     Assert.Equal(1, player.state);
                 });
-                WaitFor(fixture, () => Game1.localPlayers[0].isOnFloor);
+                fixture.WaitFor(() => Game1.localPlayers[0].isOnFloor);
             }
             finally
             {
@@ -94,7 +94,7 @@ namespace WorldCreator.Tests.LocalGame
                     PressInGame(0, Buttons.B); // back on the menu, B resumes
                     Assert.Equal(1, player.state);
                 });
-                WaitFor(fixture, () => Game1.localPlayers[0].state == 3);
+                fixture.WaitFor(() => Game1.localPlayers[0].state == 3);
             }
             finally
             {
@@ -143,7 +143,7 @@ namespace WorldCreator.Tests.LocalGame
                     Game1.gameWorld.changeBlockReference(0, 3, 4, 5, 2, 513);
                     choose(1, 1); // any local player may save
                 });
-                WaitFor(fixture, () => !Game1.accessingStorage);
+                fixture.WaitFor(() => !Game1.accessingStorage);
                 fixture.Run(() =>
                 {
                     MemoryStream world = new MemoryStream();
@@ -216,7 +216,7 @@ namespace WorldCreator.Tests.LocalGame
                 Start(fixture, true, 1);
                 fixture.Run(() =>
                 {
-                    Press(1, Buttons.Start);
+                    GameFixture.Press(1, Buttons.Start);
                     Assert.True(Game1.controllingPlayers.initialiseNewPlayer(1, 4, false, true));
                     LocalPlayer player = Game1.localPlayers[1];
                     player.enterGame();

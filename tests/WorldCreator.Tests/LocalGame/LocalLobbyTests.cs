@@ -31,19 +31,19 @@ namespace WorldCreator.Tests.LocalGame
                 {
                     GameLobbyLocal local = lobby();
                     bool[] ready = Get<bool[]>(local, "playerReady");
-                    Press(1, Buttons.Start);
+                    GameFixture.Press(1, Buttons.Start);
                     local.update(Frame);
                     Assert.True(Game1.localPlayers[1].active);
 
-                    Press(1, Buttons.A);
+                    GameFixture.Press(1, Buttons.A);
                     local.update(Frame);
                     Assert.True(ready[1]);
 
-                    Press(1, Buttons.Start); // only player 1 starts the game
+                    GameFixture.Press(1, Buttons.Start); // only player 1 starts the game
                     local.update(Frame);
                     Assert.Equal(Game1.GameState.title, Game1.gameState);
 
-                    Press(1, Buttons.B);
+                    GameFixture.Press(1, Buttons.B);
                     local.update(Frame);
                     Assert.False(Game1.localPlayers[1].active);
                     Assert.False(ready[1]);
@@ -70,7 +70,7 @@ namespace WorldCreator.Tests.LocalGame
                     GameLobbyLocal local = lobby();
                     Game1.titleScreen.newWorld = newWorld;
                     Game1.accessingStorage = accessingStorage;
-                    Press(0, button);
+                    GameFixture.Press(0, button);
                     local.update(Frame);
 
                     Assert.Equal(title, Game1.titleScreen.state);

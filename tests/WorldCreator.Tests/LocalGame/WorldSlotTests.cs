@@ -44,7 +44,7 @@ namespace WorldCreator.Tests.LocalGame
                 {
                     inWorldSelection(0, name);
                     Game1.titleScreen.newWorld = false;
-                    Press(0, Buttons.A);
+                    GameFixture.Press(0, Buttons.A);
                     Call(Game1.titleScreen, "updateWorldSelection");
 
                     Assert.Equal(opens, Game1.titleScreen.state);
@@ -52,7 +52,7 @@ namespace WorldCreator.Tests.LocalGame
                     Assert.Equal(opens == TitleScreen.State.worldSelection, upsellShown());
                     Game1.titleScreen.state = TitleScreen.State.title;
                 });
-                WaitFor(fixture, () => !upsellShown());
+                fixture.WaitFor(() => !upsellShown());
             }
             finally
             {
@@ -75,11 +75,11 @@ namespace WorldCreator.Tests.LocalGame
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
                     File.WriteAllBytes(file, new byte[28]);
                     inWorldSelection(1, "World 2");
-                    Press(0, Buttons.X);
+                    GameFixture.Press(0, Buttons.X);
                     Call(Game1.titleScreen, "updateWorldSelection");
                     Assert.Equal(TitleScreen.State.deleteWorldConfirmation, Game1.titleScreen.state);
 
-                    Press(0, answer);
+                    GameFixture.Press(0, answer);
                     Call(Game1.titleScreen, "updateDeleteWorld");
                     Assert.Equal(back, Game1.titleScreen.state);
                     Assert.Equal(kept, File.Exists(file));
