@@ -2,6 +2,7 @@
 // signed-in local profile whose gamertag is the setting WORLDCREATOR_GAMERTAG (default "Player")
 // followed by the pad number; it may play online sessions, has no friends and never signs out.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -92,8 +93,19 @@ namespace Microsoft.Xna.Framework.GamerServices
         internal FriendCollection() : base(new List<FriendGamer>()) { }
     }
 
+    // Raises the callbacks of finished requests on the game's thread, once a frame.
     public class GamerServicesComponent : GameComponent
     {
+        private static readonly ConcurrentQueue<Action> finished = new ConcurrentQueue<Action>();
+
         public GamerServicesComponent(Game game) : base(game) { }
+
+        internal static void Raise(Action callback) { finished.Enqueue(callback); }
+
+        public override void Update(GameTime gameTime)
+        {
+            while (finished.TryDequeue(out Action callback))
+                callback();
+        }
     }
 }

@@ -3,7 +3,8 @@
 // SystemLink or PlayerMatch session listens at that address; Find asks it for its session and Join
 // connects to it. The host passes every gamer joining or leaving, ready flag, game start and packet
 // on to the other processes; when the host leaves, the session ends for them. Network threads only
-// queue what arrives: Update() applies it and raises the events on the thread that calls it.
+// queue what arrives: Update() applies it and raises the events on the thread that calls it. As on
+// the Xbox, BeginCreate and BeginFind call back on the game's thread, from GamerServicesComponent.
 // Invites never arrive: there is no Xbox LIVE service here, so InviteAccepted never fires and
 // JoinInvited fails. SimulatedLatency and SimulatedPacketLoss are kept but not simulated.
 using System;
@@ -544,7 +545,7 @@ namespace Microsoft.Xna.Framework.Net
                 IsCompleted = true;
                 done.Set();
                 if (callback != null)
-                    callback(this);
+                    GamerServicesComponent.Raise(() => callback(this));
             });
         }
 
