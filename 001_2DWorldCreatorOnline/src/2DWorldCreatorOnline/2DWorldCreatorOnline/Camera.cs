@@ -101,8 +101,8 @@ namespace _2D_World_Creator_Online
             cameraArea.X = (int)centre.X;
             cameraArea.Y = (int)centre.Y;
 
-            transform = Matrix.CreateScale(new Vector3(1,1, 0)) *
-                                                       Matrix.CreateTranslation(new Vector3(-centre.X, -centre.Y, 0));
+            transform = Matrix.CreateScale(new Vector3(scale, scale, 0)) *
+                                                       Matrix.CreateTranslation(new Vector3(-centre.X * scale, -centre.Y * scale, 0));
         }
 
         public void setCameraClamp()
