@@ -8,7 +8,7 @@ namespace WorldCreator.Tests.Worlds
     public class FrontBlockTests
     {
         // one id of each foreground range: empty, water, earth, grass, brick, window, platform, left slope,
-        // right slope, the passable last right slope and a banister
+        // right slope, the last right slope and a banister
         [Theory]
         [InlineData(0), InlineData(5), InlineData(11), InlineData(12), InlineData(14), InlineData(85), InlineData(104)]
         [InlineData(155), InlineData(205), InlineData(211), InlineData(213)]
@@ -29,6 +29,18 @@ namespace WorldCreator.Tests.Worlds
             }
             Assert.Equal(id, block.reference);
             Assert.Equal(expected, block.type);
+        }
+
+        [Fact]
+        public void TheLastRightSlopeIsSolidLikeTheOthers()
+        {
+            Game1.gameWorld.changeBlockReference(2, 2, 5, 5, 0, ID.turquiseGlassRightSlope);
+
+            FrontBlock block = new FrontBlock();
+            block.reallocate(2, 2, 5, 5);
+
+            Assert.Equal(7, Game1.gameWorld.getFrontBlockCollisionType(2, 2, 5, 5));
+            Assert.Equal(FrontBlock.BlockType.solid, block.type);
         }
     }
 }

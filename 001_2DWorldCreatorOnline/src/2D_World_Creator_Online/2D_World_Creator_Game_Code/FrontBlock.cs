@@ -164,7 +164,7 @@ namespace _2D_World_Creator_Online
             else if (reference < 11) type = BlockType.liquid;
             else if (reference < 100) type = BlockType.solid;
             else if (reference < 150) type = BlockType.platform;
-            else if (reference < 211) type = BlockType.solid;
+            else if (reference < 212) type = BlockType.solid;
             else type = BlockType.none;
         }
         private void setRect()

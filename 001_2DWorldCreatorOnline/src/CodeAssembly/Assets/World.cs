@@ -1109,7 +1109,7 @@ namespace _2D_World_Creator_Online
             {
                 return 6;
             }
-            else if (blockRef < 211)
+            else if (blockRef < 212)
             {
                 return 7;
             }
