@@ -36,7 +36,14 @@ namespace WorldCreator.Tests.Worlds
             {
                 Assert.Equal(placed[m], loaded.getBlockReference(0, 3, 4, 5, m));
             }
-            Assert.Equal(saved.worldScreens[0, 3].blockRefs, loaded.worldScreens[0, 3].blockRefs);
+            for (int i = 0; i < saved.worldScreens.GetLength(0); i++)
+            {
+                for (int j = 0; j < saved.worldScreens.GetLength(1); j++)
+                {
+                    // the screens left as generated come again from the seed, bushes and back walls too
+                    Assert.Equal(saved.worldScreens[i, j].blockRefs, loaded.worldScreens[i, j].blockRefs);
+                }
+            }
             Assert.Equal(file, save(loaded)); // same seed, altered screens and spawn point
         }
     }

@@ -439,7 +439,7 @@ namespace _2D_World_Creator_Online
                                             {
                                                 createForestTree(j, i, l, m);
                                             }
-                                            else if (Game1.random.Next(0, 10) == 0) //1/10 chance of creating a bush
+                                            else if (random.Next(0, 10) == 0) //1/10 chance of creating a bush
                                             {
                                                 if (m != (treexlocationpoint - 1) && m != (treexlocationpoint + 1))
                                                 {
@@ -470,7 +470,7 @@ namespace _2D_World_Creator_Online
                                         {
                                             if (perlinMap[(i * 20 + m) / bigness, (j * 10 + l) / bigness] > .5f - chance && perlinMap[(i * 20 + m) / bigness, (j * 10 + l) / bigness] < .5f + chance)
                                             {
-                                                worldScreens[j, i].blockRefs[l, m, 2] = (byte)(Game1.random.Next(0, 10) == 0 ? 0 : 1);
+                                                worldScreens[j, i].blockRefs[l, m, 2] = (byte)(random.Next(0, 10) == 0 ? 0 : 1);
                                             }
                                             else //ignore perlin noise...
                                             {
