@@ -628,7 +628,7 @@ namespace _2D_World_Creator_Online
 
         public void openInfo()
         {
-            selectedItem = mainInventoryItems[activeSlotLeft, 0];
+            selectedItem.reallocateInventoryItem(mainInventoryItems[activeSlotLeft, 0].getReference, mainInventoryItems[activeSlotLeft, 0].getQuantity);
             inventoryActive = true;
             state = State.info;
 

@@ -56,7 +56,7 @@ namespace _2D_World_Creator_Online
                 }
                 else if (mainInventoryItems[activeSlotMainX, activeSlotMainY].getReference != 0)
                 {
-                    //a copy of the slot's item: openInfo leaves selectedItem pointing at a hand slot
+                    //a copy of the slot's item
                     selectedItem = new InventoryItem(mainInventoryElementArray[activeSlotMainX, activeSlotMainY].getElementVect);
                     selectedItem.reallocateInventoryItem(mainInventoryItems[activeSlotMainX, activeSlotMainY].getReference, mainInventoryItems[activeSlotMainX, activeSlotMainY].getQuantity);
                     openOptions();
