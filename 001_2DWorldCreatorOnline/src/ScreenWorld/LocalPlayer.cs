@@ -1539,7 +1539,7 @@ namespace _2D_World_Creator_Online
             {
                 health = maxHealth;
             }
-            else if (health < 0)
+            else if (health <= 0)
             {
                 health = 0;
                 killPlayer();
