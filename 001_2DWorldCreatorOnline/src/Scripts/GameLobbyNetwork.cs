@@ -353,6 +353,7 @@ namespace _2D_World_Creator_Online
                         Game1.titleScreen.state = TitleScreen.State.gameLobbyNetwork;
                         Game1.titleScreen.gameType = GameType.xboxLive;
                         gameType = GameType.xboxLive;
+                        mainMenuIndex = 1;
 
                         if (networkSession.SessionState == NetworkSessionState.Playing)
                         {
@@ -576,6 +577,7 @@ namespace _2D_World_Creator_Online
                         else
                         {
                             Game1.gameMessages.add(new DisplayMessage("Error: Profile does not have online privileges.", TimeSpan.FromSeconds(2)));
+                            return;
                         }
                         break;
                 }
@@ -693,6 +695,7 @@ namespace _2D_World_Creator_Online
                         else
                         {
                             Game1.gameMessages.add(new DisplayMessage("Error: Profile does not have online privileges.", TimeSpan.FromSeconds(2)));
+                            return;
                         }
                         break;
                 }
@@ -992,6 +995,7 @@ namespace _2D_World_Creator_Online
                         GameSoundEffects.select.Play();
 
                         networkSession.StartGame();
+                        break;
                     }
                 }
                 else
@@ -1172,7 +1176,7 @@ namespace _2D_World_Creator_Online
                                                 if (iteration >= 10)
                                                 {
                                                     worldPacketWriter.Write((byte)255);
-                                                    gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder);
+                                                    gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder, worldDataRequesters[0]);
 
                                                     iteration = 0;
 
@@ -1645,6 +1649,10 @@ namespace _2D_World_Creator_Online
                         return false;
                     }
                 }
+            }
+            else
+            {
+                return false;
             }
 
             networkSession.AddLocalGamer(gamer);

@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
+using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Net;
 using WorldCreator.Tests.Net;
 using Xunit;
@@ -158,8 +159,8 @@ namespace WorldCreator.Tests.Network
             Assert.Equal(0, played.getBlockReference(42, 7, 3, 5, 0));
         }
 
-        // A transfer to a client joining in progress sends world screens to everyone
-        // (GameLobbyNetwork.transferWorldDataToSpecificRecipient): a player in the game reads past them.
+        // World data (packets 0 and 1, as GameLobbyNetwork.transferWorldDataToSpecificRecipient writes
+        // them for a client joining in progress) that reaches a player in the game is read past.
         [Fact]
         public void WorldDataForAnotherClientIsReadPastInTheGame()
         {
@@ -188,6 +189,26 @@ namespace WorldCreator.Tests.Network
             ReceiveUntil(() => Game1.remotePlayers[0].targetPosition == new Vector2(1000, 500));
 
             Assert.False(played.worldScreens[42, 7].altered);
+        }
+
+        [Fact]
+        public void StartInTheLobbyStartsTheGameOnceWithTwoPlayersOnTheHost()
+        {
+            int started = 0;
+            host.GameStarted += (s, e) => started++;
+            fixture.Run(() =>
+            {
+                bool[] active = { Game1.localPlayers[0].active, Game1.localPlayers[1].active };
+                lobby.networkSession = host;
+                Game1.localPlayers[0].active = Game1.localPlayers[1].active = true;
+                GameFixture.Press(0, Buttons.Start);
+                typeof(GameLobbyNetwork).GetMethod("updateGameLobby", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lobby, null);
+                host.Update();
+                Game1.localPlayers[0].active = active[0];
+                Game1.localPlayers[1].active = active[1];
+            });
+
+            Assert.Equal(1, started);
         }
 
         [Fact]
