@@ -49,7 +49,7 @@ namespace _2D_World_Creator_Online
                 actionRequested = true;
             }
 
-            if(result.IsCompleted == true)
+            if(actionRequested == true && result.IsCompleted == true)
             {
                 deviceForOne = StorageDevice.EndShowSelector(result);
                 actionRequested = false;
