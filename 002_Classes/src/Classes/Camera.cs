@@ -116,6 +116,7 @@ namespace MyFirstLibrary {
         /// <param name="lockCameraToFloor">Lock the camera's y axis to the floor (always look down), useful for platformers that constantly lookdown relative to the position of the player</param>
         public Camera(Viewport newViewport, bool lockCameraToFloor) {
             viewport = newViewport;
+            cameraArea = viewport.Bounds;
             floorLocked = lockCameraToFloor;
         }
         /// <summary>
@@ -163,7 +164,7 @@ namespace MyFirstLibrary {
             distance = direction.Length();
             velocity = distance / acceleration;
             //if we did get something that was really fast, clamp it down!
-            velocity = MathHelper.Clamp(velocity, minVelocity, maxVelocity);
+            velocity = MathHelper.Clamp(velocity, Math.Min(minVelocity, distance), maxVelocity);
 
             if (direction != Vector2.Zero) {
                 direction.Normalize();
@@ -193,7 +194,7 @@ namespace MyFirstLibrary {
             distance = direction.Length();
             velocity = distance / acceleration;
             //if we did get something that was really fast, clamp it down!
-            velocity = MathHelper.Clamp(velocity, minVelocity, maxVelocity);
+            velocity = MathHelper.Clamp(velocity, Math.Min(minVelocity, distance), maxVelocity);
             float y;
             if (direction != Vector2.Zero) {
                 direction.Normalize();
@@ -264,10 +265,12 @@ namespace MyFirstLibrary {
             centre.X = (int)centre.X + random.Next(-5, 6);
             centre.Y = (int)centre.Y + random.Next(-5, 6);
             clampCamera();
-            cameraArea.X = (int)centre.X;
-            cameraArea.Y = (int)centre.Y;
-            transform = Matrix.CreateScale(new Vector3(1, 1, 0)) *
-                Matrix.CreateTranslation(new Vector3(-centre.X, -centre.Y, 0));
+            cameraArea.X = (int)(centre.X - viewport.Width / 2 * (1 / zoom));
+            cameraArea.Y = (int)(centre.Y - viewport.Height / 2 * (1 / zoom));
+            transform = Matrix.CreateTranslation(new Vector3(-centre.X, -centre.Y, 0)) *
+                Matrix.CreateRotationZ(rotation) *
+                Matrix.CreateScale(new Vector3(zoom, zoom, 0)) *
+                Matrix.CreateTranslation(new Vector3(viewport.Width / 2, viewport.Height / 2, 0));
         }
         /// <summary>
         /// Clamps the camera down to your boundaries! Usually done for you
