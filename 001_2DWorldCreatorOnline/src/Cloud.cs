@@ -30,7 +30,7 @@ namespace _2D_World_Creator_Online
             texture = CloudStrip;
 
 
-            left = ((random.Next(0, 2) == 0) ? 0 : 1) != 0;
+            left = random.Next(0, 2) != 0;
             initialise();
         }
 

@@ -48,7 +48,7 @@ namespace _2D_World_Creator_Online
                     this.modifiedRotationAxis.X = 800 * j + 40 * (l + 0.5f);
                     this.modifiedRotationAxis.Y = 400 * i + 40 * (k + 1);
                     this.modifiedRotationAxis.X = this.rotationAxis.X - this.modifiedRotationAxis.X;
-                    this.modifiedRotationAxis.Y = (float)Math.Abs(this.modifiedRotationAxis.Y - this.rotationAxis.Y);
+                    this.modifiedRotationAxis.Y = Math.Abs(this.modifiedRotationAxis.Y - this.rotationAxis.Y);
 
                     this.fallingTreeBlocks[a].reallocate(reference, i, j, k, l, this.modifiedRotationAxis);
 

@@ -49,7 +49,7 @@ namespace _2D_World_Creator_Online
             playerLobbyBorderRects = new Rectangle[4];
             for (int i = 0; i < playerLobbyBorderRects.Length; i++)
             {
-                playerLobbyBorderRects[i] = new Rectangle((int)(lobbyBorderPosition.X + (lobbyBorder.Width * 0.5f) - (playerLobbyBorder.Width * 0.5f)), (int)(lobbyBorderPosition.Y + 70 + (playerLobbyBorderHeight * i)), (int)boardingBox.Width, playerLobbyBorderHeight);
+                playerLobbyBorderRects[i] = new Rectangle((int)(lobbyBorderPosition.X + (lobbyBorder.Width * 0.5f) - (playerLobbyBorder.Width * 0.5f)), (int)(lobbyBorderPosition.Y + 70 + (playerLobbyBorderHeight * i)), boardingBox.Width, playerLobbyBorderHeight);
             }
         }
 

@@ -826,7 +826,7 @@ namespace _2D_World_Creator_Online
 
                 HalfVector2 vector = new HalfVector2(position);
 
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt32)vector.PackedValue);//use half precision
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(vector.PackedValue);//use half precision
 
                 //position flip and head rotation
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)(headRotation * 256 / MathHelper.TwoPi));
@@ -1554,20 +1554,20 @@ namespace _2D_World_Creator_Online
             if(isInWater)
             {
                 #region currentO2 depletion
-                int iCoord = (int)headRect.Y / 400;
+                int iCoord = headRect.Y / 400;
                 if (iCoord < 0 || iCoord > Game1.screensHigh - 1)
                 {
                     return;
                 }
 
-                int jCoord = (int)headRect.X / 800;
+                int jCoord = headRect.X / 800;
                 if (jCoord < 0 || jCoord > Game1.screensWide - 1)
                 {
                     return;
                 }
 
-                int kCoord = Math.Abs((int)(400 * iCoord) - headRect.Y) / 40;
-                int lCoord = Math.Abs((int)(800 * jCoord) - headRect.X) / 40;
+                int kCoord = Math.Abs(400 * iCoord - headRect.Y) / 40;
+                int lCoord = Math.Abs(800 * jCoord - headRect.X) / 40;
                 if (world.getFrontBlockCollisionType(iCoord, jCoord, kCoord, lCoord) == 1 || world.getFrontBlockCollisionType(iCoord, jCoord, kCoord, lCoord + 1) == 1)
                 {
                     waterTime -= gametime.ElapsedGameTime.Milliseconds;
@@ -3085,11 +3085,11 @@ namespace _2D_World_Creator_Online
         public void drawNormal()
         {
             rearArmVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
-                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, rearArmVect, torsoArmour.appendageSourceRect, Game1.shadowColor, rearArmRotation, (Vector2)torsoArmour.appendageRotationVect, 1, headFlip, 0);
+                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, rearArmVect, torsoArmour.appendageSourceRect, Game1.shadowColor, rearArmRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);
             }
             rearArmVect.X -= baseTorso.appendageSourceRect.Width / 2;
 
@@ -3127,8 +3127,8 @@ namespace _2D_World_Creator_Online
 
             rearBootVect.X += baseBoots.sourceRect.Width / 2;
             rearBootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
-            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, rearBootVect, bootArmour.sourceRect, Game1.shadowColor, rearLegRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -3146,7 +3146,7 @@ namespace _2D_World_Creator_Online
 
             bootVect.X += baseBoots.sourceRect.Width / 2;
             bootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, bootVect, this.baseBoots.sourceRect, skinColor, legRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, bootVect, this.baseBoots.sourceRect, skinColor, legRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, bootVect, bootArmour.sourceRect, Color.White, legRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -3210,7 +3210,7 @@ namespace _2D_World_Creator_Online
 
 
             armVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, armVect, baseTorso.appendageSourceRect, skinColor, armRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, armVect, baseTorso.appendageSourceRect, skinColor, armRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
                 Game1.spriteBatch.Draw(torsoArmour.appendageTexture, armVect, torsoArmour.appendageSourceRect, Color.White, armRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);
@@ -3221,19 +3221,19 @@ namespace _2D_World_Creator_Online
         public void drawAlt()
         {
             rearArmVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, rearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
-                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, rearArmVect, torsoArmour.appendageSourceRect, Game1.shadowColor, rearArmRotation, (Vector2)torsoArmour.appendageRotationVect, 1, headFlip, 0);
+                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, rearArmVect, torsoArmour.appendageSourceRect, Game1.shadowColor, rearArmRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);
             }
             rearArmVect.X -= baseTorso.appendageSourceRect.Width / 2;
             
 
             rearBootVect.X += baseBoots.sourceRect.Width / 2;
             rearBootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
-            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, rearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, rearBootVect, bootArmour.sourceRect, Game1.shadowColor, rearLegRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -3251,7 +3251,7 @@ namespace _2D_World_Creator_Online
 
             bootVect.X += baseBoots.sourceRect.Width / 2;
             bootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, bootVect, this.baseBoots.sourceRect, skinColor, legRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, bootVect, this.baseBoots.sourceRect, skinColor, legRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, bootVect, bootArmour.sourceRect, Color.White, legRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -3284,7 +3284,7 @@ namespace _2D_World_Creator_Online
 
 
             armVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, armVect, baseTorso.appendageSourceRect, skinColor, armRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, armVect, baseTorso.appendageSourceRect, skinColor, armRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
                 Game1.spriteBatch.Draw(torsoArmour.appendageTexture, armVect, torsoArmour.appendageSourceRect, Color.White, armRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);
@@ -4177,18 +4177,18 @@ namespace _2D_World_Creator_Online
             localRearBootVect.Y = localBootVect.Y;
 
             localRearArmVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localRearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localRearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localRearArmVect, baseTorso.appendageSourceRect, skinColor, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localRearArmVect, baseTorso.appendageSourceRect, Game1.shadowColorA, rearArmRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
-                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, localRearArmVect, torsoArmour.appendageSourceRect, clothingType == 1 ? customiseColor : Game1.shadowColor, rearArmRotation, (Vector2)torsoArmour.appendageRotationVect, 1, headFlip, 0);
+                Game1.spriteBatch.Draw(torsoArmour.appendageTexture, localRearArmVect, torsoArmour.appendageSourceRect, clothingType == 1 ? customiseColor : Game1.shadowColor, rearArmRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);
             }
             localRearArmVect.X -= baseTorso.appendageSourceRect.Width / 2;
 
             localRearBootVect.X += baseBoots.sourceRect.Width / 2;
             localRearBootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, localRearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
-            Game1.spriteBatch.Draw(this.baseBoots.texture, localRearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, localRearBootVect, this.baseBoots.sourceRect, skinColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, localRearBootVect, this.baseBoots.sourceRect, Game1.shadowColor, rearLegRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, localRearBootVect, bootArmour.sourceRect, clothingType == 3 ? customiseColor : Game1.shadowColor, rearLegRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -4205,7 +4205,7 @@ namespace _2D_World_Creator_Online
 
             localBootVect.X += baseBoots.sourceRect.Width / 2;
             localBootVect.Y += baseBoots.sourceRect.Height / 2;
-            Game1.spriteBatch.Draw(this.baseBoots.texture, localBootVect, this.baseBoots.sourceRect, skinColor, legRotation, (Vector2)baseBoots.appendageRotationVect, 1, flip, 0);
+            Game1.spriteBatch.Draw(this.baseBoots.texture, localBootVect, this.baseBoots.sourceRect, skinColor, legRotation, baseBoots.appendageRotationVect, 1, flip, 0);
             if (bootArmour.reference > 8000)
             {
                 Game1.spriteBatch.Draw(bootArmour.texture, localBootVect, bootArmour.sourceRect, clothingType == 3 ? customiseColor : Color.White, legRotation, bootArmour.appendageRotationVect, 1, flip, 0);
@@ -4237,7 +4237,7 @@ namespace _2D_World_Creator_Online
 
 
             localArmVect.X += baseTorso.appendageSourceRect.Width / 2;
-            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localArmVect, baseTorso.appendageSourceRect, skinColor, armRotation, (Vector2)baseTorso.appendageRotationVect, 1, headFlip, 0);
+            Game1.spriteBatch.Draw(baseTorso.appendageTexture, localArmVect, baseTorso.appendageSourceRect, skinColor, armRotation, baseTorso.appendageRotationVect, 1, headFlip, 0);
             if (torsoArmour.reference > 6001)
             {
                 Game1.spriteBatch.Draw(torsoArmour.appendageTexture, localArmVect, torsoArmour.appendageSourceRect, clothingType == 1 ? customiseColor : Color.White, armRotation, torsoArmour.appendageRotationVect, 1, headFlip, 0);

@@ -732,8 +732,8 @@ namespace _2D_World_Creator_Online
                     {
                         int iScreenLightCentre = boundingRect.Center.Y / Game1.blockWidthHeight / 10;
                         int jScreenLightCentre = boundingRect.Center.X / Game1.blockWidthHeight / 20;
-                        int kBlockLightCentre = (int)(boundingRect.Center.Y - Game1.blockWidthHeight * 10 * iScreenLightCentre) / Game1.blockWidthHeight;
-                        int lBlockLightCentre = (int)(boundingRect.Center.X - Game1.blockWidthHeight * 20 * jScreenLightCentre) / Game1.blockWidthHeight;
+                        int kBlockLightCentre = (boundingRect.Center.Y - Game1.blockWidthHeight * 10 * iScreenLightCentre) / Game1.blockWidthHeight;
+                        int lBlockLightCentre = (boundingRect.Center.X - Game1.blockWidthHeight * 20 * jScreenLightCentre) / Game1.blockWidthHeight;
 
                         Game1.screenRects.applyMovingLight(iScreenLightCentre, jScreenLightCentre, kBlockLightCentre, lBlockLightCentre, lightRadius);
 
@@ -1076,12 +1076,12 @@ namespace _2D_World_Creator_Online
             rearArmVect.X = ((int)headFlip == 0 ? torsoRect.Center.X - 3 : torsoRect.Center.X - baseTorso.appendageSourceRect.Width + 4);
             rearArmVect.Y = torsoRect.Y + torsoRect.Height * 0.25f;
 
-            headRect = new Rectangle((int)torsoRect.Center.X - baseHead.sourceRect.Width / 2, (int)(torsoRect.Y - baseHead.sourceRect.Height * 0.5f), baseHead.sourceRect.Width, baseHead.sourceRect.Height);
+            headRect = new Rectangle(torsoRect.Center.X - baseHead.sourceRect.Width / 2, (int)(torsoRect.Y - baseHead.sourceRect.Height * 0.5f), baseHead.sourceRect.Width, baseHead.sourceRect.Height);
             headArmourRect = new Rectangle(headRect.Center.X - headArmour.sourceRect.Width / 2, headRect.Center.Y - headArmour.sourceRect.Height / 2, headArmour.sourceRect.Width, headArmour.sourceRect.Height);
             headArmourSource.X = headArmour.sourceRect.Width / 2;
             headArmourSource.Y = headArmour.sourceRect.Height / 2 + headSourceCentreMod;
 
-            boundingRect = new Rectangle((int)torsoRect.X + torsoRect.Width / 4 + torsoRect.Width / 20, headRect.Y, torsoRect.Width / 2, torsoRect.Bottom - headRect.Y);
+            boundingRect = new Rectangle(torsoRect.X + torsoRect.Width / 4 + torsoRect.Width / 20, headRect.Y, torsoRect.Width / 2, torsoRect.Bottom - headRect.Y);
             wallRect = new Rectangle(boundingRect.X - wallRectGap, boundingRect.Y, boundingRect.Width + wallRectGap * 2, boundingRect.Height);
             floorRect = new Rectangle(boundingRect.X + boundingRect.Width / 4, boundingRect.Y + boundingRect.Height, boundingRect.Width / 2, 1);
 

@@ -164,7 +164,7 @@ namespace _2D_World_Creator_Online
                                             {
                                                 try
                                                 {
-                                                    IAsyncResult iar = Guide.BeginShowMessageBox("EXIT SESSION?", "To drop out of a network session please sign out your profile.", new string[1] { "CONTINUE" }, 0, MessageBoxIcon.Alert, null, null);
+                                                    Guide.BeginShowMessageBox("EXIT SESSION?", "To drop out of a network session please sign out your profile.", new string[1] { "CONTINUE" }, 0, MessageBoxIcon.Alert, null, null);
                                                 }
                                                 catch (Exception)
                                                 {
@@ -282,7 +282,7 @@ namespace _2D_World_Creator_Online
                                     {
                                         try
                                         {
-                                            IAsyncResult iar = Guide.BeginShowMessageBox("EXIT SESSION?", "To drop out of a network session please sign out your profile.", new string[1] { "CONTINUE" }, 0, MessageBoxIcon.Alert, null, null);
+                                            Guide.BeginShowMessageBox("EXIT SESSION?", "To drop out of a network session please sign out your profile.", new string[1] { "CONTINUE" }, 0, MessageBoxIcon.Alert, null, null);
                                         }
                                         catch (Exception)
                                         {

@@ -300,8 +300,7 @@ namespace _2D_World_Creator_Online {
 
         #region water movement
         private void moveWater() {
-            Thread thisThread = Thread.CurrentThread;
-            thisThread.SetProcessorAffinity(new int[] { 3 }); //runs on core 3
+            Thread.CurrentThread.SetProcessorAffinity(new int[] { 3 }); //runs on core 3
             processWater = false;
 
             waterNotMoveDownCount++;

@@ -71,8 +71,7 @@ namespace _2D_World_Creator_Online
 
         public void DoSaveWorld()
         {
-            Thread currentThread = Thread.CurrentThread;
-            currentThread.SetProcessorAffinity(new int[] { 4 });
+            Thread.CurrentThread.SetProcessorAffinity(new int[] { 4 });
 
             try
             {
@@ -168,8 +167,7 @@ namespace _2D_World_Creator_Online
 
         public void DoLoadGameOptions()
         {
-            Thread currentThread = Thread.CurrentThread;
-            currentThread.SetProcessorAffinity(new int[] { 4 });
+            Thread.CurrentThread.SetProcessorAffinity(new int[] { 4 });
 
             try
             {
@@ -208,8 +206,7 @@ namespace _2D_World_Creator_Online
 
         public void DoSaveGameOptions()
         {
-            Thread currentThread = Thread.CurrentThread;
-            currentThread.SetProcessorAffinity(new int[] { 4 });
+            Thread.CurrentThread.SetProcessorAffinity(new int[] { 4 });
 
             try
             {

@@ -612,8 +612,6 @@ namespace _2D_World_Creator_Online
 
         private void setUpWorldSelection()
         {
-            Vector2 titleVect = new Vector2();
-            titleVect = Game1.menuFont.MeasureString(worldSelectionTitle);
             worldSelectionTitleVect = getMenuTitlePosition(worldSelectionTitle);
 
             //set up the world names vects
@@ -623,11 +621,9 @@ namespace _2D_World_Creator_Online
                 worldNameVects[i] = new Vector2(Game1.graphics.GraphicsDevice.Viewport.Bounds.Center.X - wordSize.X / 2,Game1.graphics.GraphicsDevice.Viewport.Bounds.Center.Y - wordSize.Y / 2 + wordSize.Y * i);
             }
 
-            titleVect = Game1.menuFont.MeasureString(delete);
             deleteRect = UIBorder.getMenuBounds((int)(20 * deleteSelectScale), (int)(20 * deleteSelectScale), new Vector2[1] { deleteVect }, new string[1] { delete }, Game1.menuFont, deleteSelectScale);
             deleteBorder = UIBorder.CreateFilledTexture(Game1.graphics.GraphicsDevice, deleteRect.Width, deleteRect.Height, Game1.menuBackgroundColor, (int)(10 * deleteSelectScale), Game1.menuBorderColor);
 
-            titleVect = Game1.menuFont.MeasureString(selectString);
             selectRect = UIBorder.getMenuBounds((int)(20 * deleteSelectScale), (int)(20 * deleteSelectScale), new Vector2[1] { selectVect }, new string[1] { selectString }, Game1.menuFont, deleteSelectScale);
             selectBorder = UIBorder.CreateFilledTexture(Game1.graphics.GraphicsDevice, selectRect.Width, selectRect.Height, Game1.menuBackgroundColor, (int)(10 * deleteSelectScale), Game1.menuBorderColor);
         

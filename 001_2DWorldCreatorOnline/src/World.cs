@@ -791,8 +791,8 @@ namespace _2D_World_Creator_Online
 
         public int getScreenRef(int i, int j)
         {
-            i = (int)MathHelper.Clamp(i, 0, Game1.screensHigh - 1);
-            j = (int)MathHelper.Clamp(j, 0, screensWide - 1);
+            i = MathHelper.Clamp(i, 0, Game1.screensHigh - 1);
+            j = MathHelper.Clamp(j, 0, screensWide - 1);
             return worldScreens[i, j].screenRef;
         }
 

@@ -63,7 +63,7 @@ namespace _2D_World_Creator_Online
                 newStarPosition = Vector2.Zero;
                 newStarPosition.X = random.Next(backgroundSkyRect.X, backgroundSkyRect.X + backgroundSkyRect.Width);
                 newStarPosition.Y = random.Next(backgroundSkyRect.Y, backgroundSkyRect.Y + backgroundSkyRect.Height);
-                stars[i] = new Star(newStarPosition, (float)(random.Next(0, 6) + random.NextDouble()), (float)(random.Next(2, 6) / 10.0f), random.Next(0, 3));
+                stars[i] = new Star(newStarPosition, (float)(random.Next(0, 6) + random.NextDouble()), random.Next(2, 6) / 10.0f, random.Next(0, 3));
             }
         }
         private void updateStars(GameTime gameTime)
