@@ -70,9 +70,9 @@ namespace _2D_World_Creator_Online
             }
         }
 
-        public void draw(SpriteBatch spriteBatch, Color color, float volcanoVectY)
+        public void draw(SpriteBatch spriteBatch, Color color, float cloudY)
         {
-            position.Y = volcanoVectY + height + 100;
+            position.Y = cloudY + height + 100;
             spriteBatch.Draw(texture, position, color);
         }
     }
@@ -109,13 +109,13 @@ namespace _2D_World_Creator_Online
 
         //This has been included to create the effect of randomly placed
         //clouds at random intervals
-        public void draw(SpriteBatch spriteBatch, Color color, float volcanoVectY)
+        public void draw(SpriteBatch spriteBatch, Color color, float cloudY)
         {
             for (int i = 0; i < clouds.Count(); i++)
             {
                 if (clouds[i].active)
                 {
-                    clouds[i].draw(spriteBatch, color, volcanoVectY);
+                    clouds[i].draw(spriteBatch, color, cloudY);
                 }
             }
         }

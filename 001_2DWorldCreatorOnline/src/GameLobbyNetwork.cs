@@ -76,14 +76,14 @@ namespace _2D_World_Creator_Online
         string[] startGame = { "START GAME", "[PRESS START]" };
         Vector2[] startGamePosition = new Vector2[2];
 
-        string[] as1 = {"JOIN SESSION", "[PRESS A]"};
-        Vector2[] as1Position = new Vector2[2];
+        string[] joinSessionKey = {"JOIN SESSION", "[PRESS A]"};
+        Vector2[] joinSessionKeyPosition = new Vector2[2];
 
-        string[] as2 = { "EXIT", "[PRESS B]" };
-        Vector2[] as2Position = new Vector2[2];
+        string[] exitSessionsKey = { "EXIT", "[PRESS B]" };
+        Vector2[] exitSessionsKeyPosition = new Vector2[2];
 
-        string[] as3 = { "REFRESH LIST", "[PRESS Y]" };
-        Vector2[] as3Position = new Vector2[2];
+        string[] refreshListKey = { "REFRESH LIST", "[PRESS Y]" };
+        Vector2[] refreshListKeyPosition = new Vector2[2];
 
         float borderGap = 15.0f;
 
@@ -98,8 +98,8 @@ namespace _2D_World_Creator_Online
         string dataTransferTitle = "PROGRESS";
         Vector2 dataTransferInfoBoxPosition;
         Vector2 dataTransferTitlePosition;
-        string[] exitDataTransfer = {"WORLD CHUNKS", "DOWNLOADED"};
-        Vector2[] exitDataTransferPosition = new Vector2[2];
+        string[] chunksDownloadedLabel = {"WORLD CHUNKS", "DOWNLOADED"};
+        Vector2[] chunksDownloadedLabelPosition = new Vector2[2];
 
         float timer;
 
@@ -619,25 +619,25 @@ namespace _2D_World_Creator_Online
             availableSessionsTitlePosition.X = lobbyBorderPosition.X + lobbyBorder.Width * 0.5f - availableSessionsTitlePosition.X * 0.5f;
             availableSessionsTitlePosition.Y = lobbyBorderPosition.Y + lobbyBorder.Height * 0.0725f - availableSessionsTitlePosition.Y * 0.5f;
 
-            for (int i = 0; i < as1Position.Length; i++)
+            for (int i = 0; i < joinSessionKeyPosition.Length; i++)
             {
-                as1Position[i] = Game1.menuFont.MeasureString(as1[i]) * lobbyKeyNormalScale;
-                as1Position[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - as1Position[i].X * 0.5f;
-                as1Position[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.25f + as1Position[i].Y * (i * 0.675f) - as1Position[i].Y * 0.5f;
+                joinSessionKeyPosition[i] = Game1.menuFont.MeasureString(joinSessionKey[i]) * lobbyKeyNormalScale;
+                joinSessionKeyPosition[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - joinSessionKeyPosition[i].X * 0.5f;
+                joinSessionKeyPosition[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.25f + joinSessionKeyPosition[i].Y * (i * 0.675f) - joinSessionKeyPosition[i].Y * 0.5f;
             }
 
-            for (int i = 0; i < as2Position.Length; i++)
+            for (int i = 0; i < exitSessionsKeyPosition.Length; i++)
             {
-                as2Position[i] = Game1.menuFont.MeasureString(as2[i]) * lobbyKeyNormalScale;
-                as2Position[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - as2Position[i].X * 0.5f;
-                as2Position[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.5f + as2Position[i].Y * (i * 0.675f) - as2Position[i].Y * 0.5f;
+                exitSessionsKeyPosition[i] = Game1.menuFont.MeasureString(exitSessionsKey[i]) * lobbyKeyNormalScale;
+                exitSessionsKeyPosition[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - exitSessionsKeyPosition[i].X * 0.5f;
+                exitSessionsKeyPosition[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.5f + exitSessionsKeyPosition[i].Y * (i * 0.675f) - exitSessionsKeyPosition[i].Y * 0.5f;
             }
 
-            for (int i = 0; i < as3Position.Length; i++)
+            for (int i = 0; i < refreshListKeyPosition.Length; i++)
             {
-                as3Position[i] = Game1.menuFont.MeasureString(as3[i]) * lobbyKeyNormalScale;
-                as3Position[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - as3Position[i].X * 0.5f;
-                as3Position[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.75f + as3Position[i].Y * (i * 0.675f) - as3Position[i].Y * 0.5f;
+                refreshListKeyPosition[i] = Game1.menuFont.MeasureString(refreshListKey[i]) * lobbyKeyNormalScale;
+                refreshListKeyPosition[i].X = lobbyKeyBorderPosition.X + lobbyKeyBox.Width * 0.5f - refreshListKeyPosition[i].X * 0.5f;
+                refreshListKeyPosition[i].Y = lobbyKeyBorderPosition.Y + lobbyKeyBox.Height * 0.75f + refreshListKeyPosition[i].Y * (i * 0.675f) - refreshListKeyPosition[i].Y * 0.5f;
             }
 
             pageInfoBorder = Content.Load<Texture2D>("Menus/menuBox2");
@@ -881,19 +881,19 @@ namespace _2D_World_Creator_Online
             Game1.spriteBatch.Draw(lobbyKeyBox, lobbyKeyBorderPosition, Color.White);
             Game1.spriteBatch.DrawString(Game1.menuFont, lobbyKeyTitle, lobbyKeyTitlePosition, Game1.titleScreen.menuTitleColor, 0, Vector2.Zero, lobbyKeyTitleScale, SpriteEffects.None, 0);
 
-            for (int i = 0; i < as1Position.Length; i++)
+            for (int i = 0; i < joinSessionKeyPosition.Length; i++)
             {
-                Game1.spriteBatch.DrawString(Game1.menuFont, as1[i], as1Position[i], availableSessions.Count > 0? Color.ForestGreen : Color.LightGray, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
+                Game1.spriteBatch.DrawString(Game1.menuFont, joinSessionKey[i], joinSessionKeyPosition[i], availableSessions.Count > 0? Color.ForestGreen : Color.LightGray, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
             }
 
-            for (int i = 0; i < as2Position.Length; i++)
+            for (int i = 0; i < exitSessionsKeyPosition.Length; i++)
             {
-                Game1.spriteBatch.DrawString(Game1.menuFont, as2[i], as2Position[i], Color.Red, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
+                Game1.spriteBatch.DrawString(Game1.menuFont, exitSessionsKey[i], exitSessionsKeyPosition[i], Color.Red, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
             }
 
-            for (int i = 0; i < as3Position.Length; i++)
+            for (int i = 0; i < refreshListKeyPosition.Length; i++)
             {
-                Game1.spriteBatch.DrawString(Game1.menuFont, as3[i], as3Position[i], Color.Yellow, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
+                Game1.spriteBatch.DrawString(Game1.menuFont, refreshListKey[i], refreshListKeyPosition[i], Color.Yellow, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
             }
 
             Game1.spriteBatch.End();
@@ -1383,11 +1383,11 @@ namespace _2D_World_Creator_Online
             dataTransferTitlePosition.X = dataTransferInfoBoxPosition.X + lobbyKeyBox.Width * 0.5f - dataTransferTitlePosition.X * 0.5f;
             dataTransferTitlePosition.Y = dataTransferInfoBoxPosition.Y;
 
-            for (int i = 0; i < exitDataTransferPosition.Length; i++)
+            for (int i = 0; i < chunksDownloadedLabelPosition.Length; i++)
             {
-                exitDataTransferPosition[i] = Game1.menuFont.MeasureString(exitDataTransfer[i]) * lobbyKeyNormalScale;
-                exitDataTransferPosition[i].X = dataTransferInfoBoxPosition.X + lobbyKeyBox.Width * 0.5f - exitDataTransferPosition[i].X * 0.5f;
-                exitDataTransferPosition[i].Y = dataTransferInfoBoxPosition.Y + lobbyKeyBox.Height * 0.6f + exitDataTransferPosition[i].Y * (i * 0.675f) - exitDataTransferPosition[i].Y * 0.5f;
+                chunksDownloadedLabelPosition[i] = Game1.menuFont.MeasureString(chunksDownloadedLabel[i]) * lobbyKeyNormalScale;
+                chunksDownloadedLabelPosition[i].X = dataTransferInfoBoxPosition.X + lobbyKeyBox.Width * 0.5f - chunksDownloadedLabelPosition[i].X * 0.5f;
+                chunksDownloadedLabelPosition[i].Y = dataTransferInfoBoxPosition.Y + lobbyKeyBox.Height * 0.6f + chunksDownloadedLabelPosition[i].Y * (i * 0.675f) - chunksDownloadedLabelPosition[i].Y * 0.5f;
             }
         }
 
@@ -1566,9 +1566,9 @@ namespace _2D_World_Creator_Online
 
                 Game1.spriteBatch.DrawString(Game1.menuFont, s, v, Color.White, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
 
-                for (int i = 0; i < exitDataTransferPosition.Length; i++)
+                for (int i = 0; i < chunksDownloadedLabelPosition.Length; i++)
                 {
-                    Game1.spriteBatch.DrawString(Game1.menuFont, exitDataTransfer[i], exitDataTransferPosition[i], Color.White, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
+                    Game1.spriteBatch.DrawString(Game1.menuFont, chunksDownloadedLabel[i], chunksDownloadedLabelPosition[i], Color.White, 0, Vector2.Zero, lobbyKeyNormalScale, SpriteEffects.None, 0);
                 }
                 Game1.spriteBatch.End();
             }

@@ -1594,8 +1594,8 @@ namespace _2D_World_Creator_Online
                 case 291: reference = 290; GameSoundEffects.switchSet4.Play(); break;
             }
             Game1.gameWorld.changeBlockRef(player.itemI, player.itemJ, player.itemK, player.itemL, 1, reference);
-            int collisionSideRef = Game1.gameWorld.getBlockReference(player.itemI, player.itemJ, player.itemK, player.itemL, 3);
-            if (collisionSideRef == 769 || collisionSideRef == 770) { Game1.screenRects.newCurrent(player.itemI, player.itemJ, player.itemK, player.itemL, collisionSideRef); }
+            int wireRef = Game1.gameWorld.getBlockReference(player.itemI, player.itemJ, player.itemK, player.itemL, 3);
+            if (wireRef == 769 || wireRef == 770) { Game1.screenRects.newCurrent(player.itemI, player.itemJ, player.itemK, player.itemL, wireRef); }
             sendBlockChange((byte)player.itemI, (byte)player.itemJ, (byte)player.itemK, (byte)player.itemL);
         }
 

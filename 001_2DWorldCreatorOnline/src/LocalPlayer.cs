@@ -271,9 +271,9 @@ namespace _2D_World_Creator_Online
             multiplayerindex = index;
             eyesSource = new Rectangle(0 , 0, eyesFrameWidth, eyes.Height);
             activeRect = new Rectangle(0, 0, 40, 40);
-            for (int eye = 0; eye < activeBlockRef.Length; eye++)
+            for (int c = 0; c < activeBlockRef.Length; c++)
             {
-                activeBlockRef[eye] = 0;
+                activeBlockRef[c] = 0;
             }
             inventory = new Inventory(index);
             baseHead.reallocateArmour(5001);
@@ -344,11 +344,11 @@ namespace _2D_World_Creator_Online
         /// </summary>
         public void resetActiveScreenLog()
         {
-            for (int eye = 0; eye < activeScreenLog.Length; eye++)
+            for (int c = 0; c < activeScreenLog.Length; c++)
             {
-                activeScreenLog[eye].i = -1;
-                activeScreenLog[eye].j = -1;
-                activeScreenLog[eye].active = false;
+                activeScreenLog[c].i = -1;
+                activeScreenLog[c].j = -1;
+                activeScreenLog[c].active = false;
             }
         }
 
@@ -2346,15 +2346,15 @@ namespace _2D_World_Creator_Online
         /// </summary>
         private bool checkForItemPlatform()
         {
-            for (int lVector = 1; lVector <= 4; lVector++)
+            for (int kVector = 1; kVector <= 4; kVector++)
             {
-                for (int kVector = -4; kVector <= 0; kVector++)
+                for (int lVector = -4; lVector <= 0; lVector++)
                 {
 
-                    int referenceTask = Game1.gameWorld.getBlockReference(activeBlockRef[0], activeBlockRef[1], activeBlockRef[2] + lVector, activeBlockRef[3] + kVector, 1);
+                    int referenceTask = Game1.gameWorld.getBlockReference(activeBlockRef[0], activeBlockRef[1], activeBlockRef[2] + kVector, activeBlockRef[3] + lVector, 1);
                     if (referenceTask > 0)
                     {
-                        itemCollisionBlock.reallocate(referenceTask, activeBlockRef[0], activeBlockRef[1], activeBlockRef[2] + lVector, activeBlockRef[3] + kVector);
+                        itemCollisionBlock.reallocate(referenceTask, activeBlockRef[0], activeBlockRef[1], activeBlockRef[2] + kVector, activeBlockRef[3] + lVector);
                         if (itemCollisionBlock.type == ItemBlock.BlockType.platform)
                         {
                             if (itemCollisionBlock.getRect.Y == itemPlacementBlock.getRect.Bottom)

@@ -1117,20 +1117,20 @@ namespace _2D_World_Creator_Online {
 
         private void organiseScreensMultiplayer() {
             for (int a = 0; a < activeScreenArray.Length; a++) {
-                bool isActiveOnAllClients = false;
+                bool isActiveForAnyPlayer = false;
                 for (int b = 0; b < Game1.localPlayers.Length; b++) {
                     if (Game1.localPlayers[b].active) {
                         for (int c = 0; c < Game1.localPlayers[b].activeScreenLog.Length; c++) {
                             if (activeScreenArray[a].i == Game1.localPlayers[b].activeScreenLog[c].i
                                 && activeScreenArray[a].j == Game1.localPlayers[b].activeScreenLog[c].j) {
-                                isActiveOnAllClients = true;
+                                isActiveForAnyPlayer = true;
                                 Game1.localPlayers[b].activeScreenLog[c].active = true;
                                 break;
                             }
                         }
                     }
                 }
-                activeScreenArray[a].active = isActiveOnAllClients;
+                activeScreenArray[a].active = isActiveForAnyPlayer;
             }
         }
 

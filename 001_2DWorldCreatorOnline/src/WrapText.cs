@@ -8,7 +8,7 @@ namespace _2D_World_Creator_Online
 {
     public static class WrapText
     {
-        public static string wrapText(SpriteFont font, string text, string source, Rectangle textBox, int inset)
+        public static string wrapText(SpriteFont font, string text, string title, Rectangle textBox, int inset)
         {
             //Wrap Text
             string[] words = text.Split(' ');
@@ -21,7 +21,7 @@ namespace _2D_World_Creator_Online
 
             float inWidth = textBox.Width - inset;
 
-            sb.Append(source + ":\n");
+            sb.Append(title + ":\n");
 
             foreach (string word in words)
             {

@@ -417,14 +417,14 @@ namespace _2D_World_Creator_Online
         #endregion
 
         #region Draw
-        public void drawWeather(SpriteBatch spriteBatch, ScreenManager screenRects, float volcanoVectY)
+        public void drawWeather(SpriteBatch spriteBatch, ScreenManager screenRects, float cloudY)
         {
             //draw order matters
             spriteBatch.Draw(backgroundSky, backgroundSkyRect, backgroundColor);
-            drawStars(spriteBatch, volcanoVectY); //dawn & dusk
+            drawStars(spriteBatch, cloudY); //dawn & dusk
             if (timeOfDay == TimeOfDay.day || timeOfDay == TimeOfDay.dawn)
             {
-                sunVect.Y = sunHeight + volcanoVectY + 300;
+                sunVect.Y = sunHeight + cloudY + 300;
                 spriteBatch.Draw(sun, sunVect, Color.White);
                 sunRingVect.X = sunVect.X + (sun.Bounds.Width / 2) - (sunRing.Width * sunRingScale / 2.0f);
                 sunRingVect.Y = sunVect.Y + (sun.Bounds.Height / 2) - (sunRing.Height * sunRingScale / 2.0f);
@@ -432,10 +432,10 @@ namespace _2D_World_Creator_Online
             }
             else
             {
-                moonVect.Y = moonHeight + volcanoVectY + 300;
+                moonVect.Y = moonHeight + cloudY + 300;
                 spriteBatch.Draw(moonTexture, moonVect, moonSourceRect, Color.White);
             }
-            clouds.draw(spriteBatch, Color.White, volcanoVectY);
+            clouds.draw(spriteBatch, Color.White, cloudY);
         }
         #endregion
     }

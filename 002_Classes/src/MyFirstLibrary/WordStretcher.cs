@@ -8,7 +8,7 @@ namespace MyFirstLibrary
     /// </summary>
     public class WordStretcher
     {
-        Vector2 word;
+        Vector2 size;
         float scaleCounter = 0;
         float selectedTextScale = 1;
         bool increaseScale = true;
@@ -31,30 +31,30 @@ namespace MyFirstLibrary
         }
         public void draw(SpriteBatch spriteBatch, SpriteFont font, string stretchedWord, Vector2 position)
         {
-            word = font.MeasureString(stretchedWord);
+            size = font.MeasureString(stretchedWord);
 
-            transientWordSelection = new Vector2(position.X + word.X / 2, position.Y + word.Y / 2);
+            transientWordSelection = new Vector2(position.X + size.X / 2, position.Y + size.Y / 2);
 
 
             //selected menu option scale-up
-            word *= selectedTextScale;
-            transientWordSelection.X -= word.X / 2;
-            transientWordSelection.Y -= word.Y / 2;
+            size *= selectedTextScale;
+            transientWordSelection.X -= size.X / 2;
+            transientWordSelection.Y -= size.Y / 2;
 
 
             spriteBatch.DrawString(font, stretchedWord, transientWordSelection, Color.White, 0.0f, Vector2.Zero, selectedTextScale, SpriteEffects.None, 0.0f);
         }
         public void draw(SpriteBatch spriteBatch, SpriteFont font, string stretchedWord, Vector2 position, Color color)
         {
-            word = font.MeasureString(stretchedWord);
+            size = font.MeasureString(stretchedWord);
 
-            transientWordSelection = new Vector2(position.X + word.X / 2, position.Y + word.Y / 2);
+            transientWordSelection = new Vector2(position.X + size.X / 2, position.Y + size.Y / 2);
 
 
             //selected menu option scale-up
-            word *= selectedTextScale;
-            transientWordSelection.X -= word.X / 2;
-            transientWordSelection.Y -= word.Y / 2;
+            size *= selectedTextScale;
+            transientWordSelection.X -= size.X / 2;
+            transientWordSelection.Y -= size.Y / 2;
 
 
             spriteBatch.DrawString(font, stretchedWord, transientWordSelection, color, 0.0f, Vector2.Zero, selectedTextScale, SpriteEffects.None, 0.0f);
@@ -62,32 +62,32 @@ namespace MyFirstLibrary
 
         public void draw(SpriteBatch spriteBatch, SpriteFont font, string stretchedWord, Vector2 position, float scale)
         {
-            word = font.MeasureString(stretchedWord) * scale;
+            size = font.MeasureString(stretchedWord) * scale;
 
-            transientWordSelection = new Vector2(position.X + word.X / 2, position.Y + word.Y / 2);
+            transientWordSelection = new Vector2(position.X + size.X / 2, position.Y + size.Y / 2);
 
 
             //selected menu option scale-up
             float addedScale = scale - (1 - selectedTextScale);
-            word = font.MeasureString(stretchedWord) * addedScale;
-            transientWordSelection.X -= word.X / 2;
-            transientWordSelection.Y -= word.Y / 2;
+            size = font.MeasureString(stretchedWord) * addedScale;
+            transientWordSelection.X -= size.X / 2;
+            transientWordSelection.Y -= size.Y / 2;
 
 
             spriteBatch.DrawString(font, stretchedWord, transientWordSelection, Color.White, 0.0f, Vector2.Zero, addedScale, SpriteEffects.None, 0.0f);
         }
         public void draw(SpriteBatch spriteBatch, SpriteFont font, string stretchedWord, Vector2 position, float scale, Color color)
         {
-            word = font.MeasureString(stretchedWord) * scale;
+            size = font.MeasureString(stretchedWord) * scale;
 
-            transientWordSelection = new Vector2(position.X + word.X / 2, position.Y + word.Y / 2);
+            transientWordSelection = new Vector2(position.X + size.X / 2, position.Y + size.Y / 2);
 
 
             //selected menu option scale-up
             float addedScale = scale - (1 - selectedTextScale);
-            word = font.MeasureString(stretchedWord) * addedScale;
-            transientWordSelection.X -= word.X / 2;
-            transientWordSelection.Y -= word.Y / 2;
+            size = font.MeasureString(stretchedWord) * addedScale;
+            transientWordSelection.X -= size.X / 2;
+            transientWordSelection.Y -= size.Y / 2;
 
 
             spriteBatch.DrawString(font, stretchedWord, transientWordSelection, color, 0.0f, Vector2.Zero, addedScale, SpriteEffects.None, 0.0f);
