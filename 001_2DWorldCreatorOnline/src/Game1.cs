@@ -1067,7 +1067,7 @@ namespace _2D_World_Creator_Online
                 else
                 {
                     //If no player in slot, try to add one in. This is where player two can connect gamers etc.
-                    if (controllingPlayers.initialiseNewPlayer(c, 4, false,true))
+                    if (controllingPlayers.initialiseNewPlayer(c, Constants.maxLocalPlayers, false,true))
                     {
 
 
@@ -1134,7 +1134,7 @@ namespace _2D_World_Creator_Online
                 }
                 else
                 {
-                    if (controllingPlayers.initialiseNewPlayer(c,4,titleScreen.gameType==GameType.xboxLive,true))
+                    if (controllingPlayers.initialiseNewPlayer(c,Constants.maxLocalPlayers,titleScreen.gameType==GameType.xboxLive,true))
                     {
                         if (titleScreen.gameType != GameType.xboxLive || Gamer.SignedInGamers[controllingPlayers.returnControllingPlayer[c]].Privileges.AllowOnlineSessions)
                         {
@@ -1154,7 +1154,7 @@ namespace _2D_World_Creator_Online
 
             if (timeToNextPackage<=0)
             {
-                timeToNextPackage = 100;
+                timeToNextPackage = Constants.timeBetweenPackets;
 
                 for (int c = 0; c < localPlayers.Length; c++)
                 {
@@ -1172,7 +1172,7 @@ namespace _2D_World_Creator_Online
             updateWorld(gt);
 
         }
-        private float timeToNextPackage=100;
+        private float timeToNextPackage=Constants.timeBetweenPackets;
 
         #endregion
 

@@ -108,7 +108,7 @@ namespace _2D_World_Creator_Online
                 }
                 else
                 {
-                    if(Game1.controllingPlayers.initialiseNewPlayer(i, 4, false, true))
+                    if(Game1.controllingPlayers.initialiseNewPlayer(i, Constants.maxLocalPlayers, false, true))
                     {
                         Game1.localPlayers[i].active = true;
                         playerReady[i] = false;

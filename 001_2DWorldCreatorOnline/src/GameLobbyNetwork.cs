@@ -529,14 +529,14 @@ namespace _2D_World_Creator_Online
                 case GameType.systemLink:
                     //create a session and hook up to events
                     networkSession = NetworkSession.Create(NetworkSessionType.SystemLink,
-                        new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, 8, 0, props);
+                        new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, Constants.maxNetworkPlayers, 0, props);
                     break;
                 case GameType.xboxLive:
                     if (Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]].Privileges.AllowOnlineSessions)
                     {
                         //create a session and hook up to events
                         networkSession = NetworkSession.Create(NetworkSessionType.PlayerMatch,
-                            new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, 8, 0, props);
+                            new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, Constants.maxNetworkPlayers, 0, props);
                     }
                     break;
             }
@@ -567,12 +567,12 @@ namespace _2D_World_Creator_Online
                 switch (gameType)
                 {
                     case GameType.systemLink:
-                        NetworkSession.BeginCreate(NetworkSessionType.SystemLink, new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, 8, 0, null, endAsynchCreate, null);
+                        NetworkSession.BeginCreate(NetworkSessionType.SystemLink, new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, Constants.maxNetworkPlayers, 0, null, endAsynchCreate, null);
                         break;
                     case GameType.xboxLive:
                         if (Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]].Privileges.AllowOnlineSessions)
                         {
-                            NetworkSession.BeginCreate(NetworkSessionType.PlayerMatch, new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, 8, 0, null, endAsynchCreate, null);
+                            NetworkSession.BeginCreate(NetworkSessionType.PlayerMatch, new List<SignedInGamer> { Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[0]] }, Constants.maxNetworkPlayers, 0, null, endAsynchCreate, null);
                         }
                         else
                         {
@@ -829,37 +829,37 @@ namespace _2D_World_Creator_Online
                     {
                         if (i == sessionIndex)
                         {
-                            Game1.spriteBatch.Draw(playerLobbyBorder, playerLobbyBorderRects[i % 8], Color.White);
+                            Game1.spriteBatch.Draw(playerLobbyBorder, playerLobbyBorderRects[i % sessionsPerPage], Color.White);
                             
                             string s = "Host: " + availableSessions[i].HostGamertag;
                             Vector2 v = Game1.menuFont.MeasureString(s) * playerLobbyScale;
-                            v.X = playerLobbyBorderRects[i % 8].X + borderGap;
-                            v.Y = playerLobbyBorderRects[i % 8].Center.Y - v.Y * 0.5f;
+                            v.X = playerLobbyBorderRects[i % sessionsPerPage].X + borderGap;
+                            v.Y = playerLobbyBorderRects[i % sessionsPerPage].Center.Y - v.Y * 0.5f;
 
                             Game1.spriteBatch.DrawString(Game1.menuFont, s, v, Color.White, 0, Vector2.Zero, playerLobbyScale, SpriteEffects.None, 0);
 
                             s = "Open Slots: " + availableSessions[i].OpenPublicGamerSlots;
                             v = Game1.menuFont.MeasureString(s) * playerLobbyScale;
-                            v.X = playerLobbyBorderRects[i % 8].Right - (borderGap + v.X);
-                            v.Y = playerLobbyBorderRects[i % 8].Center.Y - v.Y * 0.5f;
+                            v.X = playerLobbyBorderRects[i % sessionsPerPage].Right - (borderGap + v.X);
+                            v.Y = playerLobbyBorderRects[i % sessionsPerPage].Center.Y - v.Y * 0.5f;
 
                             Game1.spriteBatch.DrawString(Game1.menuFont, s, v, Color.White, 0, Vector2.Zero, playerLobbyScale, SpriteEffects.None, 0);
                         }
                         else
                         {
-                            Game1.spriteBatch.Draw(playerLobbyBorder, playerLobbyBorderRects[i % 8], Color.Gray);
+                            Game1.spriteBatch.Draw(playerLobbyBorder, playerLobbyBorderRects[i % sessionsPerPage], Color.Gray);
 
                             string s = "Host: " + availableSessions[i].HostGamertag;
                             Vector2 v = Game1.menuFont.MeasureString(s) * playerLobbyScale;
-                            v.X = playerLobbyBorderRects[i % 8].X + borderGap;
-                            v.Y = playerLobbyBorderRects[i % 8].Center.Y - v.Y * 0.5f;
+                            v.X = playerLobbyBorderRects[i % sessionsPerPage].X + borderGap;
+                            v.Y = playerLobbyBorderRects[i % sessionsPerPage].Center.Y - v.Y * 0.5f;
 
                             Game1.spriteBatch.DrawString(Game1.menuFont, s, v, Color.LightGray, 0, Vector2.Zero, playerLobbyScale, SpriteEffects.None, 0);
 
                             s = "Open Slots: " + availableSessions[i].OpenPublicGamerSlots;
                             v = Game1.menuFont.MeasureString(s) * playerLobbyScale;
-                            v.X = playerLobbyBorderRects[i % 8].Right - (borderGap + v.X);
-                            v.Y = playerLobbyBorderRects[i % 8].Center.Y - v.Y * 0.5f;
+                            v.X = playerLobbyBorderRects[i % sessionsPerPage].Right - (borderGap + v.X);
+                            v.Y = playerLobbyBorderRects[i % sessionsPerPage].Center.Y - v.Y * 0.5f;
 
                             Game1.spriteBatch.DrawString(Game1.menuFont, s, v, Color.LightGray, 0, Vector2.Zero, playerLobbyScale, SpriteEffects.None, 0);
                         }
@@ -1000,7 +1000,7 @@ namespace _2D_World_Creator_Online
                 }
                 else
                 {
-                    if (Game1.controllingPlayers.initialiseNewPlayer(i, 4, Game1.titleScreen.gameType == GameType.xboxLive, true))
+                    if (Game1.controllingPlayers.initialiseNewPlayer(i, Constants.maxLocalPlayers, Game1.titleScreen.gameType == GameType.xboxLive, true))
                     {
                         Game1.localPlayers[i].active = addLocalGamer(Gamer.SignedInGamers[Game1.controllingPlayers.returnControllingPlayer[i]]);
                     }
@@ -1116,8 +1116,8 @@ namespace _2D_World_Creator_Online
 
         void requestWorldDataFromHost()
         {
-            worldPacketWriter.Write((byte)3);
-            worldPacketWriter.Write((byte)255);
+            worldPacketWriter.Write(Constants.WorldDataRequest);
+            worldPacketWriter.Write(Constants.EndPacket);
             networkSession.LocalGamers[0].SendData(worldPacketWriter, SendDataOptions.Reliable, networkSession.Host);
         }
 
@@ -1167,15 +1167,15 @@ namespace _2D_World_Creator_Online
                                         {
                                             if (Game1.gameWorld.worldScreens[x, y].altered)
                                             {
-                                                worldPacketWriter.Write((byte)1);
+                                                worldPacketWriter.Write(Constants.WorldScreenDataPacket);
                                                 worldPacketWriter.Write(x);
                                                 worldPacketWriter.Write(y);
                                                 Game1.gameWorld.worldScreens[x, y].packageWorldScreen(worldPacketWriter);
                                                 iteration++;
 
-                                                if (iteration >= 10)
+                                                if (iteration >= Constants.maxWorldScreensPerSecond)
                                                 {
-                                                    worldPacketWriter.Write((byte)255);
+                                                    worldPacketWriter.Write(Constants.EndPacket);
                                                     gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder, worldDataRequesters[0]);
 
                                                     iteration = 0;
@@ -1186,8 +1186,8 @@ namespace _2D_World_Creator_Online
                                         }
                                     }
 
-                                    worldPacketWriter.Write((byte)2);//done
-                                    worldPacketWriter.Write((byte)255);
+                                    worldPacketWriter.Write(Constants.WorldDataEnd);//done
+                                    worldPacketWriter.Write(Constants.EndPacket);
                                     gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder, worldDataRequesters[0]);
                                     stage++;
                                     break;
@@ -1338,15 +1338,15 @@ namespace _2D_World_Creator_Online
                                         {
                                             if (Game1.gameWorld.worldScreens[x, y].altered)
                                             {
-                                                worldPacketWriter.Write((byte)1);
+                                                worldPacketWriter.Write(Constants.WorldScreenDataPacket);
                                                 worldPacketWriter.Write(x);
                                                 worldPacketWriter.Write(y);
                                                 Game1.gameWorld.worldScreens[x, y].packageWorldScreen(worldPacketWriter);
                                                 iteration++;
 
-                                                if (iteration >= 10)
+                                                if (iteration >= Constants.maxWorldScreensPerSecond)
                                                 {
-                                                    worldPacketWriter.Write((byte)255);
+                                                    worldPacketWriter.Write(Constants.EndPacket);
                                                     gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder);
 
                                                     iteration = 0;
@@ -1357,8 +1357,8 @@ namespace _2D_World_Creator_Online
                                         }
                                     }
 
-                                    worldPacketWriter.Write((byte)2);//done
-                                    worldPacketWriter.Write((byte)255);
+                                    worldPacketWriter.Write(Constants.WorldDataEnd);//done
+                                    worldPacketWriter.Write(Constants.EndPacket);
                                     gamer.SendData(worldPacketWriter, SendDataOptions.ReliableInOrder);
                                     Game1.backgroundThreadOccupiedProcessor3 = false;
 
@@ -1407,8 +1407,8 @@ namespace _2D_World_Creator_Online
                 case 1: //wait for data to load
                     break;
                 case 2: //Ready to start game
-                    packetWriter.Write((byte)13);
-                    packetWriter.Write((byte)255);
+                    packetWriter.Write(Constants.ClothingDataRequest);
+                    packetWriter.Write(Constants.EndPacket);
                     networkSession.LocalGamers[0].SendData(packetWriter, SendDataOptions.Reliable);
 
                     Game1.gameState = Game1.GameState.playingMainGameNetwork;
@@ -1440,44 +1440,44 @@ namespace _2D_World_Creator_Online
                                 {
                                     switch (packetReader.ReadByte())
                                     {
-                                        case 3:
+                                        case Constants.WorldDataRequest:
                                             break;
-                                        case 0://base world
+                                        case Constants.WorldStatsDataPacket://base world
                                             Game1.titleScreen.startNewLoadingScreen("DOWNLOADING WORLD DATA");
                                             Game1.gameWorld.loadBaseWorld(packetReader);
                                             break;
-                                        case 1://world screen
+                                        case Constants.WorldScreenDataPacket://world screen
                                             Game1.gameWorld.loadWorldScreen(packetReader);
                                             break;
-                                        case 2://done
+                                        case Constants.WorldDataEnd://done
                                             startNetworkGameClient();
                                             return;
-                                        case 4:
+                                        case Constants.PlayerDataMain:
                                             packetReader.ReadUInt32();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             break;
-                                        case 5:
+                                        case Constants.ChangeLeftHandItem:
                                             packetReader.ReadUInt16();
                                             break;
-                                        case 6:
+                                        case Constants.ChangeRightHandItem:
                                             packetReader.ReadUInt16();
                                             break;
-                                        case 7:
+                                        case Constants.ClothingData:
                                             packetReader.ReadInt16();
                                             packetReader.ReadInt16();
                                             packetReader.ReadInt16();
                                             packetReader.ReadInt16();
                                             break;
-                                        case 13:
+                                        case Constants.ClothingDataRequest:
                                             break;
-                                        case 9:
+                                        case Constants.AddWaterBlock:
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             break;
-                                        case 10:
+                                        case Constants.AddRegularBlock:
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
@@ -1485,27 +1485,27 @@ namespace _2D_World_Creator_Online
                                             packetReader.ReadByte();
                                             packetReader.ReadInt32();
                                             break;
-                                        case 11:
+                                        case Constants.RemoveWaterBlock:
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             break;
-                                        case 12:
-                                            packetReader.ReadByte();
-                                            packetReader.ReadByte();
-                                            packetReader.ReadByte();
-                                            packetReader.ReadByte();
-                                            packetReader.ReadByte();
-                                            break;
-                                        case 8:
+                                        case Constants.RemoveRegularBlock:
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             packetReader.ReadByte();
                                             break;
-                                        case 255:
+                                        case Constants.DamageBlock:
+                                            packetReader.ReadByte();
+                                            packetReader.ReadByte();
+                                            packetReader.ReadByte();
+                                            packetReader.ReadByte();
+                                            packetReader.ReadByte();
+                                            break;
+                                        case Constants.EndPacket:
                                             keepGoing = false;
                                             break;
                                     }
@@ -1675,12 +1675,12 @@ namespace _2D_World_Creator_Online
                         {
                             if (Game1.controllingPlayers.returnGamer[i] != null && Game1.controllingPlayers.returnGamer[i].Gamertag == networkSession.LocalGamers[j].Gamertag)
                             {
-                                packetWriter.Write((byte)7);
+                                packetWriter.Write(Constants.ClothingData);
                                 packetWriter.Write((UInt16)Game1.localPlayers[i].inventory.armourItems[0].getReference);
                                 packetWriter.Write((UInt16)Game1.localPlayers[i].inventory.armourItems[1].getReference);
                                 packetWriter.Write((UInt16)Game1.localPlayers[i].inventory.armourItems[2].getReference);
                                 packetWriter.Write((UInt16)Game1.localPlayers[i].inventory.armourItems[3].getReference);
-                                packetWriter.Write((byte)255);
+                                packetWriter.Write(Constants.EndPacket);
                                 networkSession.LocalGamers[j].SendData(Game1.titleScreen.gameLobbyNetwork.packetWriter, SendDataOptions.Reliable, sender);
                                 break;
                             }

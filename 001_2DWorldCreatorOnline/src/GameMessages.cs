@@ -18,7 +18,7 @@ namespace _2D_World_Creator_Online
         {
             Message = message;
             DisplayTime = displayTime;
-            textSize =  Game1.menuFont.MeasureString(Message) * 0.75f;
+            textSize =  Game1.menuFont.MeasureString(Message) * Constants.messageScale;
             position = new Vector2(Game1.graphics.GraphicsDevice.Viewport.Width * 0.9f - textSize.X, Game1.graphics.GraphicsDevice.Viewport.Height);
             color = Color.White;
         }
@@ -77,7 +77,7 @@ namespace _2D_World_Creator_Online
                 Game1.spriteBatch.Begin();
                 for (int i = 0; i < gameMessages.Count; i++)
                 {
-                    Game1.spriteBatch.DrawString(Game1.menuFont, gameMessages[i].Message, gameMessages[i].position, gameMessages[i].color, 0f, Vector2.Zero, 0.75f, SpriteEffects.None, 0);
+                    Game1.spriteBatch.DrawString(Game1.menuFont, gameMessages[i].Message, gameMessages[i].position, gameMessages[i].color, 0f, Vector2.Zero, Constants.messageScale, SpriteEffects.None, 0);
                 }
                 Game1.spriteBatch.End();
             }

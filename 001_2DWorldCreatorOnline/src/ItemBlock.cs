@@ -3375,7 +3375,7 @@ namespace _2D_World_Creator_Online
             if (!(Game1.titleScreen.gameType == GameType.local))
             {
                 Game1.sendReliable = true;
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)10);
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.AddRegularBlock);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(i);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(j);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(k);

@@ -165,13 +165,13 @@ namespace _2D_World_Creator_Online
 
         //player movement speed
         protected float torsoCount = torsoAnimationSpeed;
-        public float walkingSpeed = 5f;
+        public float walkingSpeed = Constants.baseWalkingSpeed;
         private bool running = false;
         
         // *********RemotePlayers*********:
 
-        public LocatingPointer[] localPlayerLocations = new LocatingPointer[4]; // render the local locating pointers for all previous local players
-        public LocatingPointer[] networkPlayerLocations = new LocatingPointer[8];// render the local locating pointers for all previous local players
+        public LocatingPointer[] localPlayerLocations = new LocatingPointer[Constants.maxLocalPlayers]; // render the local locating pointers for all previous local players
+        public LocatingPointer[] networkPlayerLocations = new LocatingPointer[Constants.maxNetworkPlayers];// render the local locating pointers for all previous local players
         // variable to determine whether multiplayer
         public int multiplayerindex = 0;
         public bool mechanics = false;
@@ -357,7 +357,7 @@ namespace _2D_World_Creator_Online
         /// </summary>
         public void setUpPlayerLocators()
         {
-            for (int pIndex = 0; pIndex < 4; pIndex++)//through all four available spots
+            for (int pIndex = 0; pIndex < Constants.maxLocalPlayers; pIndex++)//through all four available spots
             {
                 if (Game1.localPlayers[pIndex].active )//if they are an active local player
                 {
@@ -429,7 +429,7 @@ namespace _2D_World_Creator_Online
                         else
                         {
                             //perform player control
-                            walkingSpeed = isInWater ? 2.5f : 5f;
+                            walkingSpeed = isInWater ? Constants.waterBaseWalkingSpeed : Constants.baseWalkingSpeed;
                             if (Game1.controllingPlayers.buttonHeld(multiplayerindex, Buttons.LeftThumbstickRight))
                             {
                                 movementVect.X = -walkingSpeed;
@@ -632,7 +632,7 @@ namespace _2D_World_Creator_Online
                         {
                             //perform player control
 
-                            walkingSpeed = isInWater ? 2.5f : 5f;
+                            walkingSpeed = isInWater ? Constants.waterBaseWalkingSpeed : Constants.baseWalkingSpeed;
 
                             if (Game1.controllingPlayers.buttonHeld(multiplayerindex, Buttons.LeftThumbstickRight))
                             {
@@ -822,7 +822,7 @@ namespace _2D_World_Creator_Online
             if (Game1.titleScreen.gameLobbyNetwork.networkSession != null && !Game1.titleScreen.gameLobbyNetwork.networkSession.IsDisposed)
             {//if the intialisation has been sucessful
 
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)4); // 4 is movement data
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.PlayerDataMain); // movement data
 
                 HalfVector2 vector = new HalfVector2(position);
 
@@ -847,16 +847,16 @@ namespace _2D_World_Creator_Online
                 if (rightItemChanged)
                 {
                     rightItemChanged = false;
-                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)6);//right item changed
+                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.ChangeRightHandItem);//right item changed
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)placingItemRight.getReference);//the new reference of the inventory item
                 }
                 if (leftItemChanged)
                 {
                     leftItemChanged = false;
-                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)5);
+                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.ChangeLeftHandItem);
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)placingItemLeft.getReference);
                 }
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)255);
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.EndPacket);
 
                 for (int c = 0; c < Game1.titleScreen.gameLobbyNetwork.networkSession.LocalGamers.Count; c++)
                 {//for all local gamers on this machine
@@ -888,7 +888,7 @@ namespace _2D_World_Creator_Online
         /// </summary>
         public void setUpNetworkPlayerLocators()
         {
-            for (int pIndex = 0; pIndex < 8; pIndex++)//through all available spots
+            for (int pIndex = 0; pIndex < Constants.maxNetworkPlayers; pIndex++)//through all available spots
             {
                 if (Game1.remotePlayers[pIndex].active)//if they are an active remote player
                 {
@@ -1745,7 +1745,7 @@ namespace _2D_World_Creator_Online
             this.playerWaterConst = this.waterConst;
             this.noKnockBack = false;
             this.dontTakefallDamage = false;
-            walkingSpeed = 5;
+            walkingSpeed = Constants.baseWalkingSpeed;
             changeLightStrength();
         }
         #endregion
@@ -1764,7 +1764,7 @@ namespace _2D_World_Creator_Online
                 if (!(Game1.titleScreen.gameType == GameType.local))
                 {
                     Game1.sendReliable = true;
-                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)9);//rectangular change state of water
+                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.AddWaterBlock);//rectangular change state of water
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[0]);
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[1]);
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[2]);
@@ -1781,7 +1781,7 @@ namespace _2D_World_Creator_Online
                 if (!(Game1.titleScreen.gameType == GameType.local))
                 {
                     Game1.sendReliable = true;
-                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)10);//rectangular change reference
+                    Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.AddRegularBlock);//rectangular change reference
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[0]);
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[1]);
                     Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)activeBlockRef[2]);
@@ -4011,12 +4011,12 @@ namespace _2D_World_Creator_Online
                         {
                             if (Game1.titleScreen.gameLobbyNetwork.networkSession.LocalGamers[c].Gamertag == Game1.controllingPlayers.returnGamer[multiplayerindex].Gamertag)
                             {
-                                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)7);//screen id
+                                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.ClothingData);
                                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)inventory.armourItems[0].getReference);
                                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)inventory.armourItems[1].getReference);
                                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)inventory.armourItems[2].getReference);
                                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((UInt16)inventory.armourItems[3].getReference);
-                                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)255);
+                                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.EndPacket);
                                 Game1.titleScreen.gameLobbyNetwork.networkSession.LocalGamers[c].SendData(Game1.titleScreen.gameLobbyNetwork.packetWriter, SendDataOptions.Reliable);//set sail with that point
                             }
                         }

@@ -18,7 +18,7 @@ namespace _2D_World_Creator_Online
         private State state = State.customising;
         public string GamerTag;
         public Vector2 targetPosition;
-        private float walkingSpeed = 5;
+        private float walkingSpeed = Constants.baseWalkingSpeed;
         public Vector2 position;
         public Vector2 movementVect;
         public Rectangle boundingRect;
@@ -209,18 +209,18 @@ namespace _2D_World_Creator_Online
                 byte packetID = pr.ReadByte();
                 switch (packetID)
                 {
-                    case 0:
+                    case Constants.WorldStatsDataPacket:
                         for (int c = 0; c < 7; c++) pr.ReadInt32(); //world stats are for a joining client: read past them
                         break;
-                    case 1:
+                    case Constants.WorldScreenDataPacket:
                         pr.ReadInt32(); pr.ReadInt32(); new WorldScreen().readWorldScreenPackage(pr); //and past its world screens
                         break;
-                    case 2:
+                    case Constants.WorldDataEnd:
                         break;
-                    case 3:
+                    case Constants.WorldDataRequest:
                         Game1.titleScreen.gameLobbyNetwork.initialiseTransferWorldDataToSpecificRecipient(sender);
                         break;
-                    case 4: //Player position
+                    case Constants.PlayerDataMain: //Player position
                         HalfVector2 targetPacked;
                         targetPacked = new HalfVector2();
                         targetPacked.PackedValue = pr.ReadUInt32();
@@ -262,14 +262,14 @@ namespace _2D_World_Creator_Online
                         flip = ((readFromBitfield(ref bitfield, 1) > 0) ? (SpriteEffects.None) : (SpriteEffects.FlipHorizontally));
                         headFlip = ((readFromBitfield(ref bitfield, 1) > 0) ? (SpriteEffects.None) : (SpriteEffects.FlipHorizontally));
                         break;
-                    case 5: //Left weapon ID
+                    case Constants.ChangeLeftHandItem: //Left weapon ID
                         placingItemLeft.reallocateInventoryItem(pr.ReadUInt16(), 1);
                         changeLightStrength();
                         break;
-                    case 6: //Right weapon ID
+                    case Constants.ChangeRightHandItem: //Right weapon ID
                         placingItemRight.reallocateInventoryItem(pr.ReadUInt16(), 1);
                         break;
-                    case 7: //Complete clothing
+                    case Constants.ClothingData: //Complete clothing
                         selectHeadArmour(pr.ReadInt16());
                         selectTorsoArmour(pr.ReadInt16());
                         selectPelvisArmour(pr.ReadInt16());
@@ -277,11 +277,11 @@ namespace _2D_World_Creator_Online
                         state = State.moving; //Can begin moving now all clothing is received
                         selectMovementSounds();
                         break;
-                    case 13: //Clothing transfer requested
+                    case Constants.ClothingDataRequest: //Clothing transfer requested
                         Game1.titleScreen.gameLobbyNetwork.sendClothingData(sender);
                         break;
                     //Various placement and deletion of blocks
-                    case 9: //Place water
+                    case Constants.AddWaterBlock: //Place water
                         i = pr.ReadByte();
                         j = pr.ReadByte();
                         k = pr.ReadByte();
@@ -293,7 +293,7 @@ namespace _2D_World_Creator_Online
                         if (Game1.screenRects.inActiveScreen(i, j))
                             GameSoundEffects.place.Play();
                         break;
-                    case 10: //Place block
+                    case Constants.AddRegularBlock: //Place block
                         i = pr.ReadByte();
                         j = pr.ReadByte();
                         k = pr.ReadByte();
@@ -314,7 +314,7 @@ namespace _2D_World_Creator_Online
                         if (Game1.screenRects.inActiveScreen(i, j))
                             GameSoundEffects.place.Play();
                         break;
-                    case 11: //Delete water
+                    case Constants.RemoveWaterBlock: //Delete water
                         i = pr.ReadByte();
                         j = pr.ReadByte();
                         k = pr.ReadByte();
@@ -325,7 +325,7 @@ namespace _2D_World_Creator_Online
                         Game1.gameWorld.changeBlockRefWater(i, j, k, l, 0, 0);
                         checkForWaterMovement(i, j, k, l);
                         break;
-                    case 12: //Delete block
+                    case Constants.RemoveRegularBlock: //Delete block
                         i = pr.ReadByte();
                         j = pr.ReadByte();
                         k = pr.ReadByte();
@@ -349,7 +349,7 @@ namespace _2D_World_Creator_Online
 
                         }
                         break;
-                    case 8: //Damage block
+                    case Constants.DamageBlock: //Damage block
                         i = pr.ReadByte(); //screen i
                         j = pr.ReadByte(); //screen j
                         k = pr.ReadByte(); //block coord i
@@ -359,7 +359,7 @@ namespace _2D_World_Creator_Online
                             break;
                         Game1.screenRects.tryDamageBlock(i, j, k, l, m);
                         break;
-                    case 255: //End of data
+                    case Constants.EndPacket: //End of data
                         return;
                 }
             }
@@ -556,7 +556,7 @@ namespace _2D_World_Creator_Online
         private void interpolateMovementAndSelectAnimation(GameTime gt)
         {
             Vector2 originalPosition = position;
-            walkingSpeed = isInWater ? 2.5f : 5;
+            walkingSpeed = isInWater ? Constants.waterBaseWalkingSpeed : Constants.baseWalkingSpeed;
 
             if (Math.Abs(position.X - targetPosition.X) > walkingSpeed)
             {

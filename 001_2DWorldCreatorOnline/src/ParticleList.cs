@@ -11,7 +11,7 @@ namespace _2D_World_Creator_Online
     public class ParticleList
     {
         protected const int maxParticles = 200;
-        protected Particle[] particles = new Particle[200];
+        protected Particle[] particles = new Particle[maxParticles];
 
 
         public ParticleList()

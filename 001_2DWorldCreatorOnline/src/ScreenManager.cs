@@ -69,7 +69,7 @@ namespace _2D_World_Creator_Online {
 
         public int[] cloudY = new int[4];
 
-        public ActiveScreen[] activeScreenArray = new ActiveScreen[36];
+        public ActiveScreen[] activeScreenArray = new ActiveScreen[screenPoolSize];
 
         private bool processMovingLight = false;
 
@@ -2184,7 +2184,7 @@ namespace _2D_World_Creator_Online {
                                                 player.activeBlockRef[2], player.activeBlockRef[3], 0, 0);
                                         if (Game1.titleScreen.gameType != GameType.local) {
                                             Game1.sendReliable = true;
-                                            Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)11);
+                                            Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.RemoveWaterBlock);
                                             Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)player.activeBlockRef[0]);
                                             Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)player.activeBlockRef[1]);
                                             Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)player.activeBlockRef[2]);
@@ -2387,7 +2387,7 @@ namespace _2D_World_Creator_Online {
         private void sendRemoveRegularBlock(byte i, byte j, byte k, byte l, byte m) {
             if (Game1.titleScreen.gameType != GameType.local) {
                 Game1.sendReliable = true;
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)12);
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.RemoveRegularBlock);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(i);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(j);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(k);
@@ -2399,7 +2399,7 @@ namespace _2D_World_Creator_Online {
         private void sendDamageRegularBlock(byte i, byte j, byte k, byte l, byte m) {
             if (Game1.titleScreen.gameType != GameType.local) {
                 Game1.sendReliable = true;
-                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write((byte)8);
+                Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(Constants.DamageBlock);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(i);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(j);
                 Game1.titleScreen.gameLobbyNetwork.packetWriter.Write(k);

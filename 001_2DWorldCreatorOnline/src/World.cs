@@ -50,10 +50,10 @@ namespace _2D_World_Creator_Online
         public World()
         {
             screensWide = Game1.screensWide;
-            worldScreens = new WorldScreen[100,100];
-            for (int i = 0; i < 100; i++)
+            worldScreens = new WorldScreen[Game1.maxScreensHigh, Game1.maxScreensWide];
+            for (int i = 0; i < Game1.maxScreensHigh; i++)
             {
-                for (int j = 0; j < 100; j++)
+                for (int j = 0; j < Game1.maxScreensWide; j++)
                 {
                     worldScreens[i, j] = new WorldScreen();
                 }
@@ -110,7 +110,7 @@ namespace _2D_World_Creator_Online
         //For Multiplayer: 
         public void packetBaseWorld(PacketWriter pw)
         {
-            pw.Write((byte)0);
+            pw.Write(Constants.WorldStatsDataPacket);
             pw.Write(worldSeed);
             pw.Write(screensWide);
             int alteredScreens = 0;
@@ -126,7 +126,7 @@ namespace _2D_World_Creator_Online
             pw.Write(spawnJ);
             pw.Write(spawnK);
             pw.Write(spawnL);
-            pw.Write((byte)255); //Create new world is zero...
+            pw.Write(Constants.EndPacket); //Create new world is zero...
         }
 
         public void loadBaseWorld(PacketReader pr)
@@ -248,7 +248,7 @@ namespace _2D_World_Creator_Online
 
         private void createSkyScreen(int i, int j)
         {
-            worldScreens[i, j].screenRef = 0;
+            worldScreens[i, j].screenRef = ID.skyScreen;
             worldScreens[i, j].altered = false;
 
             for (int k = 0; k < 10; k++)
@@ -265,7 +265,7 @@ namespace _2D_World_Creator_Online
 
         private void createGroundLevelScreen(int i, int j)
         {
-            worldScreens[i, j].screenRef = 2;
+            worldScreens[i, j].screenRef = ID.forestScreen;
             worldScreens[i, j].altered = false;
 
             int treeXLocation = random.Next(0, 18);
@@ -347,7 +347,7 @@ namespace _2D_World_Creator_Online
 
         private void createUndergroundScreen(int i, int j)
         {
-            worldScreens[i, j].screenRef = 3;
+            worldScreens[i, j].screenRef = ID.caveScreen;
             worldScreens[i, j].altered = false;
 
             for (int k = 0; k < 10; k++)

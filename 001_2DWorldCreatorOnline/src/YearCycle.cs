@@ -15,7 +15,7 @@ namespace _2D_World_Creator_Online
         protected const float timePerGameMinute = 1000f;
         protected int timeMin = 0; 
         protected int timeHour = 8; public int getTimeMin { get { return timeMin; } set { timeMin = value; } } public int getTimeHour { get { return timeHour; } set { timeHour = value; } }
-        protected float timeCounter = 1000f;
+        protected float timeCounter = timePerGameMinute;
         protected int dayCount = 0; public int getdayCount { get { return dayCount; } set { dayCount = value; } }
         protected string mins, hours;
         public Color grandColor = new Color(255, 255, 255);

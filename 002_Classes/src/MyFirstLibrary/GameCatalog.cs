@@ -36,8 +36,8 @@ namespace MyFirstLibrary
         private float unselectedBoxArtScale = 0.5f;
         private Color unselectedBoxColor = Color.White;
         private Color selectedBoxColor = Color.White;
-        private Texture2D[] boxArtCollectionTextures = new Texture2D[8];
-        private Vector2[] boxArtCollectionVects = new Vector2[8];
+        private Texture2D[] boxArtCollectionTextures = new Texture2D[catalogCount];
+        private Vector2[] boxArtCollectionVects = new Vector2[catalogCount];
 
         //Quotes
         private Color quoteColor = new Color(0, 0, 0, 0);
@@ -134,7 +134,7 @@ namespace MyFirstLibrary
         private float alsoAvailableScale = 0.5f;
 
         //Zoom in out animation
-        private float timer = 16; //16 is around 60 fps consistency. subtract gametime milliseconds and use resultant value relative to base value
+        private float timer = baseTimer; //16 is around 60 fps consistency. subtract gametime milliseconds and use resultant value relative to base value
         private const float baseTimer = 16;
         private float focusScale = 0.5f;
         private Vector2 focusVect;
@@ -359,7 +359,7 @@ namespace MyFirstLibrary
                         else if ((controllingPlayers.buttonPressed(0, Buttons.DPadRight) ||
                             controllingPlayers.buttonPressed(0, Buttons.LeftThumbstickRight)))
                         {
-                            if(browserSelection < 7)
+                            if(browserSelection < catalogCount - 1)
                             {
                                 browserSelection++;
                                 state = State.transitionNext;
@@ -623,12 +623,12 @@ namespace MyFirstLibrary
             loadingColor = new Color(0, 0, 0, 0);
             loadingTimer = 1000;
 
-            browserSelection = random.Next(0, 8);
+            browserSelection = random.Next(0, catalogCount);
         }
 
         public void randomiseAdvert()
         {
-            browserSelection = random.Next(0, 8);
+            browserSelection = random.Next(0, catalogCount);
         }
 
         public void updateLoading(GameTime gameTime)
