@@ -56,9 +56,8 @@ namespace _2D_World_Creator_Online
                 }
                 else if (mainInventoryItems[activeSlotMainX, activeSlotMainY].getReference != 0)
                 {
-                    //a copy of the slot's item
-                    selectedItem = new InventoryItem(mainInventoryElementArray[activeSlotMainX, activeSlotMainY].getElementVect);
                     selectedItem.reallocateInventoryItem(mainInventoryItems[activeSlotMainX, activeSlotMainY].getReference, mainInventoryItems[activeSlotMainX, activeSlotMainY].getQuantity);
+                    selectedItem.updatePosition(mainInventoryElementArray[activeSlotMainX, activeSlotMainY].getElementVect);
                     openOptions();
                 }
             }
