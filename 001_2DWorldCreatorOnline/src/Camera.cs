@@ -68,6 +68,7 @@ namespace _2D_World_Creator_Online
 
         public void update(int player)
         {
+            updateScale();
             centreGoal.X = (int)(Game1.localPlayers[player].position.X + Game1.localPlayers[player].boundingRect.Width / 2 - viewport.Width / 2 / scale);
             centreGoal.Y = (int)(Game1.localPlayers[player].position.Y - Game1.localPlayers[player].boundingRect.Height / 2 - viewport.Height / 2 / scale);
 
@@ -174,6 +175,7 @@ namespace _2D_World_Creator_Online
                     break;
             }
 
+            desiredScale = scale;
             float ratioX = (float)viewport.Width / (float)Game1.standardSizeViewport.Width;
             float ratioY = (float)viewport.Height / (float)Game1.standardSizeViewport.Height;
 
@@ -238,6 +240,7 @@ namespace _2D_World_Creator_Online
             {
                 scale = 1.0f;
             }
+            desiredScale = scale;
 
             maxPos.X = Game1.screensWide * 20 * 40 - viewport.Width / scale;
             maxPos.Y = Game1.screensHigh * 10 * 40 - viewport.Height / scale;

@@ -143,13 +143,13 @@ namespace MyFirstLibrary
             //Completely return back
             if (controllingPlayers.buttonPressed(0, Buttons.Back))
             {
-                navigation.Play();
+                if (navigation != null) navigation.Play();
                 return -2;
             }
             //Choose the correct menu in the switch statement
             else if (controllingPlayers.buttonPressed(0, Buttons.Start))
             {
-                navigation.Play();
+                if (navigation != null) navigation.Play();
                 return selection;
             }
             //Navigate the menu options
@@ -158,7 +158,7 @@ namespace MyFirstLibrary
                 if (selection < menuStrings.Length - 1)
                 {
                     selection++;
-                    navigation.Play();
+                    if (navigation != null) navigation.Play();
                 }
             }
             else if (controllingPlayers.buttonPressed(playerIndex, Buttons.DPadUp) || controllingPlayers.buttonPressed(playerIndex, Buttons.LeftThumbstickUp))
@@ -166,7 +166,7 @@ namespace MyFirstLibrary
                 if (selection > 0)
                 {
                     selection--;
-                    navigation.Play();
+                    if (navigation != null) navigation.Play();
                 }
             }
 
@@ -248,13 +248,13 @@ namespace MyFirstLibrary
                 switch (alignment)
                 {
                     case 0: default://left
-                        vects[i].X = initialPosition.X - vects[i].X;
-                        break;
-                    case 1://centre
                         vects[i].X = initialPosition.X;
                         break;
-                    case 2://right
+                    case 1://centre
                         vects[i].X = initialPosition.X - vects[i].X / 2; ;
+                        break;
+                    case 2://right
+                        vects[i].X = initialPosition.X - vects[i].X;
                         break;
                 }
 

@@ -162,6 +162,8 @@ namespace MyFirstLibrary
                                 return 3;
                             case 3:
                                 return 4;
+                            default: // past the fourth entry: 7 on, as 5 and 6 are the splash and back results
+                                return selection + 3;
                         }
                     }
                     else if (controllingPlayers.buttonPressed(0, Buttons.DPadDown) || controllingPlayers.buttonPressed(0, Buttons.LeftThumbstickDown))

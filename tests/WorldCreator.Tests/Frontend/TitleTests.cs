@@ -1,6 +1,7 @@
 using System;
 using _2D_World_Creator_Online;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using MyFirstLibrary;
@@ -68,6 +69,29 @@ namespace WorldCreator.Tests.Frontend
                     Assert.Equal(0, Title.update(new GameTime(), Game1.controllingPlayers));
                     GameFixture.Press(0, Buttons.Start);
                     Assert.Equal(choice, Title.update(new GameTime(), Game1.controllingPlayers));
+                });
+            }
+            finally { backToSplash(); }
+        }
+
+        [Fact]
+        public void StartOnAFifthTitleEntryGivesItsOwnResult()
+        {
+            try
+            {
+                fixture.Run(() =>
+                {
+                    StandardTitle title = new StandardTitle(Game1.menuFont, 1f, Game1.graphics.GraphicsDevice.Viewport.Bounds,
+                        fixture.Game.Content.Load<SoundEffect>("SoundEffects/beep2"), new WordStretcher(), new[] { "ONE", "TWO", "THREE", "FOUR", "FIVE" });
+                    GameFixture.Press(0, Buttons.Start);
+                    Assert.Equal(5, title.update(new GameTime(), Game1.controllingPlayers));
+                    for (int i = 0; i < 4; i++)
+                    {
+                        GameFixture.Press(0, Buttons.DPadDown);
+                        title.update(new GameTime(), Game1.controllingPlayers);
+                    }
+                    GameFixture.Press(0, Buttons.Start);
+                    Assert.Equal(7, title.update(new GameTime(), Game1.controllingPlayers)); // 5 and 6 are taken
                 });
             }
             finally { backToSplash(); }

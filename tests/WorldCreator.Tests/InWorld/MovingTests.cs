@@ -40,6 +40,37 @@ namespace WorldCreator.Tests.InWorld
         }
 
         [Fact]
+        public void TheCameraKeepsItsSplitScreenScaleAndZoomsOutStepByStep()
+        {
+            fixture.Run(() =>
+            {
+                Start();
+                Camera camera = Game1.cameraArray[0];
+                try
+                {
+                    camera.setViewportSize(4, 1); // a quarter of the screen, at half scale
+                    camera.update(0);
+                    Assert.Equal(0.5f, camera.scale);
+
+                    camera.setViewportSize(1, 1);
+                    camera.changeScaleGradual();
+                    camera.update(0);
+                    Assert.Equal(0.99f, camera.scale, 3);
+                    for (int c = 0; c < 20; c++)
+                    {
+                        camera.update(0);
+                    }
+                    Assert.Equal(0.9f, camera.scale, 3);
+                    Assert.Equal(1422, camera.getCameraArea.Width); // 1280 / 0.9
+                }
+                finally
+                {
+                    Game1.resetPlayerCameras();
+                }
+            });
+        }
+
+        [Fact]
         public void LeftStickDownDropsThroughAPlatform()
         {
             fixture.Run(() =>

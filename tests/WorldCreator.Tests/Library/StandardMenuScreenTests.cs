@@ -1,0 +1,55 @@
+using _2D_World_Creator_Online;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using MyFirstLibrary;
+using Xunit;
+
+namespace WorldCreator.Tests.Library
+{
+    // The game's menu font: a SpriteFont needs the game's graphics device.
+    [Collection("Game")]
+    public class StandardMenuScreenTests
+    {
+        private readonly GameFixture fixture;
+
+        public StandardMenuScreenTests(GameFixture fixture) { this.fixture = fixture; }
+
+        static void press(ControllingPlayers players, Buttons button)
+        {
+            players.old[0] = new GamePadState();
+            players.current[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new[] { button });
+        }
+
+        [Fact]
+        public void MenuWithoutANavigationSoundMovesChoosesAndGoesBack()
+        {
+            fixture.Run(() =>
+            {
+                StandardMenuScreen menu = new StandardMenuScreen(new[] { "ONE", "TWO" }, Game1.menuFont, 1f, 1.5f, new Vector2(640, 300), 1);
+                ControllingPlayers players = new ControllingPlayers();
+
+                press(players, Buttons.DPadDown);
+                Assert.Equal(-1, menu.update(players, 0));
+                press(players, Buttons.Start);
+                Assert.Equal(1, menu.update(players, 0));
+                press(players, Buttons.Back);
+                Assert.Equal(-2, menu.update(players, 0));
+            });
+        }
+
+        [Fact]
+        public void OptionStringsStandLeftCentredOrRightOfThePosition()
+        {
+            fixture.Run(() =>
+            {
+                string[] strings = { "OPTIONS" };
+                float width = Game1.menuFont.MeasureString("OPTIONS").X;
+                Vector2 position = new Vector2(640, 300);
+
+                Assert.Equal(640, StandardMenuScreen.setUpOptionStringVects(Game1.menuFont, 1f, position, 0, strings)[0].X);
+                Assert.Equal(640 - width / 2, StandardMenuScreen.setUpOptionStringVects(Game1.menuFont, 1f, position, 1, strings)[0].X);
+                Assert.Equal(640 - width, StandardMenuScreen.setUpOptionStringVects(Game1.menuFont, 1f, position, 2, strings)[0].X);
+            });
+        }
+    }
+}
