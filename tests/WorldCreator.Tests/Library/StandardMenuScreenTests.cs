@@ -14,26 +14,18 @@ namespace WorldCreator.Tests.Library
 
         public StandardMenuScreenTests(GameFixture fixture) { this.fixture = fixture; }
 
-        static void press(ControllingPlayers players, Buttons button)
-        {
-            players.old[0] = new GamePadState();
-            players.current[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new[] { button });
-        }
-
         [Fact]
         public void MenuWithoutANavigationSoundMovesChoosesAndGoesBack()
         {
             fixture.Run(() =>
             {
                 StandardMenuScreen menu = new StandardMenuScreen(new[] { "ONE", "TWO" }, Game1.menuFont, 1f, 1.5f, new Vector2(640, 300), 1);
-                ControllingPlayers players = new ControllingPlayers();
-
-                press(players, Buttons.DPadDown);
-                Assert.Equal(-1, menu.update(players, 0));
-                press(players, Buttons.Start);
-                Assert.Equal(1, menu.update(players, 0));
-                press(players, Buttons.Back);
-                Assert.Equal(-2, menu.update(players, 0));
+                GameFixture.Press(0, Buttons.DPadDown);
+                Assert.Equal(-1, menu.update(Game1.controllingPlayers, 0));
+                GameFixture.Press(0, Buttons.Start);
+                Assert.Equal(1, menu.update(Game1.controllingPlayers, 0));
+                GameFixture.Press(0, Buttons.Back);
+                Assert.Equal(-2, menu.update(Game1.controllingPlayers, 0));
             });
         }
 
